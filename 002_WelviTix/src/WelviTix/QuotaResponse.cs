@@ -1,0 +1,1045 @@
+namespace WelviTix
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.ExceptionServices;
+
+    /// <summary>
+    /// Managed view of one native quota response line. It never frees the native pointer; both
+    /// dispose paths only null it, so later reads throw NullReferenceException.
+    /// </summary>
+    internal class QuotaResponse : IQuotaResponse, IDisposable
+    {
+        protected Quota _Quota;
+
+        protected unsafe CQuotaResponse* _pQuotaResponse;
+
+        protected QuotaQuestionCollection _QuotaQuestions;
+
+        protected QuotaAllocationCollection _AllocatedForFace;
+
+        protected QuotaAllocationCollection _AllocatedForWeb;
+
+        ~QuotaResponse()
+        {
+            this.Dispose(false);
+        }
+
+        private unsafe void DisposeManaged()
+        {
+            checked
+            {
+                this._pQuotaResponse = null;
+            }
+        }
+
+        private unsafe void ReleaseNative()
+        {
+            checked
+            {
+                this._pQuotaResponse = null;
+            }
+        }
+
+        internal unsafe CQuotaResponse* RawPointer
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return pQuotaResponse;
+                }
+            }
+        }
+
+        public virtual IQuota Root
+        {
+            get
+            {
+                checked
+                {
+                    return this._Quota;
+                }
+            }
+        }
+
+        public virtual unsafe int Token
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.eer(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe int ParentToken
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.eeq(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual IQuotaNode Parent
+        {
+            get
+            {
+                checked
+                {
+                    // Searches recursively from the root quota; the result may be null if no node
+                    // has that token.
+                    return this._Quota.FindNode(this.ParentToken, true);
+                }
+            }
+        }
+
+        public virtual unsafe QuotaLineState LineState
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return (QuotaLineState)Module1.efv(pQuotaResponse);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Combines the line's raw native state with the quota-wide settings; the first parameter
+        /// is passed through unchanged.
+        /// </summary>
+        public virtual unsafe QuotaLineState GetLineStateSummarized(QuotaAvailableType __unnamed000, bool bShowMissing)
+        {
+            checked
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                if (pQuotaResponse == null)
+                {
+                    throw new NullReferenceException();
+                }
+
+                CQuotaResponse* pQSR = pQuotaResponse;
+                return Module1.eck(this._Quota.RawPointer, Module1.efv(pQSR), __unnamed000, bShowMissing);
+            }
+        }
+
+        public virtual IQuotaAllocationCollection AllocatedForFace
+        {
+            get
+            {
+                checked
+                {
+                    return this._AllocatedForFace;
+                }
+            }
+
+            set
+            {
+                checked
+                {
+                    // Stores a shallow copy of the given collection, so later replacement of the
+                    // caller's collection does not affect this line. Throws InvalidCastException
+                    // if value is not a QuotaAllocationCollection.
+                    this._AllocatedForFace = new QuotaAllocationCollection((QuotaAllocationCollection)value);
+                    this.SetModified();
+                }
+            }
+        }
+
+        public virtual IQuotaAllocationCollection AllocatedForWeb
+        {
+            get
+            {
+                checked
+                {
+                    return this._AllocatedForWeb;
+                }
+            }
+
+            set
+            {
+                checked
+                {
+                    this._AllocatedForWeb = new QuotaAllocationCollection((QuotaAllocationCollection)value);
+                    this.SetModified();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Checks this node first, then each child question in order. When bRecursive is set, it
+        /// searches each child's subtree before moving to the next child. A token of -1 never
+        /// matches a child.
+        /// </summary>
+        public virtual IQuotaNode FindNode(int token, bool bRecursive)
+        {
+            checked
+            {
+                if (this.Token == token)
+                {
+                    return this;
+                }
+
+                // The check on this node's own token runs first, so -1 still matches when it is
+                // this node's token.
+                if (token == -1)
+                {
+                    return null;
+                }
+
+                QuotaQuestionCollection quotaQuestions = this._QuotaQuestions;
+                if (quotaQuestions != null)
+                {
+                    using (System.Collections.Generic.IEnumerator<IQuotaQuestion> enumerator = quotaQuestions.GetEnumerator())
+                    {
+                        while (enumerator.MoveNext())
+                        {
+                            IQuotaQuestion current = enumerator.Current;
+                            if (((IQuotaNode)current).Token == token)
+                            {
+                                return current;
+                            }
+
+                            if (bRecursive)
+                            {
+                                IQuotaNode pNode = ((IQuotaNode)current).FindNode(token, bRecursive);
+                                if (pNode != null)
+                                {
+                                    return pNode;
+                                }
+                            }
+                        }
+                    }
+                }
+
+                return null;
+            }
+        }
+
+        public virtual unsafe void SetModified()
+        {
+            checked
+            {
+                // Only marks the line when the quota tracks changes; otherwise it does nothing,
+                // even when the native pointer is null.
+                if (this._Quota.TrackChanges)
+                {
+                    CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    CQuotaResponse* pQSR = pQuotaResponse;
+                    // Passes the int at byte offset 36 of the native response record to the
+                    // quota's ecj call.
+                    Module1.ecj(this._Quota.RawPointer, *(int*)((byte*)pQSR + 36));
+                }
+            }
+        }
+
+        public virtual unsafe int ResponseId
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.efd(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe string ResponseShortCaption
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    // Copies the native string into a managed string, so the result stays valid
+                    // after the native string changes.
+                    return new string(Module1.dns((AtlString*)Module1.efe(pQuotaResponse)));
+                }
+            }
+        }
+
+        public virtual unsafe int MinimumTargetCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.edr(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe double MinimumTargetPercentage
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.ees(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe QuotaTargetType GetMinimumTargetType()
+        {
+            CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+            checked
+            {
+                if (pQuotaResponse == null)
+                {
+                    throw new NullReferenceException();
+                }
+
+                return Module1.eev(pQuotaResponse);
+            }
+        }
+
+        public virtual unsafe int MaximumTargetCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.edt(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe double MaximumTargetPercentage
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.eew(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe QuotaTargetType GetMaximumTargetType()
+        {
+            CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+            checked
+            {
+                if (pQuotaResponse == null)
+                {
+                    throw new NullReferenceException();
+                }
+
+                return Module1.eey(pQuotaResponse);
+            }
+        }
+
+        public virtual unsafe short Priority
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.efa(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe AllowOverQuotaType AllowOverQuotaType
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.efc(pQuotaResponse);
+                }
+            }
+
+            set
+            {
+                checked
+                {
+                    CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    // The native value is written before SetModified runs, so it changes even when
+                    // change tracking is off.
+                    Module1.edv(pQuotaResponse, value);
+                    this.SetModified();
+                }
+            }
+        }
+
+        public virtual unsafe int InterviewsCompletedCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.eff(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe int InterviewsIncompletedCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.efh(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe int AppointmentsInQuotaCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.efl(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe int AppointmentsCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.efj(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe int InterviewsRunningCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.efn(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe int InterviewsObservedCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    // Counts and to-do figures depend on the quota's IncludeRunningInterviews
+                    // setting at the time of the read, so two reads can differ if that setting
+                    // changes.
+                    return Module1.efw(pQuotaResponse, this._Quota.IncludeRunningInterviews);
+                }
+            }
+        }
+
+        public virtual unsafe int AvailableContactsCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.eft(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe int AvailableContactsForTelephonyCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.efp(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe int AvailableContactsForWebCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.efr(pQuotaResponse);
+                }
+            }
+        }
+
+        public virtual unsafe int MinimumToDoCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.efx(pQuotaResponse, this._Quota.IncludeRunningInterviews, false);
+                }
+            }
+        }
+
+        public virtual unsafe int MaximumToDoCount
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.efy(pQuotaResponse, this._Quota.IncludeRunningInterviews, false);
+                }
+            }
+        }
+
+        public virtual unsafe int MissingContacts
+        {
+            get
+            {
+                CQuotaResponse* pQuotaResponse = this._pQuotaResponse;
+                checked
+                {
+                    if (pQuotaResponse == null)
+                    {
+                        throw new NullReferenceException();
+                    }
+
+                    return Module1.efz(pQuotaResponse, this._Quota.IncludeRunningInterviews, false);
+                }
+            }
+        }
+
+        public virtual IQuotaQuestionCollection Questions
+        {
+            get
+            {
+                checked
+                {
+                    return this._QuotaQuestions;
+                }
+            }
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose(bool A_0)
+        {
+            checked
+            {
+                if (A_0)
+                {
+                    this.DisposeManaged();
+                }
+                else
+                {
+                    this.ReleaseNative();
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+
+
+    /// <summary>
+    /// Holds response lines in insertion order. The public mutators throw, but AddResponseNumeric
+    /// and AddResponseGroup still append. The totals are read from the native response set.
+    /// </summary>
+    internal class QuotaResponseCollection : IQuotaResponseCollection
+    {
+        private Quota _Quota;
+        private int _token;
+        private unsafe CQuotaResponseSet* _pResponseSet;
+        private List<QuotaResponse> _lstResponses;
+
+        [SpecialName]
+        public virtual IQuotaResponse get_Element(int index)
+        {
+            // Index is a list position, unlike the indexer, which looks a line up by token.
+            return this._lstResponses[index];
+        }
+
+        public bool AddResponseNumeric(IQuotaResponseNumeric item)
+        {
+            // Throws InvalidCastException unless item is a QuotaResponseNumeric; duplicates are
+            // not checked, and the method always returns true.
+            this._lstResponses.Add((QuotaResponseNumeric)item);
+            return true;
+        }
+
+        public virtual bool AddResponseGroup(IQuotaResponseGroup item)
+        {
+            this._lstResponses.Add((QuotaResponseGroup)item);
+            return true;
+        }
+
+        public virtual int Count
+        {
+            get
+            {
+                return this._lstResponses.Count;
+            }
+        }
+
+        public virtual bool IsReadOnly
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Linear search by token that returns the first match, or null when none matches.
+        /// </summary>
+        public virtual IQuotaResponse this[int token]
+        {
+            get
+            {
+                for (int num = 0; num < this._lstResponses.Count; num++)
+                {
+                    if (this._lstResponses[num].Token == token)
+                    {
+                        return this._lstResponses[num];
+                    }
+                }
+
+                return null;
+            }
+        }
+
+        public virtual void Add(IQuotaResponse item)
+        {
+            throw new NotSupportedException("The QuotaResponseCollection is read-only.");
+        }
+
+        public virtual void CopyTo(IQuotaResponse[] array, int arrayIndex)
+        {
+            if (array == null)
+            {
+                throw new ArgumentNullException();
+            }
+
+            // An empty destination array always throws here, even when the collection is empty.
+            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            {
+                throw new ArgumentOutOfRangeException();
+            }
+
+            if (array.Length - arrayIndex < this._lstResponses.Count)
+            {
+                throw new ArgumentException();
+            }
+
+            for (int num = 0; num < this._lstResponses.Count; num++)
+            {
+                array[num + arrayIndex] = this._lstResponses[num];
+            }
+        }
+
+        public virtual bool Remove(IQuotaResponse item)
+        {
+            throw new NotSupportedException("The QuotaResponseCollection is read-only.");
+        }
+
+        public virtual void Clear()
+        {
+            throw new NotSupportedException("The QuotaResponseCollection is read-only.");
+        }
+
+        public virtual bool Contains(IQuotaResponse item)
+        {
+            checked
+            {
+                if (!(item is QuotaResponse quotaResponse))
+                {
+                    return false;
+                }
+
+                for (int num = 0; num < this._lstResponses.Count; num++)
+                {
+                    // Compares by reference only.
+                    if (this._lstResponses[num] == quotaResponse)
+                    {
+                        return true;
+                    }
+                }
+
+                return false;
+            }
+        }
+
+        public IEnumerator<IQuotaResponse> GetEnumerator()
+        {
+            return new QuotaResponseCollection.QuotaResponseIterator(this);
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            checked
+            {
+                return this.GetEnumerator();
+            }
+        }
+
+        public virtual unsafe int TotalMinimumCount
+        {
+            get
+            {
+                // The totals read _pResponseSet without a null check, unlike the per-line
+                // properties.
+                return Module1.egp(this._pResponseSet);
+            }
+        }
+
+        public virtual unsafe double TotalMinimumPercentage
+        {
+            get
+            {
+                return Module1.ego(this._pResponseSet);
+            }
+        }
+
+        public virtual unsafe int TotalMaximumCount
+        {
+            get
+            {
+                return Module1.egn(this._pResponseSet);
+            }
+        }
+
+        public virtual unsafe double TotalMaximumPercentage
+        {
+            get
+            {
+                return Module1.egm(this._pResponseSet);
+            }
+        }
+
+        public virtual unsafe int InterviewsCompletedCount
+        {
+            get
+            {
+                return Module1.egl(this._pResponseSet);
+            }
+        }
+
+        public virtual unsafe int InterviewsIncompletedCount
+        {
+            get
+            {
+                return Module1.egk(this._pResponseSet);
+            }
+        }
+
+        public virtual unsafe int AppointmentsInQuotaCount
+        {
+            get
+            {
+                return Module1.egj(this._pResponseSet);
+            }
+        }
+
+        public virtual unsafe int AppointmentsCount
+        {
+            get
+            {
+                return Module1.egi(this._pResponseSet);
+            }
+        }
+
+        public virtual unsafe int InterviewsRunningCount
+        {
+            get
+            {
+                return Module1.egh(this._pResponseSet);
+            }
+        }
+
+        public virtual unsafe int InterviewsObservedCount
+        {
+            get
+            {
+                return Module1.egg(this._pResponseSet, this._Quota.IncludeRunningInterviews);
+            }
+        }
+
+        public virtual unsafe int AvailableContactsCount
+        {
+            get
+            {
+                return Module1.egf(this._pResponseSet);
+            }
+        }
+
+        public virtual unsafe int AvailableContactsForTelephonyCount
+        {
+            get
+            {
+                return Module1.ege(this._pResponseSet);
+            }
+        }
+
+        public virtual unsafe int AvailableContactsForWebCount
+        {
+            get
+            {
+                return Module1.egd(this._pResponseSet);
+            }
+        }
+
+        public virtual unsafe int MinimumToDoCount
+        {
+            get
+            {
+                return Module1.egc(this._pResponseSet, this._Quota.IncludeRunningInterviews, false);
+            }
+        }
+
+        public virtual unsafe int MaximumToDoCount
+        {
+            get
+            {
+                return Module1.egb(this._pResponseSet, this._Quota.IncludeRunningInterviews, false);
+            }
+        }
+
+        public virtual unsafe int MissingContacts
+        {
+            get
+            {
+                return Module1.ega(this._pResponseSet, this._Quota.IncludeRunningInterviews, false);
+            }
+        }
+
+        /// <summary>
+        /// Walks the owning list by position; Current before the first MoveNext or after the end
+        /// throws ArgumentOutOfRangeException. Changing the list while iterating goes undetected.
+        /// </summary>
+        public class QuotaResponseIterator : IQuotaResponseIterator
+        {
+            private QuotaResponseCollection _collection;
+            private int _index;
+
+            public QuotaResponseIterator(QuotaResponseCollection collection)
+            {
+                this._collection = collection;
+                this._index = -1;
+            }
+
+            private void DisposeManaged()
+            {
+            }
+
+            public virtual IQuotaResponse Current
+            {
+                get
+                {
+                    checked
+                    {
+                        return this._collection.get_Element(this._index);
+                    }
+                }
+            }
+
+            object System.Collections.IEnumerator.Current
+            {
+                get
+                {
+                    checked
+                    {
+                        return this.Current;
+                    }
+                }
+            }
+
+            public virtual bool MoveNext()
+            {
+                checked
+                {
+                    this._index++;
+                    // The index keeps growing on each call after the end; MoveNext still returns
+                    // false.
+                    return this._index < this._collection.Count;
+                }
+            }
+
+            public virtual void Reset()
+            {
+                checked
+                {
+                    this._index = -1;
+                }
+            }
+
+            protected virtual void Dispose(bool A_0)
+            {
+                checked
+                {
+                    if (A_0)
+                    {
+                        this.DisposeManaged();
+                    }
+                }
+            }
+
+            public void Dispose()
+            {
+                this.Dispose(true);
+                GC.SuppressFinalize(this);
+            }
+        }
+    }
+}

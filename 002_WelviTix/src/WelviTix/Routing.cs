@@ -1,0 +1,447 @@
+using ATL;
+using cliext;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+namespace WelviTix
+{
+    internal partial class Routing : IRouting
+    {
+        /// <summary>
+        /// The questionnaire and rule pointers are native and held as given; this wrapper never
+        /// frees them, so the native objects must outlive it.
+        /// </summary>
+        private unsafe CQuestionnaire* questionnaire;
+
+        private unsafe CFiltre* filtre;
+
+        private IContext context;
+
+        private bool isLoaded;
+
+        private RoutingTargetCollection targets;
+
+        public virtual unsafe int Id
+        {
+            get
+            {
+                return Module1.eiv(this.filtre);
+            }
+        }
+
+        public virtual unsafe int CreatedBy
+        {
+            get
+            {
+                return Module1.ejw(this.filtre);
+            }
+        }
+
+        public virtual unsafe int UpdatedBy
+        {
+            get
+            {
+                return Module1.ejy(this.filtre);
+            }
+        }
+
+        public virtual unsafe int DeletedBy
+        {
+            get
+            {
+                return Module1.ekc(this.filtre);
+            }
+        }
+        /// <summary>
+        /// U1 marshalling keeps the boolean a single byte across the native boundary.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual unsafe bool IsDeleted()
+        {
+            return Module1.eka(this.filtre);
+        }
+        public unsafe Routing(IContext context, CQuestionnaire* questionnaire, CFiltre* filtre)
+        {
+            this.questionnaire = questionnaire;
+            this.filtre = filtre;
+            this.context = context;
+            // A rule is loaded as soon as it wraps a native pointer; nothing here ever sets this
+            // back to false.
+            this.isLoaded = true;
+            // The target collection is created once and shared by every read of Targets, and it
+            // keeps the same native pointers.
+            this.targets = new RoutingTargetCollection(context, questionnaire, filtre);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool IsLoaded()
+        {
+            return this.isLoaded;
+        }
+
+        public virtual IError LastError
+        {
+            get
+            {
+                // No error is ever recorded, so this is always null.
+                return null;
+            }
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool Reload()
+        {
+            // Reloading is not supported and always reports failure without touching the native
+            // rule.
+            return false;
+        }
+
+        public virtual unsafe string Name
+        {
+            get
+            {
+                // Name and Condition copy the native text into a new managed string on each read.
+                return new string(Module1.dns((AtlString*)Module1.eki(this.filtre)));
+            }
+        }
+
+        public virtual unsafe int StartQuestionId
+        {
+            get
+            {
+                return Module1.eiy(this.filtre);
+            }
+            set
+            {
+                Module1.eiz(this.filtre, value);
+            }
+        }
+
+        public virtual unsafe int Position
+        {
+            get
+            {
+                return Module1.eko(this.filtre);
+            }
+            set
+            {
+                Module1.ekp(this.filtre, value);
+            }
+        }
+
+        public virtual unsafe string Condition
+        {
+            get
+            {
+                return new string(Module1.dns((AtlString*)Module1.ejc(this.filtre)));
+            }
+        }
+
+        public virtual unsafe bool IsRunIfNotAsked
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return Module1.ekk(this.filtre);
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                Module1.ekl(this.filtre, value);
+            }
+        }
+
+        public virtual unsafe bool IsBefore
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return Module1.ejo(this.filtre);
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                Module1.ejp(this.filtre, value);
+            }
+        }
+
+        public virtual unsafe bool IsDuring
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return Module1.ejq(this.filtre);
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                Module1.ejr(this.filtre, value);
+            }
+        }
+
+        public virtual unsafe bool IsAfter
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return Module1.ejs(this.filtre);
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                Module1.ejt(this.filtre, value);
+            }
+        }
+
+        public virtual unsafe bool IsEdits
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return Module1.eke(this.filtre);
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                Module1.ekf(this.filtre, value);
+            }
+        }
+
+        public virtual unsafe IDictionary<string, IRoutingActionParameter> ActionParameters
+        {
+            get
+            {
+                // A new map is built on every read, so callers get a fresh dictionary each time
+                // and changes to it are not kept by the rule.
+                ClonableRoutingParameterMap dictionary = new ClonableRoutingParameterMap();
+                // The native action type is one-based, so subtracting one maps type 1 to case 0
+                // and type 24 to case 23; any value outside 1 to 24 yields an empty map.
+                switch (Module1.eiw(this.filtre) - 1)
+                {
+                    case 0:
+                        {
+                            dictionary["DiscardData"] = new RoutingActionParameter(this.filtre, "DiscardData");
+                            break;
+                        }
+                    case 1:
+                        {
+                            dictionary["IsBlocking"] = new RoutingActionParameter(this.filtre, "IsBlocking");
+                            break;
+                        }
+                    case 2:
+                        {
+                            dictionary["ResultCode"] = new RoutingActionParameter(this.filtre, "ResultCode");
+                            dictionary["SubResultCode"] = new RoutingActionParameter(this.filtre, "SubResultCode");
+                            break;
+                        }
+                    case 3:
+                        {
+                            dictionary["Mode"] = new RoutingActionParameter(this.filtre, "Mode");
+                            // For action type 4 the Script parameter is exposed only when this
+                            // native flag is false, so the key set depends on the rule's state.
+                            if (!Module1.ekm(this.filtre))
+                            {
+                                dictionary["Script"] = new RoutingActionParameter(this.filtre, "Script");
+                            }
+                            break;
+                        }
+                    case 4:
+                        {
+                            dictionary["SkipQuestion"] = new RoutingActionParameter(this.filtre, "SkipQuestion");
+                            dictionary["Value"] = new RoutingActionParameter(this.filtre, "Value");
+                            dictionary["ElseValue"] = new RoutingActionParameter(this.filtre, "ElseValue");
+                            break;
+                        }
+                    case 5:
+                        {
+                            dictionary["Database"] = new RoutingActionParameter(this.filtre, "Database");
+                            dictionary["Query"] = new RoutingActionParameter(this.filtre, "Query");
+                            break;
+                        }
+                    case 6:
+                        {
+                            dictionary["Path"] = new RoutingActionParameter(this.filtre, "Path");
+                            dictionary["Parameters"] = new RoutingActionParameter(this.filtre, "Parameters");
+                            break;
+                        }
+                    // These action types carry no parameters and deliberately return an empty map
+                    // rather than failing.
+                    case 7:
+                    case 8:
+                    case 9:
+                        {
+                            break;
+                        }
+                    case 10:
+                        {
+                            dictionary["Order"] = new RoutingActionParameter(this.filtre, "Order");
+                            break;
+                        }
+                    case 11:
+                        {
+                            break;
+                        }
+                    case 12:
+                        {
+                            dictionary["DiscardData"] = new RoutingActionParameter(this.filtre, "DiscardData");
+                            break;
+                        }
+                    case 13:
+                        {
+                            break;
+                        }
+                    case 14:
+                        {
+                            dictionary["Iteration"] = new RoutingActionParameter(this.filtre, "Iteration");
+                            break;
+                        }
+                    case 15:
+                    case 16:
+                        {
+                            break;
+                        }
+                    case 17:
+                        {
+                            // Action type 18 exposes the same three parameters as action type 5.
+                            dictionary["SkipQuestion"] = new RoutingActionParameter(this.filtre, "SkipQuestion");
+                            dictionary["Value"] = new RoutingActionParameter(this.filtre, "Value");
+                            dictionary["ElseValue"] = new RoutingActionParameter(this.filtre, "ElseValue");
+                            break;
+                        }
+                    case 18:
+                        {
+                            dictionary["FilePrefix"] = new RoutingActionParameter(this.filtre, "FilePrefix");
+                            break;
+                        }
+                    case 19:
+                    case 20:
+                    case 21:
+                        {
+                            break;
+                        }
+                    case 22:
+                        {
+                            dictionary["Order"] = new RoutingActionParameter(this.filtre, "Order");
+                            break;
+                        }
+                    case 23:
+                        {
+                            dictionary["Script"] = new RoutingActionParameter(this.filtre, "Script");
+                            break;
+                        }
+                }
+                return dictionary;
+            }
+        }
+
+        public virtual IRoutingTargetCollection Targets
+        {
+            get
+            {
+                return this.targets;
+            }
+        }
+
+        public virtual unsafe IDictionary<RoutingCaptionType, IRoutingCaption> Captions
+        {
+            get
+            {
+                // Like ActionParameters, this map is rebuilt on every read.
+                CaptionMap dictionary = new CaptionMap();
+                // Captions switch on the raw one-based action type, unlike ActionParameters: type
+                // 2 gets caption 0, type 10 gets captions 1 to 5, every other type an empty map.
+                int actionType = Module1.eiw(this.filtre);
+                if (actionType == 2)
+                {
+                    dictionary[(RoutingCaptionType)0] = new RoutingCaption(this.context, this.filtre, (RoutingCaptionType)0);
+                }
+                else if (actionType == 10)
+                {
+                    dictionary[(RoutingCaptionType)1] = new RoutingCaption(this.context, this.filtre, (RoutingCaptionType)1);
+                    dictionary[(RoutingCaptionType)2] = new RoutingCaption(this.context, this.filtre, (RoutingCaptionType)2);
+                    dictionary[(RoutingCaptionType)3] = new RoutingCaption(this.context, this.filtre, (RoutingCaptionType)3);
+                    dictionary[(RoutingCaptionType)4] = new RoutingCaption(this.context, this.filtre, (RoutingCaptionType)4);
+                    dictionary[(RoutingCaptionType)5] = new RoutingCaption(this.context, this.filtre, (RoutingCaptionType)5);
+                }
+                return dictionary;
+            }
+        }
+
+        public partial class RoutingTargetCollection : IRoutingTargetCollection
+        {
+            private unsafe CQuestionnaire* questionnaire;
+
+            private unsafe CFiltre* filtre;
+
+            private IContext context;
+
+            public unsafe RoutingTargetCollection(IContext context, CQuestionnaire* questionnaire, CFiltre* filtre)
+            {
+                this.questionnaire = questionnaire;
+                this.filtre = filtre;
+                this.context = context;
+            }
+
+            public partial class RoutingTargetIterator : IRoutingTargetIterator
+            {
+                private unsafe CQuestionnaire* questionnaire;
+
+                private unsafe CFiltre* filtre;
+
+                private RoutingTargetType currentType;
+
+                private int index;
+
+                /// <summary>
+                /// The iterator starts before the first target: type 0 and index -1, so the first
+                /// advance moves onto a real element.
+                /// </summary>
+                public unsafe RoutingTargetIterator(CQuestionnaire* questionnaire, CFiltre* filtre)
+                {
+                    this.questionnaire = questionnaire;
+                    this.filtre = filtre;
+                    this.currentType = (RoutingTargetType)0;
+                    this.index = -1;
+                }
+                private void ReleaseResources()
+                {
+                }
+                object IEnumerator.Current
+                {
+                    get
+                    {
+                        return this.Current;
+                    }
+                }
+                public virtual void Reset()
+                {
+                    // Reset returns to the same state as the constructor so an enumeration can be
+                    // replayed.
+                    this.currentType = (RoutingTargetType)0;
+                    this.index = -1;
+                }
+                protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+                {
+                }
+                public void Dispose()
+                {
+                    this.Dispose(true);
+                    // No finalizer work is needed after an explicit dispose, so finalization is
+                    // suppressed.
+                    GC.SuppressFinalize(this);
+                }
+            }
+            public unsafe IEnumerator<IRoutingTarget> GetEnumerator()
+            {
+                // Each enumeration gets its own iterator, so concurrent loops over the same
+                // collection do not share a position.
+                return new Routing.RoutingTargetCollection.RoutingTargetIterator(this.questionnaire, this.filtre);
+            }
+            IEnumerator IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
+            }
+        }
+    }
+}

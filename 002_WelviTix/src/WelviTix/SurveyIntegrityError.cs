@@ -1,0 +1,27 @@
+namespace WelviTix
+{
+    using System;
+    internal class SurveyIntegrityError : ISurveyIntegrityError
+    {
+        public SurveyIntegrityError()
+        {
+            // -1 ids and null names mean no object is tied to the finding.
+            this.Type = SurveyIntegrityErrorType.SurveyIntegrityErrorTypeNone;
+            this.Severity = SurveyIntegrityErrorSeverity.SurveyIntegrityErrorSeverityNone;
+            this.ObjectId = -1;
+            this.ObjectName = null;
+            this.ObjectParentId = -1;
+            this.ObjectParentName = null;
+        }
+        public virtual SurveyIntegrityErrorType Type { get; set; }
+        /// <summary>
+        /// Get-only with no setter, so after construction only the constructor can change it.
+        /// </summary>
+        public virtual SurveyIntegrityErrorSeverity Severity { get; } 
+        public virtual int ObjectId { get; set; }
+        public virtual string ObjectName { get; set; }
+        public virtual int ObjectParentId { get; set; }
+        public virtual string ObjectParentName { get; set; }
+        public virtual ScriptErrorType ScriptError { get; } 
+    }
+}
