@@ -147,6 +147,13 @@ namespace WelviTix
 	}
 
 	/// <summary>
+	/// Represents a questions template, inserted into a survey with InsertFromQuestionsTemplate.
+	/// </summary>
+	public interface IQuestionsTemplate : IMergeableSurvey, ISurvey, ISurveyInformation, IRecordEntity
+	{
+	}
+
+	/// <summary>
 	/// Represents an integrity error found in a survey.
 	/// </summary>
 	public interface ISurveyIntegrityError
