@@ -142,7 +142,7 @@ namespace WelviTix
         public virtual unsafe bool Reload()
         {
             isLoaded = false;
-            if (!Module1.rough__questionnaireReload(questionnaire, true, true, true, true, false, Persistent_.Database, Persistent.LoadModeFlags_.LMF_Default, true))
+            if (!Module1.rough__questionnaireReload(questionnaire, true, true, true, true, false, Persistent_.Database, Persistent_.LoadModeFlags_.LMF_Default, true))
                 return false;
 
             isLoaded = true;
