@@ -8,7 +8,7 @@ namespace WelviTix
 	/// Plain value holder for one availability figure set; every field starts at zero unless given,
 	/// and values are never range-checked, so negative counts pass through unchanged.
 	/// </summary>
-	class QuotaAvailability : IQuotaAvailability
+	partial class QuotaAvailability : IQuotaAvailability
 	{
 		int _nAvailable;
 		int _nAvailableNow;
@@ -61,7 +61,7 @@ namespace WelviTix
 	/// Holds exactly 29 availability entries addressed by position 0 to 28; both constructors fill
 	/// all 29 slots, so indexing never meets a missing entry inside that range.
 	/// </summary>
-	class QuotaAvailabilityCollection : IQuotaAvailabilityCollection
+	partial class QuotaAvailabilityCollection : IQuotaAvailabilityCollection
 	{
 		List<IQuotaAvailability> _lstQuotaAvailability;
 
@@ -112,7 +112,7 @@ namespace WelviTix
 	/// the 29 per-slot figures. Assigning TotalAvailability or Availability copies the value in, so
 	/// callers keep no shared reference.
 	/// </summary>
-	class QuotaAvailabilityDetails : IQuotaAvailabilityDetails
+	partial class QuotaAvailabilityDetails : IQuotaAvailabilityDetails
 	{
 		/// <summary>
 		/// Minus one marks a details object whose token has not been set; the parameterless
@@ -207,7 +207,7 @@ namespace WelviTix
 	/// Availability details keyed by node token. Every Add overwrites an existing key instead of
 	/// throwing, so adding the same token twice keeps only the last item.
 	/// </summary>
-	class QuotaAvailabilityDetailsCollection : IQuotaAvailabilityDetailsCollection
+	partial class QuotaAvailabilityDetailsCollection : IQuotaAvailabilityDetailsCollection
 	{
 		Dictionary<Int32,IQuotaAvailabilityDetails> _dicAvailability;
 
@@ -327,7 +327,7 @@ namespace WelviTix
 		}
 
         [return: MarshalAs(UnmanagedType.U1)]
-		public virtual Boolean TryGetValue(Int32 key, ref IQuotaAvailabilityDetails item)
+		public virtual Boolean TryGetValue(Int32 key, out IQuotaAvailabilityDetails item)
 		{
 			return this._dicAvailability.TryGetValue(key, out item);
 		}

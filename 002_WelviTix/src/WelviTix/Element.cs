@@ -118,7 +118,7 @@ namespace WelviTix
 				else
 					questionnaire->linkFromDom(value, -1, domElement);
 				// if previous parent was condition, fix the link
-				if (prevParent != null && prevParent->Type == CDOMElement.Type.Condition) 
+				if (prevParent != null && prevParent->DomType == CDOMElement.Type.Condition) 
 					questionnaire->fixIsConditional(prevParent->Id);
 			}
 		}
@@ -163,7 +163,7 @@ namespace WelviTix
 				CDOMElement* parentdom = domElement->Parent;
 				// Non-section children of a validation link are repositioned by moving the link
 				// itself inside the grandparent, so the element stays with its link.
-				if (parentdom->IsValidationLink && domElement->Type != CDOMElement.Type.Section)
+				if (parentdom->IsValidationLink && domElement->DomType != CDOMElement.Type.Section)
 					parentdom->Parent->linkPositionFromDom(value, parentdom);
 				else
 					parentdom->linkPositionFromDom(value, domElement);
@@ -174,8 +174,8 @@ namespace WelviTix
 			set {
 				// Once an element is a Condition, its type is left unchanged. Unknown values map
 				// to Block.
-				if (domElement->Type != CDOMElement.Type.Condition)
-					domElement->Type = (value==ElementType.Block)? CDOMElement.Type.Block:
+				if (domElement->DomType != CDOMElement.Type.Condition)
+					domElement->DomType = (value==ElementType.Block)? CDOMElement.Type.Block:
 										(value==ElementType.Section)? CDOMElement.Type.Section:
 											(value==ElementType.Choice)? CDOMElement.Type.Choice:
 												(value==ElementType.TagCloud)? CDOMElement.Type.TagCloud:
@@ -187,7 +187,7 @@ namespace WelviTix
 			get {
 				// Only Block and Condition use ExtensionId, and Shape uses ShapeExtensionId; every
 				// other type reports -1.
-				switch (domElement->Type) {
+				switch (domElement->DomType) {
 				case CDOMElement.Type.Block:
 				case CDOMElement.Type.Condition:
 					return domElement->ExtensionId;
@@ -271,7 +271,7 @@ namespace WelviTix
 		#endregion
 
 		/// <summary> Collection of standard child DOM elements </summary>
-		public class ElementCollection : IElementCollection
+		public partial class ElementCollection : IElementCollection
 		{
 			unsafe private CQuestionnaire* questionnaire;
 			unsafe private CDOMElement* parentDomElement;
@@ -315,7 +315,7 @@ namespace WelviTix
 				int count = parentDomElement->Children->Count;
 				for (int i=0; i<count; i++) {
 					CDOMElement* elem = parentDomElement->Children->getAt(i);
-					if (elem->Type == syvonixType) 
+					if (elem->DomType == syvonixType) 
 						return new Element(context, questionnaire, elem);
 				}
 				return null;
@@ -335,7 +335,7 @@ namespace WelviTix
 			IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
 			/// <summary> Child element iterator </summary>
-			public class ElementIterator : IElementIterator
+			public partial class ElementIterator : IElementIterator
 			{
 				unsafe private CQuestionnaire* questionnaire;
 				unsafe private CDOMElement* parentDomElement;
@@ -365,7 +365,7 @@ namespace WelviTix
 
 
 		/// <summary> Collection of media for a DOM element </summary>
-		public class MediaElementCollection : IMediaElementCollection
+		public partial class MediaElementCollection : IMediaElementCollection
 		{
 			unsafe private CQuestionnaire* questionnaire;
 			unsafe private CDOMElement* domElement;

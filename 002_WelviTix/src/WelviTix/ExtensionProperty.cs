@@ -2,7 +2,7 @@ using System;
 
 namespace WelviTix
 {
-    internal class ExtensionProperty : IExtensionProperty
+    internal partial class ExtensionProperty : IExtensionProperty
     {
         private string mName;
         private string mValue;

@@ -8,12 +8,12 @@ namespace WelviTix
     /// Live view over native properties of one element; holds raw pointers, so it must not outlive
     /// the questionnaire and element.
     /// </summary>
-    internal class ExtensionPropertyCollection : IExtensionPropertyCollection
+    internal partial class ExtensionPropertyCollection : IExtensionPropertyCollection
     {
         unsafe CQuestionnaire* questionnaire;
         unsafe CDOMElement* domElement;
 
-        public class ExtensionPropertyIterator : IExtensionPropertyIterator
+        public partial class ExtensionPropertyIterator : IExtensionPropertyIterator
         {
             unsafe CQuestionnaire* questionnaire;
             unsafe CDOMElement* domElement;

@@ -4,7 +4,7 @@ namespace WelviTix
     /// Reads device details of a web respondent from a native input mask; the mask must stay alive
     /// while this object is in use.
     /// </summary>
-    internal class InterviewWebInformation : IInterviewWebInformation
+    internal partial class InterviewWebInformation : IInterviewWebInformation
     {
         public unsafe InterviewWebInformation(global::CMasqueSaisieErrorStoring* masqueSaisie)
         {

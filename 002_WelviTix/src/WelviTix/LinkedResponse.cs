@@ -1,7 +1,7 @@
 namespace WelviTix
 {
 	// <summary> Response linked to a question </summary>
-	internal class LinkedResponse : ILinkedResponse
+	internal partial class LinkedResponse : ILinkedResponse
 	{
 		// <summary> The question </summary>
 		private unsafe CQuestion* question;

@@ -6,7 +6,7 @@ namespace WelviTix
 	/// <remarks>
 	/// This class correspond to CMediaDOMElement.
 	/// </remarks>
-	internal class MediaElement : IMediaElement
+	internal partial class MediaElement : IMediaElement
 	{
 		unsafe private CQuestionnaire* questionnaire;
 		unsafe private CMediaDOMElement* mediaDomElement;

@@ -1,7 +1,7 @@
 namespace WelviTix
 {
     using System.Collections.Generic;
-    internal class ModifiedEntities : IModifiedEntities
+    internal partial class ModifiedEntities : IModifiedEntities
     {
         /// <summary>
         /// Stores the given sequences as they are, without copying; later changes to them show

@@ -476,7 +476,7 @@ namespace WelviTix
         /// Uses a ref parameter to match the interface; item is overwritten with null when the id
         /// is absent.
         /// </summary>
-        public virtual bool TryGetValue(int idAgent, ref IQuotaAllocation item)
+        public virtual bool TryGetValue(int idAgent, out IQuotaAllocation item)
         {
             checked
             {

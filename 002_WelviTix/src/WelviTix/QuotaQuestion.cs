@@ -5,7 +5,7 @@ using System.Runtime.ExceptionServices;
 
 namespace WelviTix
 {
-	internal class QuotaQuestion : IQuotaQuestion, IDisposable
+	internal partial class QuotaQuestion : IQuotaQuestion, IDisposable
 	{
 		private Quota _Quota;
 		private unsafe CQuotaQuestion* _pQuotaQuestion;

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace WelviTix
 {
-	internal class QuotaQuestionCollection : IQuotaQuestionCollection
+	internal partial class QuotaQuestionCollection : IQuotaQuestionCollection
 	{
 		private Quota _Quota;
 		private int _token;

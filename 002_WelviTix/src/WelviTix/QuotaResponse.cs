@@ -9,7 +9,7 @@ namespace WelviTix
     /// Managed view of one native quota response line. It never frees the native pointer; both
     /// dispose paths only null it, so later reads throw NullReferenceException.
     /// </summary>
-    internal class QuotaResponse : IQuotaResponse, IDisposable
+    internal partial class QuotaResponse : IQuotaResponse, IDisposable
     {
         protected Quota _Quota;
 

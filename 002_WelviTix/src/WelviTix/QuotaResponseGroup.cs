@@ -7,7 +7,7 @@ namespace WelviTix
 	/// Managed wrapper over a native response group. Child responses live in a transient managed
 	/// collection that stays null until UpdateResponseSet is called.
 	/// </summary>
-	internal class QuotaResponseGroup : QuotaResponse, IQuotaResponseGroup
+	internal partial class QuotaResponseGroup : QuotaResponse, IQuotaResponseGroup
 	{
 		// These members are exposed via RawPointer
 		unsafe CQuotaResponseGroup* _pQuotaResponseGroup;

@@ -7,7 +7,7 @@ namespace WelviTix
 	/// <summary>
 	/// One file of a media resource, backed by a native resource pointer that it does not own.
 	/// </summary>
-	public class ResourceFile : IResourceFile
+	public partial class ResourceFile : IResourceFile
 	{
 		unsafe CQuestionnaire* questionnaire;
 		Boolean isLoaded;
@@ -85,7 +85,7 @@ namespace WelviTix
 	/// Wraps a questionnaire's default media resource; translated files are found by scanning all
 	/// questionnaire resources for entries sharing its Id.
 	/// </summary>
-	internal class Resource : IResource
+	internal partial class Resource : IResource
 	{
 		unsafe CQuestionnaire* questionnaire;
 		unsafe CMediaResource* defaultResource;
@@ -170,7 +170,7 @@ namespace WelviTix
 
 
 	
-		public class ResourceFileCollection : IResourceFileCollection
+		public partial class ResourceFileCollection : IResourceFileCollection
 		{
 			unsafe CQuestionnaire* questionnaire;
 			unsafe CMediaResource* defaultResource;

@@ -6,7 +6,7 @@ namespace WelviTix
     /// Each instance reads its value from the native filter on every access and never caches it, so
     /// a read reflects the filter's state at that moment.
     /// </summary>
-    internal unsafe class RoutingActionParameter : IRoutingActionParameter
+    internal unsafe partial class RoutingActionParameter : IRoutingActionParameter
     {
         /// <summary>
         /// Only the pointer is stored. This class never frees it, so the filter must outlive this

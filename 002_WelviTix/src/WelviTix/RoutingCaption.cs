@@ -6,7 +6,7 @@ namespace WelviTix
     /// Holds only a caption type; the context and filter are stored but unused by the shown
     /// members.
     /// </summary>
-    internal class RoutingCaption : IRoutingCaption
+    internal partial class RoutingCaption : IRoutingCaption
     {
         IContext context;
         unsafe CFiltre* filtre;

@@ -439,7 +439,7 @@ namespace WelviTix
         }
 
         // Sub Class
-        public class LanguageCollection : ILanguageCollection
+        public partial class LanguageCollection : ILanguageCollection
         {
             private unsafe CQuestionnaire* questionnaire;
 
@@ -1508,7 +1508,7 @@ namespace WelviTix
             }
         }
 
-        public class ElementCollection : IElementCollection
+        public partial class ElementCollection : IElementCollection
         {
             private unsafe CQuestionnaire* questionnaire;
 
@@ -1766,7 +1766,7 @@ namespace WelviTix
             }
         }
 
-        public class MediaCollection : IMediaCollection
+        public partial class MediaCollection : IMediaCollection
         {
             private unsafe CQuestionnaire* questionnaire;
 

@@ -1,7 +1,7 @@
 namespace WelviTix
 {
     using System;
-    internal class SurveyIntegrityError : ISurveyIntegrityError
+    internal partial class SurveyIntegrityError : ISurveyIntegrityError
     {
         public SurveyIntegrityError()
         {

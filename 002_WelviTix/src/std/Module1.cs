@@ -89,7 +89,7 @@ namespace WelviTix
          }
       }
 
-      public unsafe virtual string LocalName
+      public unsafe virtual string LocaleName
       {
          get
          {

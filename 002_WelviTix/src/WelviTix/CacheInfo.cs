@@ -1,0 +1,10 @@
+namespace WelviTix
+{
+    /// <summary>
+    /// An entry of the surveys cache: the cached survey.
+    /// </summary>
+    internal class CacheInfo
+    {
+        internal ISurvey Survey;
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace WelviTix
+{
+    partial class RoutingCaption
+    {
+        string IRoutingCaption.Value
+        {
+            get { throw new NotImplementedException("issue 10"); }
+            set { throw new NotImplementedException("issue 10"); }
+        }
+    }
+}
