@@ -17,334 +17,339 @@ public unsafe struct CQuestion
 {
     internal IntPtr _h;
 
+    private static QuestionModel M(CQuestion* q)
+    {
+        return NativeModel.Of<QuestionModel>(q);
+    }
+
     public static int getId(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).Id;
     }
 
     public static int getQuiquAut(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).CreatedBy;
     }
 
     public static int getQuiqMatAut(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).UpdatedBy;
     }
 
     public static int getQuiquNetAut(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).DeletedBy;
     }
 
     public static bool isNetAut(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).IsDeleted;
     }
 
     public static void setNetAut(CQuestion* q, bool deleted)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).IsDeleted = deleted;
     }
 
     public static ATL.AtlString* getAlias(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).Alias;
     }
 
     public static ATL.AtlString* getCaption(CQuestion* q, int languageId)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeCaptions.Get(M(q).Captions, languageId);
     }
 
     public static ATL.AtlString* getExpCaption(CQuestion* q, int languageId)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeCaptions.Get(M(q).AnalyseCaptions, languageId);
     }
 
     public static void setTypCod(CQuestion* q, short code)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).TypCod = code;
     }
 
     public static short getTypCod(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).TypCod;
     }
 
     public static void setTypSai(CQuestion* q, short code)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).TypSai = code;
     }
 
     public static void setTypOut(CQuestion* q, int open)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).TypOut = open;
     }
 
     public static int getIAutSsReps(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).IAutSsReps;
     }
 
     public static void setIAutSsReps(CQuestion* q, int v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).IAutSsReps = v;
     }
 
     public static ATL.AtlString* getObsLibRep(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).ObsLibRep;
     }
 
     public static short getQnbDec(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).QnbDec;
     }
 
     public static void setQnbDec(CQuestion* q, short v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).QnbDec = v;
     }
 
     public static ATL.AtlString* getLiForm(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).LiForm;
     }
 
     public static double getMinPre(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).MinPre;
     }
 
     public static void setMinPre(CQuestion* q, double v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).MinPre = v;
     }
 
     public static double getMaxPre(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).MaxPre;
     }
 
     public static void setMaxPre(CQuestion* q, double v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).MaxPre = v;
     }
 
     public static short getQMinRep(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).QMinRep;
     }
 
     public static void setQMinRep(CQuestion* q, short v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).QMinRep = v;
     }
 
     public static short getQnbMax(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).QnbMax;
     }
 
     public static void setQnbMax(CQuestion* q, short v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).QnbMax = v;
     }
 
     public static void setTypLia(CQuestion* q, short code)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).TypLia = code;
     }
 
     public static short getTypLia(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).TypLia;
     }
 
     public static int getTypLiaVal(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).TypLiaVal;
     }
 
     public static void setTypLiaVal(CQuestion* q, int questionId)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).TypLiaVal = questionId;
     }
 
     public static bool getFUseLink(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).FUseLink;
     }
 
     public static void setFUseLink(CQuestion* q, bool v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).FUseLink = v;
     }
 
     public static void setTypRotate(CQuestion* q, short code)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).TypRotate = code;
     }
 
     public static int getTypRotRand(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).TypRotRand;
     }
 
     public static void setTypRotRand(CQuestion* q, int seed)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).TypRotRand = seed;
     }
 
     public static int getIdeBlocFus(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).IdeBlocFus;
     }
 
     public static void setIdeBlocFus(CQuestion* q, int elementId)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).IdeBlocFus = elementId;
     }
 
     public static short getTypVisi(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).TypVisi;
     }
 
     public static void setTypVisi(CQuestion* q, int v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).TypVisi = (short)v;
     }
 
     public static void setAskVisi(CQuestion* q, int v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).AskVisi = v;
     }
 
     public static bool getAskVisiExp(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).AskVisiExp;
     }
 
     public static void setAskVisiExp(CQuestion* q, bool v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).AskVisiExp = v;
     }
 
     public static bool getFCachePlusDevel(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).FCachePlusDevel;
     }
 
     public static void setFCachePlusDevel(CQuestion* q, bool v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).FCachePlusDevel = v;
     }
 
     public static int getIAutMAJEchelle(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).IAutMAJEchelle;
     }
 
     public static void setIAutMAJEchelle(CQuestion* q, int v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).IAutMAJEchelle = v;
     }
 
     public static int getIAutRang(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).IAutRang;
     }
 
     public static void setIAutRang(CQuestion* q, int v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).IAutRang = v;
     }
 
     public static bool getIAutForceSommeDeux(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).IAutForceSommeDeux;
     }
 
     public static void setIAutForceSommeDeux(CQuestion* q, bool v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).IAutForceSommeDeux = v;
     }
 
     public static bool getNivEnre(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).NivEnre;
     }
 
     public static void setNivEnre(CQuestion* q, bool v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).NivEnre = v;
     }
 
     public static bool getIntraTraduire(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).IntraTraduire;
     }
 
     public static void setIntraTraduire(CQuestion* q, bool v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).IntraTraduire = v;
     }
 
     public static int getQuioptOrdre(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).QuioptOrdre;
     }
 
     public static void setQuioptOrdre(CQuestion* q, int v)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).QuioptOrdre = v;
     }
 
     public static ATL.AtlString* getIVR(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).IVR;
     }
 
     public static ATL.AtlString* getUserData(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).UserData;
     }
 
     public static void setTypImport(CQuestion* q, short code)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).TypImport = code;
     }
 
     public static ATL.AtlString* getLiImport(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).LiImport;
     }
 
     public static ATL.AtlString* getBase(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).Base;
     }
 
     public static void setTypEntree(CQuestion* q, short code)
     {
-        throw new NotImplementedException("issue 3");
+        M(q).TypEntree = code;
     }
 
     public static int getQNbrModa(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return M(q).Responses.Count;
     }
 
     public static CModalite* getModality(CQuestion* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        return (CModalite*)QuestionnaireModel.At(M(q).Responses, index);
     }
 
     public static CLinkedResponseList* getValidLinkedModalities(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return (CLinkedResponseList*)M(q).LinkedResponses.Block;
     }
 }
 
@@ -356,17 +361,17 @@ public unsafe struct CModalite
 
     public static bool isSyst(CModalite* m)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<ResponseModel>(m).IsSystem;
     }
 
     public static short getCode(CModalite* m)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<ResponseModel>(m).Code;
     }
 
     public static int getQuima(CModalite* m)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<ResponseModel>(m).Id;
     }
 }
 
@@ -399,12 +404,40 @@ public unsafe struct CLinkedResponseList
 
     public int size()
     {
-        throw new NotImplementedException("issue 3");
+        return ((LinkedResponseListModel)GCHandle.FromIntPtr(_h).Target).Entries.Count;
     }
 }
 
 /// <summary>
-/// The survey document: the flat lists that the questionnaire functions index.
+/// Captions per language id, each an AtlString slot owned by the map's model. Reading a language
+/// that has no caption yet adds an empty one, as the native map's operator[] does.
+/// </summary>
+internal static unsafe class NativeCaptions
+{
+    internal static ATL.AtlString* Get(Dictionary<int, IntPtr> captions, int languageId)
+    {
+        if (!captions.TryGetValue(languageId, out IntPtr s))
+            captions[languageId] = s = (IntPtr)ATL.AtlString.New("");
+        return (ATL.AtlString*)s;
+    }
+
+    internal static void Set(Dictionary<int, IntPtr> captions, int languageId, string text)
+    {
+        ATL.AtlString.Set(Get(captions, languageId), text);
+    }
+
+    internal static void Free(Dictionary<int, IntPtr> captions)
+    {
+        foreach (IntPtr s in captions.Values)
+            ATL.AtlString.Free((ATL.AtlString*)s);
+        captions.Clear();
+    }
+}
+
+/// <summary>
+/// The survey document: the flat lists that the questionnaire functions index. It owns every
+/// model in its lists (the element list included: elements do not free their children) and frees
+/// them all in Free (NTFreq).
 /// </summary>
 internal unsafe class QuestionnaireModel : NativeModel
 {
@@ -416,282 +449,556 @@ internal unsafe class QuestionnaireModel : NativeModel
     internal readonly List<FiltreModel> Filters = new List<FiltreModel>();
     internal readonly List<DOMElementModel> Elements = new List<DOMElementModel>();
     internal readonly List<MediaModel> OES = new List<MediaModel>();
+
+    /// <summary>
+    /// Elements of the list that are not historised; every other element is.
+    /// </summary>
+    internal readonly HashSet<DOMElementModel> NotHistorised = new HashSet<DOMElementModel>();
+
+    internal int Id;
+    internal int CreatedBy = -1;
+    internal int UpdatedBy = -1;
+    internal int DeletedBy = -1;
+    internal bool IsDeleted;
+    internal int PortalId = -1;
+    internal int DefaultLanguageId = -1;
+    internal int DefaultPagesTemplateId = -1;
+
+    /// <summary>
+    /// Last error text (CQuestionnaire->Error).
+    /// </summary>
+    internal readonly ATL.AtlString* Error = ATL.AtlString.New("");
+
+    internal QuestionnaireModel(int id = -1)
+    {
+        Id = id;
+    }
+
+    /// <summary>
+    /// The block of the model at index, or null for an index out of range.
+    /// </summary>
+    internal static void* At<T>(List<T> list, int index) where T : NativeModel
+    {
+        return (uint)index < (uint)list.Count ? list[index].Block : null;
+    }
+
+    internal QuestionModel Question(int questionId)
+    {
+        return Questions.Find(x => x.Id == questionId);
+    }
+
+    /// <summary>
+    /// Creates a question and appends it to the flat list.
+    /// </summary>
+    internal QuestionModel AddQuestion(int questionId, short position = 0)
+    {
+        QuestionModel question = new QuestionModel(questionId) { Position = position };
+        Questions.Add(question);
+        return question;
+    }
+
+    /// <summary>
+    /// Adds a language record of its own (a copy), unless one with that id is there already.
+    /// </summary>
+    internal LanguageModel AddLanguage(int languageId, string localeName)
+    {
+        LanguageModel language = Languages.Find(x => x.Id == languageId);
+        if (language == null)
+            Languages.Add(language = new LanguageModel(languageId, localeName));
+        return language;
+    }
+
+    internal override void Free()
+    {
+        FreeAll(Questions);
+        FreeAll(Languages);
+        FreeAll(Versions);
+        FreeAll(Categories);
+        FreeAll(Media);
+        FreeAll(Filters);
+        FreeAll(Elements);
+        FreeAll(OES);
+        NotHistorised.Clear();
+        ATL.AtlString.Free(Error);
+        base.Free();
+    }
+
+    internal static void FreeAll<T>(List<T> list) where T : NativeModel
+    {
+        foreach (T model in list)
+            model.Free();
+        list.Clear();
+    }
 }
 
+/// <summary>
+/// One entry of the flat question list. The field names follow the native getters (TypCod, TypSai,
+/// ...); see native.md §2.2 for their meaning.
+/// </summary>
 internal unsafe class QuestionModel : NativeModel
 {
+    internal int Id;
+    internal int CreatedBy = -1;
+    internal int UpdatedBy = -1;
+    internal int DeletedBy = -1;
+    internal bool IsDeleted;
+
+    /// <summary>
+    /// Nesting level in the flat list; a validated entry hides the following entries of a greater
+    /// position from the question iterator.
+    /// </summary>
+    internal short Position;
+    internal bool IsValidated;
+
+    /// <summary>
+    /// Id of the enclosing block or page (dsb), matched against the elements' owner id.
+    /// </summary>
+    internal int OwnerId = -1;
+
+    internal readonly ATL.AtlString* Alias = ATL.AtlString.New("");
+    internal readonly Dictionary<int, IntPtr> Captions = new Dictionary<int, IntPtr>();
+    internal readonly Dictionary<int, IntPtr> AnalyseCaptions = new Dictionary<int, IntPtr>();
+
+    internal short TypCod;
+    internal short TypSai;
+    internal int TypOut;
+    internal int IAutSsReps;
+    internal readonly ATL.AtlString* ObsLibRep = ATL.AtlString.New("");
+    internal short QnbDec;
+    internal readonly ATL.AtlString* LiForm = ATL.AtlString.New("");
+    internal double MinPre = -999999.99;
+    internal double MaxPre = -999999.99;
+    internal short QMinRep;
+    internal short QnbMax;
+    internal short TypLia;
+    internal int TypLiaVal = -1;
+    internal bool FUseLink;
+    internal short TypRotate;
+    internal int TypRotRand;
+
+    /// <summary>
+    /// Element explicitly attached to the question (MergingPageElementId, dsc); -1 = none.
+    /// </summary>
+    internal int IdeBlocFus = -1;
+    internal short TypVisi = 1;
+    internal int AskVisi;
+    internal bool AskVisiExp = true;
+    internal bool FCachePlusDevel;
+    internal int IAutMAJEchelle;
+    internal int IAutRang;
+    internal bool IAutForceSommeDeux;
+    internal bool NivEnre = true;
+    internal bool IntraTraduire = true;
+    internal int QuioptOrdre = -1;
+    internal readonly ATL.AtlString* IVR = ATL.AtlString.New("");
+    internal readonly ATL.AtlString* UserData = ATL.AtlString.New("");
+    internal short TypImport;
+    internal readonly ATL.AtlString* LiImport = ATL.AtlString.New("");
+    internal readonly ATL.AtlString* Base = ATL.AtlString.New("");
+    internal short TypEntree;
+
+    /// <summary>
+    /// The responses (modalities), owned by the question, in list order.
+    /// </summary>
+    internal readonly List<ResponseModel> Responses = new List<ResponseModel>();
+
+    /// <summary>
+    /// The valid linked responses (getValidLinkedModalities), owned by the question.
+    /// </summary>
+    internal readonly LinkedResponseListModel LinkedResponses = new LinkedResponseListModel();
+
+    internal QuestionModel(int id = -1)
+    {
+        Id = id;
+    }
+
+    /// <summary>
+    /// Creates a response and appends it to the question's responses.
+    /// </summary>
+    internal ResponseModel AddResponse(int responseId, short code = 0, bool isSystem = false)
+    {
+        ResponseModel response = new ResponseModel(responseId, code) { IsSystem = isSystem };
+        Responses.Add(response);
+        return response;
+    }
+
+    internal override void Free()
+    {
+        QuestionnaireModel.FreeAll(Responses);
+        LinkedResponses.Free();
+        NativeCaptions.Free(Captions);
+        NativeCaptions.Free(AnalyseCaptions);
+        ATL.AtlString.Free(Alias);
+        ATL.AtlString.Free(ObsLibRep);
+        ATL.AtlString.Free(LiForm);
+        ATL.AtlString.Free(IVR);
+        ATL.AtlString.Free(UserData);
+        ATL.AtlString.Free(LiImport);
+        ATL.AtlString.Free(Base);
+        base.Free();
+    }
+}
+
+/// <summary>
+/// The list behind getValidLinkedModalities: the ids and visibility of the linked responses.
+/// </summary>
+internal unsafe class LinkedResponseListModel : NativeModel
+{
+    internal readonly List<(int ResponseId, LinkedResponseVisibility Visibility)> Entries = new List<(int, LinkedResponseVisibility)>();
 }
 
 internal unsafe class ResponseModel : NativeModel
 {
+    internal int Id;
+
+    /// <summary>
+    /// Hierarchy code: the responses that follow a system response with a higher code are its
+    /// children.
+    /// </summary>
+    internal short Code;
+    internal bool IsSystem;
+    internal readonly Dictionary<int, IntPtr> Captions = new Dictionary<int, IntPtr>();
+
+    internal ResponseModel(int id = -1, short code = 0)
+    {
+        Id = id;
+        Code = code;
+    }
+
+    internal override void Free()
+    {
+        NativeCaptions.Free(Captions);
+        base.Free();
+    }
 }
 
 internal unsafe class LanguageModel : NativeModel
 {
+    internal int Id;
+    internal readonly ATL.AtlString* LocaleName;
+
+    internal LanguageModel(int id = -1, string localeName = "")
+    {
+        Id = id;
+        LocaleName = ATL.AtlString.New(localeName);
+    }
+
+    internal override void Free()
+    {
+        ATL.AtlString.Free(LocaleName);
+        base.Free();
+    }
 }
 
+/// <summary>
+/// A scenario (native "version").
+/// </summary>
 internal unsafe class VersionModel : NativeModel
 {
+    internal bool IsDeleted;
+    internal int LanguageId;
+
+    internal VersionModel(int languageId = -1)
+    {
+        LanguageId = languageId;
+    }
 }
 
+/// <summary>
+/// A category (native "question class").
+/// </summary>
 internal unsafe class QuestionClassModel : NativeModel
 {
+    internal bool IsDeleted;
+    internal int LanguageId;
+
+    internal QuestionClassModel(int languageId = -1)
+    {
+        LanguageId = languageId;
+    }
 }
 
 internal static unsafe partial class Module1
 {
+    private static QuestionnaireModel QuestionnaireOf(CQuestionnaire* q)
+    {
+        return NativeModel.Of<QuestionnaireModel>(q);
+    }
+
     internal static int rough__questionnaireGetId(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).Id;
     }
 
     internal static int rough__questionnaireGetCreatedBy(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).CreatedBy;
     }
 
     internal static int rough__questionnaireGetUpdatedBy(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).UpdatedBy;
     }
 
     internal static int rough__questionnaireGetDeletedBy(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).DeletedBy;
     }
 
     internal static bool rough__questionnaireIsDeleted(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).IsDeleted;
     }
 
     internal static bool rough__questionnaireReload(CQuestionnaire* q, bool a1, bool a2, bool a3, bool a4, bool a5, System.Data.Odbc.OdbcConnection db, WelviTix.Persistent_.LoadModeFlags_ mode, bool a8)
     {
-        throw new NotImplementedException("issue 3");
+        throw new NotImplementedException("issue 5");
     }
 
     internal static bool rough__questionnaireSave(CQuestionnaire* q, System.Data.Odbc.OdbcConnection db)
     {
-        throw new NotImplementedException("issue 3");
+        throw new NotImplementedException("issue 5");
     }
 
     internal static int rough__questionnaireGetPortalId(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).PortalId;
     }
 
     internal static void rough__questionnaireSetPortalId(CQuestionnaire* q, int portalId)
     {
-        throw new NotImplementedException("issue 3");
+        QuestionnaireOf(q).PortalId = portalId;
     }
 
     internal static int rough__questionnaireGetDefaultLanguageId(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).DefaultLanguageId;
     }
 
     internal static void rough__questionnaireSetDefaultLanguageId(CQuestionnaire* q, int languageId)
     {
-        throw new NotImplementedException("issue 3");
+        QuestionnaireOf(q).DefaultLanguageId = languageId;
     }
 
     internal static int rough__questionnaireGetDefaultPagesTemplateId(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).DefaultPagesTemplateId;
     }
 
     internal static int rough__questionnaireQuestionCount(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).Questions.Count;
     }
 
     internal static CQuestion* rough__questionnaireQuestion(CQuestionnaire* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        return (CQuestion*)QuestionnaireModel.At(QuestionnaireOf(q).Questions, index);
     }
 
+    /// <summary>
+    /// A real question, as opposed to a validated (container) entry of the flat list.
+    /// </summary>
     internal static bool rough__questionnaireQuestionIsQuestion(CQuestionnaire* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        List<QuestionModel> questions = QuestionnaireOf(q).Questions;
+        return (uint)index < (uint)questions.Count && !questions[index].IsValidated;
     }
 
     internal static int rough__questionnaireLanguageCount(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).Languages.Count;
     }
 
     internal static CLanguage* rough__questionnaireLanguage(CQuestionnaire* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        return (CLanguage*)QuestionnaireModel.At(QuestionnaireOf(q).Languages, index);
     }
 
+    /// <summary>
+    /// Adds the language to the survey. The survey keeps a copy of its own, so the caller's record
+    /// stays the caller's (an owning Language wrapper may still free it).
+    /// </summary>
     internal static void rough__questionnaireInsertLanguage(CQuestionnaire* q, CLanguage* lang)
     {
-        throw new NotImplementedException("issue 3");
+        LanguageModel language = NativeModel.Of<LanguageModel>(lang);
+        QuestionnaireOf(q).AddLanguage(language.Id, ATL.AtlString.Get(language.LocaleName));
     }
 
     internal static int rough__questionnaireScenarioCount(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).Versions.Count;
     }
 
     internal static CVersion* rough__questionnaireVersion(CQuestionnaire* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        return (CVersion*)QuestionnaireModel.At(QuestionnaireOf(q).Versions, index);
     }
 
     internal static int rough__questionnaireCategoryCount(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).Categories.Count;
     }
 
     internal static CQuestionClass* rough__questionnaireCategory(CQuestionnaire* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        return (CQuestionClass*)QuestionnaireModel.At(QuestionnaireOf(q).Categories, index);
     }
 
     internal static int rough__questionnaireMediaCount(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).Media.Count;
     }
 
     internal static CMediaResource* rough__questionnaireMedia(CQuestionnaire* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        return (CMediaResource*)QuestionnaireModel.At(QuestionnaireOf(q).Media, index);
     }
 
     internal static int rough__questionnaireFilterCount(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).Filters.Count;
     }
 
     internal static CFiltre* rough__questionnaireFilter(CQuestionnaire* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        return (CFiltre*)QuestionnaireModel.At(QuestionnaireOf(q).Filters, index);
     }
 
     internal static int rough__questionnaireElementCount(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).Elements.Count;
     }
 
     internal static CDOMElement* rough__questionnaireElement(CQuestionnaire* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        return (CDOMElement*)QuestionnaireModel.At(QuestionnaireOf(q).Elements, index);
     }
 
+    /// <summary>
+    /// Whether the element at index is historised (kept in the survey's history); only historised,
+    /// not deleted elements are enumerated by Survey.Elements. Elements are unless marked
+    /// otherwise.
+    /// </summary>
     internal static bool rough__questionnaireIsHistorised(CQuestionnaire* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        QuestionnaireModel model = QuestionnaireOf(q);
+        return (uint)index < (uint)model.Elements.Count && !model.NotHistorised.Contains(model.Elements[index]);
     }
 
     internal static int rough__questionnaireOESCount(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).OES.Count;
     }
 
     internal static CMedia* rough__questionnaireOES(CQuestionnaire* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        return (CMedia*)QuestionnaireModel.At(QuestionnaireOf(q).OES, index);
     }
 
     internal static int getCount(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).Media.Count;
     }
 
     internal static CMediaResource* getResource(CQuestionnaire* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        return (CMediaResource*)QuestionnaireModel.At(QuestionnaireOf(q).Media, index);
     }
 
     internal static int dru(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        return QuestionnaireOf(q).Elements.Count;
     }
 
     internal static CDOMElement* drt(CQuestionnaire* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        return (CDOMElement*)QuestionnaireModel.At(QuestionnaireOf(q).Elements, index);
     }
 
+    /// <summary>
+    /// The question with that id, or null.
+    /// </summary>
     internal static CQuestion* dsx(CQuestionnaire* q, int questionId)
     {
-        throw new NotImplementedException("issue 3");
+        QuestionModel question = QuestionnaireOf(q).Question(questionId);
+        return question == null ? null : (CQuestion*)question.Block;
     }
 
+    /// <summary>
+    /// Frees the whole questionnaire graph; every pointer into it dangles afterwards.
+    /// </summary>
     internal static void NTFreq(CQuestionnaire* q)
     {
-        throw new NotImplementedException("issue 3");
+        QuestionnaireOf(q).Free();
     }
 
     internal static bool rough__questionIsValidated(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<QuestionModel>(q).IsValidated;
     }
 
     internal static short rough__questionGetPosition(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<QuestionModel>(q).Position;
     }
 
     internal static int rough__questionResponseCount(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<QuestionModel>(q).Responses.Count;
     }
 
     internal static CModalite* rough__questionResponse(CQuestion* q, int index)
     {
-        throw new NotImplementedException("issue 3");
+        return (CModalite*)QuestionnaireModel.At(NativeModel.Of<QuestionModel>(q).Responses, index);
     }
 
     internal static int dsb(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<QuestionModel>(q).OwnerId;
     }
 
     internal static int dsc(CQuestion* q)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<QuestionModel>(q).IdeBlocFus;
     }
 
     internal static int rough__responseGetId(CModalite* r)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<ResponseModel>(r).Id;
     }
 
     internal static int rough__languageGetId(CLanguage* l)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<LanguageModel>(l).Id;
     }
 
     internal static int dtw(CLanguage* l)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<LanguageModel>(l).Id;
     }
 
     internal static ATL.AtlString* dtx(CLanguage* l)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<LanguageModel>(l).LocaleName;
     }
 
     internal static bool rough__versionIsDeleted(CVersion* v)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<VersionModel>(v).IsDeleted;
     }
 
     internal static int rough__versionGetLanguageId(CVersion* v)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<VersionModel>(v).LanguageId;
     }
 
     internal static bool rough__questionClassIsDeleted(CQuestionClass* c)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<QuestionClassModel>(c).IsDeleted;
     }
 
     internal static int rough__questionClassGetLanguageId(CQuestionClass* c)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<QuestionClassModel>(c).LanguageId;
     }
 }
