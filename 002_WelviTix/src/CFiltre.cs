@@ -10,149 +10,193 @@ public unsafe struct CFiltre
     internal IntPtr _h;
 }
 
+/// <summary>
+/// A routing rule of the questionnaire (QuestionnaireModel.Filters).
+/// </summary>
 internal unsafe class FiltreModel : NativeModel
 {
+    internal int Id, CreatedBy, UpdatedBy, DeletedBy, StartQuestionId = -1, Position;
+    internal bool IsDeleted, IsRunIfNotAsked, IsBefore, IsDuring, IsAfter, IsEdits;
+
+    /// <summary>
+    /// The action-type code, 1..24; Routing.ActionParameters and Captions switch on it.
+    /// </summary>
+    internal int ActionType = 1;
+
+    /// <summary>
+    /// Action 4: the script is edited in the GUI (no Script parameter).
+    /// </summary>
+    internal bool IsGuiMode;
+
+    /// <summary>
+    /// Action 2: the message blocks the interview.
+    /// </summary>
+    internal bool IsBlocking;
+    internal readonly ATL.AtlString* Name = ATL.AtlString.New("");
+    internal readonly ATL.AtlString* Condition = ATL.AtlString.New("");
+
+    /// <summary>
+    /// The two text parameters of the action, by ActionType: 3 ResultCode/SubResultCode, 4 and 24
+    /// Script, 5 and 18 Value/ElseValue, 6 Database/Query, 7 Path/Parameters, 11 and 23 Order,
+    /// 19 FilePrefix.
+    /// </summary>
+    internal readonly ATL.AtlString* Parameter1 = ATL.AtlString.New("");
+    internal readonly ATL.AtlString* Parameter2 = ATL.AtlString.New("");
+
+    internal override void Free()
+    {
+        ATL.AtlString.Free(Name);
+        ATL.AtlString.Free(Condition);
+        ATL.AtlString.Free(Parameter1);
+        ATL.AtlString.Free(Parameter2);
+        base.Free();
+    }
 }
 
 internal static unsafe partial class Module1
 {
+    private static FiltreModel FiltreOf(CFiltre* f)
+    {
+        return NativeModel.Of<FiltreModel>(f);
+    }
+
     internal static bool rough__filterIsDeleted(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).IsDeleted;
     }
 
     internal static int rough__filterGetQuestionId(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).StartQuestionId;
     }
 
     internal static int eiv(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).Id;
     }
 
     internal static int ejw(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).CreatedBy;
     }
 
     internal static int ejy(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).UpdatedBy;
     }
 
     internal static int ekc(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).DeletedBy;
     }
 
     internal static bool eka(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).IsDeleted;
     }
 
     internal static ATL.AtlString* eki(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).Name;
     }
 
     internal static int eiy(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).StartQuestionId;
     }
 
     internal static void eiz(CFiltre* f, int questionId)
     {
-        throw new NotImplementedException("issue 3");
+        FiltreOf(f).StartQuestionId = questionId;
     }
 
     internal static int eko(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).Position;
     }
 
     internal static void ekp(CFiltre* f, int position)
     {
-        throw new NotImplementedException("issue 3");
+        FiltreOf(f).Position = position;
     }
 
     internal static ATL.AtlString* ejc(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).Condition;
     }
 
     internal static bool ekk(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).IsRunIfNotAsked;
     }
 
     internal static void ekl(CFiltre* f, bool value)
     {
-        throw new NotImplementedException("issue 3");
+        FiltreOf(f).IsRunIfNotAsked = value;
     }
 
     internal static bool ejo(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).IsBefore;
     }
 
     internal static void ejp(CFiltre* f, bool value)
     {
-        throw new NotImplementedException("issue 3");
+        FiltreOf(f).IsBefore = value;
     }
 
     internal static bool ejq(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).IsDuring;
     }
 
     internal static void ejr(CFiltre* f, bool value)
     {
-        throw new NotImplementedException("issue 3");
+        FiltreOf(f).IsDuring = value;
     }
 
     internal static bool ejs(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).IsAfter;
     }
 
     internal static void ejt(CFiltre* f, bool value)
     {
-        throw new NotImplementedException("issue 3");
+        FiltreOf(f).IsAfter = value;
     }
 
     internal static bool eke(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).IsEdits;
     }
 
     internal static void ekf(CFiltre* f, bool value)
     {
-        throw new NotImplementedException("issue 3");
+        FiltreOf(f).IsEdits = value;
     }
 
     internal static int eiw(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).ActionType;
     }
 
     internal static bool ekm(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).IsGuiMode;
     }
 
     internal static bool eje(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).IsBlocking;
     }
 
     internal static ATL.AtlString* ejk(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).Parameter1;
     }
 
     internal static ATL.AtlString* ejm(CFiltre* f)
     {
-        throw new NotImplementedException("issue 3");
+        return FiltreOf(f).Parameter2;
     }
 }

@@ -9,56 +9,61 @@ public unsafe struct CMediaResource
 {
     internal IntPtr _h;
 
+    private MediaResourceModel M
+    {
+        get { return (MediaResourceModel)GCHandle.FromIntPtr(_h).Target; }
+    }
+
     public int Id
     {
-        get { throw new NotImplementedException("issue 3"); }
+        get { return M.Id; }
     }
 
     public int MediaId
     {
-        get { throw new NotImplementedException("issue 3"); }
+        get { return M.MediaId; }
     }
 
     public int CreatedBy
     {
-        get { throw new NotImplementedException("issue 3"); }
+        get { return M.CreatedBy; }
     }
 
     public int UpdatedBy
     {
-        get { throw new NotImplementedException("issue 3"); }
+        get { return M.UpdatedBy; }
     }
 
     public int DeletedBy
     {
-        get { throw new NotImplementedException("issue 3"); }
+        get { return M.DeletedBy; }
     }
 
     public bool IsDeleted
     {
-        get { throw new NotImplementedException("issue 3"); }
+        get { return M.IsDeleted; }
     }
 
     public ATL.AtlString* Name
     {
-        get { throw new NotImplementedException("issue 3"); }
+        get { return M.Name; }
     }
 
     public ATL.AtlString* Config
     {
-        get { throw new NotImplementedException("issue 3"); }
+        get { return M.Config; }
     }
 
     public int DataLength
     {
-        get { throw new NotImplementedException("issue 3"); }
-        set { throw new NotImplementedException("issue 3"); }
+        get { return M.DataLength; }
+        set { M.DataLength = value; }
     }
 
     public byte* DataArray
     {
-        get { throw new NotImplementedException("issue 3"); }
-        set { throw new NotImplementedException("issue 3"); }
+        get { return M.Data; }
+        set { M.SetData(value); }
     }
 }
 
@@ -69,134 +74,191 @@ public unsafe struct CMedia
     internal IntPtr _h;
 }
 
+/// <summary>
+/// A resource file, control or page template of the questionnaire (QuestionnaireModel.Media).
+/// Translated files share the Id of their resource and differ by LanguageId.
+/// </summary>
 internal unsafe class MediaResourceModel : NativeModel
 {
+    internal int Id, MediaId, CreatedBy, UpdatedBy, DeletedBy, LanguageId;
+    internal bool IsDeleted, IsTranslated;
+    internal Module.Library.BaseTypeMedia_ BaseType;
+    internal short ResourceType;
+    internal readonly ATL.AtlString* Name = ATL.AtlString.New("");
+    internal readonly ATL.AtlString* FilePath = ATL.AtlString.New("");
+    internal readonly ATL.AtlString* Config = ATL.AtlString.New("");
+
+    /// <summary>
+    /// The data buffer, owned by the resource (from AllocData or Windows.Ptr.AllocInternal).
+    /// </summary>
+    internal byte* Data;
+    internal int DataLength;
+
+    /// <summary>
+    /// Takes ownership of data and frees the previous buffer.
+    /// </summary>
+    internal void SetData(byte* data)
+    {
+        if (Data != data)
+            NativeMemory.Free(Data);
+        Data = data;
+    }
+
+    internal override void Free()
+    {
+        ATL.AtlString.Free(Name);
+        ATL.AtlString.Free(FilePath);
+        ATL.AtlString.Free(Config);
+        NativeMemory.Free(Data);
+        base.Free();
+    }
 }
 
+/// <summary>
+/// An "OES" media object of the questionnaire (QuestionnaireModel.OES).
+/// </summary>
 internal unsafe class MediaModel : NativeModel
 {
+    internal int Id, CreatedBy, UpdatedBy, DeletedBy;
+    internal bool IsDeleted, IsSystem;
+    internal readonly ATL.AtlString* Name = ATL.AtlString.New("");
+    internal readonly ATL.AtlString* Query = ATL.AtlString.New("");
+    internal readonly ATL.AtlString* CustomProperties = ATL.AtlString.New("");
+
+    internal override void Free()
+    {
+        ATL.AtlString.Free(Name);
+        ATL.AtlString.Free(Query);
+        ATL.AtlString.Free(CustomProperties);
+        base.Free();
+    }
 }
 
 internal static unsafe partial class Module1
 {
+    private static MediaResourceModel ResourceOf(CMediaResource* r)
+    {
+        return NativeModel.Of<MediaResourceModel>(r);
+    }
+
     internal static bool rough__resourceIsDeleted(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).IsDeleted;
     }
 
     internal static int rough__resourceGetLanguageId(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).LanguageId;
     }
 
     internal static Module.Library.BaseTypeMedia_ rough__resourceGetBaseType(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).BaseType;
     }
 
     internal static int rough__mediaResourceGetId(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).Id;
     }
 
     internal static int rough__resourceGetId(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).Id;
     }
 
     internal static int getId(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).Id;
     }
 
     internal static int getCreatedBy(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).CreatedBy;
     }
 
     internal static int getUpdatedBy(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).UpdatedBy;
     }
 
     internal static int getDeletedBy(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).DeletedBy;
     }
 
     internal static bool isDeleted(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).IsDeleted;
     }
 
     internal static void setDeleted(CMediaResource* r, bool deleted)
     {
-        throw new NotImplementedException("issue 3");
+        ResourceOf(r).IsDeleted = deleted;
     }
 
     internal static bool isTranslated(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).IsTranslated;
     }
 
     internal static int getLanguageId(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).LanguageId;
     }
 
     internal static ATL.AtlString* getName(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).Name;
     }
 
     internal static short getType(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).ResourceType;
     }
 
     internal static void setType(CMediaResource* r, short type)
     {
-        throw new NotImplementedException("issue 3");
+        ResourceOf(r).ResourceType = type;
     }
 
     internal static ATL.AtlString* getFilePath(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).FilePath;
     }
 
     internal static void setFilePath(CMediaResource* r, string path)
     {
-        throw new NotImplementedException("issue 3");
+        ATL.AtlString.Set(ResourceOf(r).FilePath, path);
     }
 
     internal static byte* getData(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).Data;
     }
 
     internal static void setData(CMediaResource* r, byte* data)
     {
-        throw new NotImplementedException("issue 3");
+        ResourceOf(r).SetData(data);
     }
 
     internal static int getDataLength(CMediaResource* r)
     {
-        throw new NotImplementedException("issue 3");
+        return ResourceOf(r).DataLength;
     }
 
     internal static void setDataLength(CMediaResource* r, int length)
     {
-        throw new NotImplementedException("issue 3");
+        ResourceOf(r).DataLength = length;
     }
 
     internal static bool rough__oDElementIsDeleted(CMedia* m)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<MediaModel>(m).IsDeleted;
     }
 
     internal static int rough__oDElementGetOdtiId(CMedia* m)
     {
-        throw new NotImplementedException("issue 3");
+        return NativeModel.Of<MediaModel>(m).Id;
     }
 }
 
@@ -214,9 +276,12 @@ namespace Windows
 {
     internal static unsafe class Ptr
     {
+        /// <summary>
+        /// A data buffer for CMediaResource.DataArray; the same allocator as Module1.AllocData.
+        /// </summary>
         internal static void* AllocInternal(int length)
         {
-            throw new NotImplementedException("issue 3");
+            return Module1.AllocData((uint)length);
         }
     }
 }
