@@ -106,6 +106,10 @@ public unsafe struct CDOMElement
         M.Link(NativeModel.Of<DOMElementModel>(child), position);
     }
 
+    /// <summary>
+    /// The element kinds. The DET_ names come from another version of the engine and name the
+    /// same kinds, in the order that 001's ElementType maps them.
+    /// </summary>
     public enum Type
     {
         Block,
@@ -114,12 +118,12 @@ public unsafe struct CDOMElement
         TagCloud,
         Shape,
         Condition,
-        DET_Undefined,
-        DET_Survey,
-        DET_Scenario,
-        DET_Question,
-        DET_Control,
-        DET_PageTemplate
+        DET_Undefined = Block,
+        DET_Survey = Section,
+        DET_Scenario = TagCloud,
+        DET_Question = Choice,
+        DET_Control = Shape,
+        DET_PageTemplate = Condition
     }
 }
 

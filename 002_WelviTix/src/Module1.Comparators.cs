@@ -22,4 +22,13 @@ internal static unsafe partial class Module1
    {
       return left < right;
    }
+
+   /// <summary> The Context hash map's comparator: not less-than, over user, language and session. </summary>
+   internal static bool ContextNotLessThan(Context left, Context right)
+   {
+      int order = left.UserId != right.UserId ? left.UserId.CompareTo(right.UserId)
+         : left.LanguageId != right.LanguageId ? left.LanguageId.CompareTo(right.LanguageId)
+         : string.CompareOrdinal(left.SessionId, right.SessionId);
+      return order >= 0;
+   }
 }

@@ -1,3 +1,4 @@
+global using ATL;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;

@@ -5,7 +5,7 @@ namespace WelviTix
 {
     partial class QuotaAvailability
     {
-        int IQuotaAvailability.OtherNotAvailable
+        public virtual int OtherNotAvailable
         {
             get { throw new NotImplementedException("issue 6"); }
             set { throw new NotImplementedException("issue 6"); }
@@ -14,7 +14,7 @@ namespace WelviTix
 
     partial class QuotaAvailabilityCollection
     {
-        int IQuotaAvailabilityCollection.Count
+        public virtual int Count
         {
             get { throw new NotImplementedException("issue 6"); }
         }
@@ -22,43 +22,43 @@ namespace WelviTix
 
     partial class QuotaAvailabilityDetails
     {
-        int IQuotaAvailabilityDetails.TotalDifferentMode
+        public virtual int TotalDifferentMode
         {
             get { throw new NotImplementedException("issue 6"); }
             set { throw new NotImplementedException("issue 6"); }
         }
 
-        int IQuotaAvailabilityDetails.TotalFiltered
+        public virtual int TotalFiltered
         {
             get { throw new NotImplementedException("issue 6"); }
             set { throw new NotImplementedException("issue 6"); }
         }
 
-        int IQuotaAvailabilityDetails.TotalInUse
+        public virtual int TotalInUse
         {
             get { throw new NotImplementedException("issue 6"); }
             set { throw new NotImplementedException("issue 6"); }
         }
 
-        int IQuotaAvailabilityDetails.TotalInvalid
+        public virtual int TotalInvalid
         {
             get { throw new NotImplementedException("issue 6"); }
             set { throw new NotImplementedException("issue 6"); }
         }
 
-        int IQuotaAvailabilityDetails.TotalOnDNCList
+        public virtual int TotalOnDNCList
         {
             get { throw new NotImplementedException("issue 6"); }
             set { throw new NotImplementedException("issue 6"); }
         }
 
-        int IQuotaAvailabilityDetails.TotalPriority0
+        public virtual int TotalPriority0
         {
             get { throw new NotImplementedException("issue 6"); }
             set { throw new NotImplementedException("issue 6"); }
         }
 
-        int IQuotaAvailabilityDetails.TotalQuotaReached
+        public virtual int TotalQuotaReached
         {
             get { throw new NotImplementedException("issue 6"); }
             set { throw new NotImplementedException("issue 6"); }
@@ -67,7 +67,7 @@ namespace WelviTix
 
     partial class QuotaAvailabilityDetailsCollection
     {
-        bool IQuotaAvailabilityDetailsCollection.Parse(byte[] data)
+        public virtual bool Parse(byte[] data)
         {
             throw new NotImplementedException("issue 6");
         }

@@ -5,104 +5,104 @@ namespace WelviTix
 {
     partial class Element
     {
-        string IElement.AfterEnd
+        public virtual string AfterEnd
         {
             get { throw new NotImplementedException("issue 9"); }
             set { throw new NotImplementedException("issue 9"); }
         }
 
-        string IElement.AfterStart
+        public virtual string AfterStart
         {
             get { throw new NotImplementedException("issue 9"); }
             set { throw new NotImplementedException("issue 9"); }
         }
 
-        void IElement.ApplySurveyDefaultControlProperties()
+        public virtual void ApplySurveyDefaultControlProperties()
         {
             throw new NotImplementedException("issue 9");
         }
 
-        string IElement.Attributes
+        public virtual string Attributes
         {
             get { throw new NotImplementedException("issue 9"); }
             set { throw new NotImplementedException("issue 9"); }
         }
 
-        string IElement.BeforeEnd
+        public virtual string BeforeEnd
         {
             get { throw new NotImplementedException("issue 9"); }
             set { throw new NotImplementedException("issue 9"); }
         }
 
-        string IElement.BeforeStart
+        public virtual string BeforeStart
         {
             get { throw new NotImplementedException("issue 9"); }
             set { throw new NotImplementedException("issue 9"); }
         }
 
-        string IElement.Classes
+        public virtual string Classes
         {
             get { throw new NotImplementedException("issue 9"); }
             set { throw new NotImplementedException("issue 9"); }
         }
 
-        string IElement.GetLanguageCaption(int languageId)
+        public virtual string GetLanguageCaption(int languageId)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        int IElement.GetSurveyDefaultControlId()
+        public virtual int GetSurveyDefaultControlId()
         {
             throw new NotImplementedException("issue 9");
         }
 
-        bool IElement.IsExtensionInherited
+        public virtual bool IsExtensionInherited
         {
             get { throw new NotImplementedException("issue 9"); }
         }
 
-        bool IElement.IsReachable()
+        public virtual bool IsReachable()
         {
             throw new NotImplementedException("issue 9");
         }
 
-        int IElement.NextSiblingId
+        public virtual int NextSiblingId
         {
             get { throw new NotImplementedException("issue 9"); }
         }
 
-        int IElement.PrevSiblingId
+        public virtual int PrevSiblingId
         {
             get { throw new NotImplementedException("issue 9"); }
         }
 
-        IControlRender IElement.RenderControl(IInterview interview, string outputId)
+        public virtual IControlRender RenderControl(IInterview interview, string outputId = "")
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IPageRender IElement.RenderPage(IInterview interview, string outputId, string formTag)
+        public virtual IPageRender RenderPage(IInterview interview, string outputId = "", string formTag = "")
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IMethodResult IElement.SetExtension(int id)
+        public virtual IMethodResult SetExtension(int id)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        void IElement.SetLanguageCaption(int languageId, string caption)
+        public virtual void SetLanguageCaption(int languageId, string caption)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        string IElement.Style
+        public virtual string Style
         {
             get { throw new NotImplementedException("issue 9"); }
             set { throw new NotImplementedException("issue 9"); }
         }
 
-        IThemePropertyCollection IElement.ThemeProperties
+        public virtual IThemePropertyCollection ThemeProperties
         {
             get { throw new NotImplementedException("issue 9"); }
         }
@@ -113,32 +113,32 @@ namespace WelviTix
             set { Type = value; }
         }
 
-        DateTime IRecordEntity.CreatedAt
+        public virtual DateTime CreatedAt
         {
             get { throw new NotImplementedException("issue 9"); }
         }
 
-        bool IRecordEntity.Delete()
+        public virtual bool Delete()
         {
             throw new NotImplementedException("issue 9");
         }
 
-        DateTime IRecordEntity.DeletedAt
+        public virtual DateTime DeletedAt
         {
             get { throw new NotImplementedException("issue 9"); }
         }
 
-        bool IRecordEntity.Restore()
+        public virtual bool Restore()
         {
             throw new NotImplementedException("issue 9");
         }
 
-        bool IRecordEntity.Save()
+        public virtual bool Save()
         {
             throw new NotImplementedException("issue 9");
         }
 
-        DateTime IRecordEntity.UpdatedAt
+        public virtual DateTime UpdatedAt
         {
             get { throw new NotImplementedException("issue 9"); }
         }
@@ -153,17 +153,17 @@ namespace WelviTix
                 }
             }
 
-            int IElementCollection.Count
+            public virtual int Count
             {
                 get { throw new NotImplementedException("issue 9"); }
             }
 
-            IElement IElementCollection.Create(int position)
+            public virtual IElement Create(int position)
             {
                 throw new NotImplementedException("issue 9");
             }
 
-            IElement IRecordEntitiesOwner<IElement>.Create()
+            public virtual IElement Create()
             {
                 throw new NotImplementedException("issue 9");
             }
@@ -171,12 +171,12 @@ namespace WelviTix
 
         partial class MediaElementCollection
         {
-            IMediaElement IMediaElementCollection.Create(int mediaId)
+            public virtual IMediaElement Create(int mediaId)
             {
                 throw new NotImplementedException("issue 9");
             }
 
-            IMediaElement IRecordEntitiesOwner<IMediaElement>.Create()
+            public virtual IMediaElement Create()
             {
                 throw new NotImplementedException("issue 9");
             }

@@ -175,12 +175,12 @@ namespace WelviTix
 				// Once an element is a Condition, its type is left unchanged. Unknown values map
 				// to Block.
 				if (domElement->DomType != CDOMElement.Type.Condition)
-					domElement->DomType = (value==ElementType.Block)? CDOMElement.Type.Block:
-										(value==ElementType.Section)? CDOMElement.Type.Section:
-											(value==ElementType.Choice)? CDOMElement.Type.Choice:
-												(value==ElementType.TagCloud)? CDOMElement.Type.TagCloud:
-													(value==ElementType.Shape)? CDOMElement.Type.Shape:
-														(value==ElementType.Condition)? CDOMElement.Type.Condition: CDOMElement.Type.Block;
+					domElement->DomType = (value==ElementType.Page)? CDOMElement.Type.Block:
+										(value==ElementType.Container)? CDOMElement.Type.Section:
+											(value==ElementType.Question)? CDOMElement.Type.Choice:
+												(value==ElementType.Caption)? CDOMElement.Type.TagCloud:
+													(value==ElementType.Control)? CDOMElement.Type.Shape:
+														(value==ElementType.MergingPage)? CDOMElement.Type.Condition: CDOMElement.Type.Block;
 			}
 		}
 		public virtual unsafe int ExtensionId {
@@ -306,12 +306,12 @@ namespace WelviTix
 			/// <summary> First child element interface of the specified type </summary>
 			public unsafe virtual IElement GetByType(ElementType type) { 
 				// Unknown ElementType values fall back to Block, matching the Type setter.
-				CDOMElement.Type syvonixType = (type == ElementType.Block)? CDOMElement.Type.Block: 
-					(type == ElementType.Section)? CDOMElement.Type.Section: 
-					(type == ElementType.Choice)? CDOMElement.Type.Choice: 
-					(type == ElementType.TagCloud)? CDOMElement.Type.TagCloud: 
-					(type == ElementType.Shape)? CDOMElement.Type.Shape: 
-					(type == ElementType.Condition)? CDOMElement.Type.Condition: CDOMElement.Type.Block;
+				CDOMElement.Type syvonixType = (type == ElementType.Page)? CDOMElement.Type.Block: 
+					(type == ElementType.Container)? CDOMElement.Type.Section: 
+					(type == ElementType.Question)? CDOMElement.Type.Choice: 
+					(type == ElementType.Caption)? CDOMElement.Type.TagCloud: 
+					(type == ElementType.Control)? CDOMElement.Type.Shape: 
+					(type == ElementType.MergingPage)? CDOMElement.Type.Condition: CDOMElement.Type.Block;
 				int count = parentDomElement->Children->Count;
 				for (int i=0; i<count; i++) {
 					CDOMElement* elem = parentDomElement->Children->getAt(i);

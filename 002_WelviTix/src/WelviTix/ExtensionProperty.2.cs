@@ -5,7 +5,7 @@ namespace WelviTix
 {
     partial class ExtensionProperty
     {
-        bool IExtensionProperty.IsInherited
+        public virtual bool IsInherited
         {
             get { throw new NotImplementedException("issue 9"); }
         }

@@ -13,27 +13,27 @@ namespace WelviTix
             }
         }
 
-        bool IExtensionPropertyCollection.Contains(string name)
+        public virtual bool Contains(string name)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IExtensionProperty IExtensionPropertyCollection.Create(string name, string value)
+        public virtual IExtensionProperty Create(string name, string value)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IEnumerable<IExtensionProperty> IExtensionPropertyCollection.GetResolvedCascadingValues()
+        public virtual IEnumerable<IExtensionProperty> GetResolvedCascadingValues()
         {
             throw new NotImplementedException("issue 9");
         }
 
-        bool IExtensionPropertyCollection.Remove(string name)
+        public virtual bool Remove(string name)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        string IExtensionPropertyCollection.this[string name]
+        public virtual string this[string name]
         {
             get { throw new NotImplementedException("issue 9"); }
             set { throw new NotImplementedException("issue 9"); }

@@ -236,7 +236,7 @@ namespace WelviTix
             {
                 InterviewMethodResult returnValue = new InterviewMethodResult();
                 Error error = new Error();
-                error.Type = ErrorType.ErrorTypeScriptFatal;
+                error.Type = ErrorType.Script;
                 error.ExtraDescription = "Could not find the current page";
                 returnValue.Error = error;
                 returnValue.Success = false;

@@ -29,7 +29,7 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 9"); }
         }
 
-        bool IMediaElement.Save()
+        public virtual bool Save()
         {
             throw new NotImplementedException("issue 9");
         }

@@ -5,7 +5,7 @@ namespace WelviTix
 {
     partial class ModifiedEntities
     {
-        IEnumerable<IRouting> IModifiedEntities.Routings
+        public virtual IEnumerable<IRouting> Routings
         {
             get { throw new NotImplementedException("issue 9"); }
         }

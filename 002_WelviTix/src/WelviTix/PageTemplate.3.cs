@@ -11,28 +11,28 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 7"); }
         }
 
-        bool IPageTemplate.IsSystem
+        public virtual bool IsSystem
         {
             get { throw new NotImplementedException("issue 7"); }
             set { throw new NotImplementedException("issue 7"); }
         }
 
-        bool IPageTemplate.LoadFromDirectory(string directory)
+        public virtual bool LoadFromDirectory(string directory)
         {
             throw new NotImplementedException("issue 7");
         }
 
-        bool IPageTemplate.LoadFromFileAndExtract(string srcPath, string dstDirectory)
+        public virtual bool LoadFromFileAndExtract(string srcPath, string dstDirectory)
         {
             throw new NotImplementedException("issue 7");
         }
 
-        IMethodResult IPageTemplate.LoadFromMemory(byte[] data)
+        public virtual IMethodResult LoadFromMemory(byte[] data)
         {
             throw new NotImplementedException("issue 7");
         }
 
-        bool IPageTemplate.LoadFromMemoryAndExtract(string directory)
+        public virtual bool LoadFromMemoryAndExtract(string directory)
         {
             throw new NotImplementedException("issue 7");
         }
@@ -43,42 +43,42 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 7"); }
         }
 
-        IPageRender IPageTemplate.RenderForQuestion(ISurvey survey, IInterview interview, string question, string ouptutId, IDictionary<string, string> properties)
+        public virtual IPageRender RenderForQuestion(ISurvey survey, IInterview interview, string question, string ouptutId, IDictionary<string, string> properties)
         {
             throw new NotImplementedException("issue 7");
         }
 
-        DateTime IRecordEntity.CreatedAt
+        public virtual DateTime CreatedAt
         {
             get { throw new NotImplementedException("issue 7"); }
         }
 
-        bool IRecordEntity.Delete()
+        public virtual bool Delete()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        DateTime IRecordEntity.DeletedAt
+        public virtual DateTime DeletedAt
         {
             get { throw new NotImplementedException("issue 7"); }
         }
 
-        bool IRecordEntity.Reload()
+        public virtual bool Reload()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        bool IRecordEntity.Restore()
+        public virtual bool Restore()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        bool IRecordEntity.Save()
+        public virtual bool Save()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        DateTime IRecordEntity.UpdatedAt
+        public virtual DateTime UpdatedAt
         {
             get { throw new NotImplementedException("issue 7"); }
         }

@@ -5,7 +5,12 @@ namespace WelviTix
 {
     partial class Question
     {
-        bool IQuestion.AddToScenario(int scenarioId)
+        public virtual bool SaveMovedResponsesPositions(ref IEnumerable<IResponse> modifiedEntities)
+        {
+            throw new NotImplementedException("issue 9");
+        }
+
+        public virtual bool AddToScenario(int scenarioId)
         {
             throw new NotImplementedException("issue 8");
         }
@@ -16,54 +21,54 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 8"); }
         }
 
-        QuestionAnonymisationType IQuestion.AnonymisationType
+        public virtual QuestionAnonymisationType AnonymisationType
         {
             get { throw new NotImplementedException("issue 8"); }
             set { throw new NotImplementedException("issue 8"); }
         }
 
-        IElement IQuestion.ContainerElement
+        public virtual IElement ContainerElement
         {
             get { throw new NotImplementedException("issue 9"); }
         }
 
-        IElement IQuestion.ControlElement
+        public virtual IElement ControlElement
         {
             get { throw new NotImplementedException("issue 9"); }
         }
 
-        QuestionDateTimeType IQuestion.DateTimeType
+        public virtual QuestionDateTimeType DateTimeType
         {
             get { throw new NotImplementedException("issue 8"); }
             set { throw new NotImplementedException("issue 8"); }
         }
 
-        IQuestion IQuestion.FirstChild
+        public virtual IQuestion FirstChild
         {
             get { throw new NotImplementedException("issue 8"); }
         }
 
-        IDictionary<int, string> IQuestion.GetAnalyseCaptions()
+        public virtual IDictionary<int, string> GetAnalyseCaptions()
         {
             throw new NotImplementedException("issue 8");
         }
 
-        IDictionary<int, string> IQuestion.GetMainCaptions()
+        public virtual IDictionary<int, string> GetMainCaptions()
         {
             throw new NotImplementedException("issue 8");
         }
 
-        IEnumerable<ILinkedResponse> IQuestion.GetRecursiveLinkedResponses()
+        public virtual IEnumerable<ILinkedResponse> GetRecursiveLinkedResponses()
         {
             throw new NotImplementedException("issue 8");
         }
 
-        IEnumerable<ILinkedResponse> IQuestion.GetRecursiveLinkedResponses(int VisibilitySourceQuestionId)
+        public virtual IEnumerable<ILinkedResponse> GetRecursiveLinkedResponses(int VisibilitySourceQuestionId)
         {
             throw new NotImplementedException("issue 8");
         }
 
-        ICollection<int> IQuestion.GetScenarios()
+        public virtual ICollection<int> GetScenarios()
         {
             throw new NotImplementedException("issue 8");
         }
@@ -74,32 +79,32 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 8"); }
         }
 
-        IQuestionImportationSettings IQuestion.ImportationSettings
+        public virtual IQuestionImportationSettings ImportationSettings
         {
             get { throw new NotImplementedException("issue 8"); }
         }
 
-        bool IQuestion.IndentResponses(IEnumerable<int> responseIds, out IModifiedEntities modifiedEntities)
+        public virtual bool IndentResponses(IEnumerable<int> responseIds, out IModifiedEntities modifiedEntities)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        bool IQuestion.IsFirstInPage
+        public virtual bool IsFirstInPage
         {
             get { throw new NotImplementedException("issue 9"); }
         }
 
-        bool IQuestion.IsLastInPage
+        public virtual bool IsLastInPage
         {
             get { throw new NotImplementedException("issue 9"); }
         }
 
-        bool IQuestion.IsReachable()
+        public virtual bool IsReachable()
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IQuestion IQuestion.LastChild
+        public virtual IQuestion LastChild
         {
             get { throw new NotImplementedException("issue 8"); }
         }
@@ -116,30 +121,30 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 8"); }
         }
 
-        DateTime IQuestion.MaxDateTimeValue
+        public virtual DateTime MaxDateTimeValue
         {
             get { throw new NotImplementedException("issue 8"); }
             set { throw new NotImplementedException("issue 8"); }
         }
 
-        string IQuestion.MaxVisibleResponses
+        public virtual string MaxVisibleResponses
         {
             get { throw new NotImplementedException("issue 8"); }
             set { throw new NotImplementedException("issue 8"); }
         }
 
-        DateTime IQuestion.MinDateTimeValue
+        public virtual DateTime MinDateTimeValue
         {
             get { throw new NotImplementedException("issue 8"); }
             set { throw new NotImplementedException("issue 8"); }
         }
 
-        bool IQuestion.MoveResponses(IEnumerable<int> responseIds, int targetParentId, int targetPosition, out IModifiedEntities modifiedEntities)
+        public virtual bool MoveResponses(IEnumerable<int> responseIds, int targetParentId, int targetPosition, out IModifiedEntities modifiedEntities)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IQuestion IQuestion.NextSibling
+        public virtual IQuestion NextSibling
         {
             get { throw new NotImplementedException("issue 8"); }
         }
@@ -150,17 +155,17 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 8"); }
         }
 
-        IElement IQuestion.PageElement
+        public virtual IElement PageElement
         {
             get { throw new NotImplementedException("issue 9"); }
         }
 
-        IQuestion IQuestion.Parent
+        public virtual IQuestion Parent
         {
             get { throw new NotImplementedException("issue 8"); }
         }
 
-        int IQuestion.ParentId
+        public virtual int ParentId
         {
             get { throw new NotImplementedException("issue 8"); }
         }
@@ -171,17 +176,17 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 8"); }
         }
 
-        int IQuestion.Position
+        public virtual int Position
         {
             get { throw new NotImplementedException("issue 8"); }
         }
 
-        IQuestion IQuestion.PrevSibling
+        public virtual IQuestion PrevSibling
         {
             get { throw new NotImplementedException("issue 8"); }
         }
 
-        bool IQuestion.RemoveFromScenario(int scenarioId)
+        public virtual bool RemoveFromScenario(int scenarioId)
         {
             throw new NotImplementedException("issue 8");
         }
@@ -192,17 +197,17 @@ namespace WelviTix
             set { RotationType = value; }
         }
 
-        IMethodResult IQuestion.SaveResponses(IEnumerable<IResponse> responses)
+        public virtual IMethodResult SaveResponses(IEnumerable<IResponse> responses)
         {
             throw new NotImplementedException("issue 8");
         }
 
-        IMethodResult IQuestion.SetAnalyseCaptions(IDictionary<int, string> analyseCaptions)
+        public virtual IMethodResult SetAnalyseCaptions(IDictionary<int, string> analyseCaptions)
         {
             throw new NotImplementedException("issue 8");
         }
 
-        IMethodResult IQuestion.SetMainCaptions(IDictionary<int, string> mainCaptions)
+        public virtual IMethodResult SetMainCaptions(IDictionary<int, string> mainCaptions)
         {
             throw new NotImplementedException("issue 8");
         }
@@ -213,13 +218,8 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 8"); }
         }
 
-        QuestionType IQuestion.Type
-        {
-            get { throw new NotImplementedException("issue 8"); }
-            set { Type = value; }
-        }
 
-        bool IQuestion.UnindentResponses(IEnumerable<int> responseIds, out IModifiedEntities modifiedEntities)
+        public virtual bool UnindentResponses(IEnumerable<int> responseIds, out IModifiedEntities modifiedEntities)
         {
             throw new NotImplementedException("issue 9");
         }
@@ -236,22 +236,22 @@ namespace WelviTix
             set { Visibility = value; }
         }
 
-        DateTime IRecordEntity.CreatedAt
+        public virtual DateTime CreatedAt
         {
             get { throw new NotImplementedException("issue 8"); }
         }
 
-        DateTime IRecordEntity.DeletedAt
+        public virtual DateTime DeletedAt
         {
             get { throw new NotImplementedException("issue 8"); }
         }
 
-        bool IRecordEntity.Save()
+        public virtual bool Save()
         {
             throw new NotImplementedException("issue 8");
         }
 
-        DateTime IRecordEntity.UpdatedAt
+        public virtual DateTime UpdatedAt
         {
             get { throw new NotImplementedException("issue 8"); }
         }
@@ -288,37 +288,37 @@ namespace WelviTix
                 }
             }
 
-            int ICategoryCollection.Count
+            public virtual int Count
             {
                 get { throw new NotImplementedException("issue 8"); }
             }
 
-            ICategory ICategoryCollection.Create(string name)
+            public virtual ICategory Create(string name)
             {
                 throw new NotImplementedException("issue 8");
             }
 
-            bool ICategoryCollection.Remove(int id)
+            public virtual bool Remove(int id)
             {
                 throw new NotImplementedException("issue 8");
             }
 
-            bool ICategoryCollection.Remove(string name)
+            public virtual bool Remove(string name)
             {
                 throw new NotImplementedException("issue 8");
             }
 
-            ICategory ICategoryCollection.this[string name]
+            public virtual ICategory this[string name]
             {
                 get { throw new NotImplementedException("issue 8"); }
             }
 
-            ICategory IRecordEntitiesOwner<ICategory>.Create()
+            public virtual ICategory Create()
             {
                 throw new NotImplementedException("issue 8");
             }
 
-            ICategory IRecordEntitiesOwner<ICategory>.this[int id]
+            public virtual ICategory this[int id]
             {
                 get { throw new NotImplementedException("issue 8"); }
             }
@@ -339,12 +339,12 @@ namespace WelviTix
                 }
             }
 
-            ILinkedResponse ILinkedResponseCollection.Create(int responseId, LinkedResponseVisibility visibility)
+            public virtual ILinkedResponse Create(int responseId, LinkedResponseVisibility visibility)
             {
                 throw new NotImplementedException("issue 8");
             }
 
-            bool ILinkedResponseCollection.Remove(int LinkedResponseId)
+            public virtual bool Remove(int LinkedResponseId)
             {
                 throw new NotImplementedException("issue 8");
             }
@@ -352,12 +352,12 @@ namespace WelviTix
 
         partial class ResponseCollection
         {
-            IResponse IResponseCollection.Create(int parentId, int position, string entryCode)
+            public virtual IResponse Create(int parentId, int position, string entryCode)
             {
                 throw new NotImplementedException("issue 8");
             }
 
-            IResponse IResponseCollection.Create(string entryCode)
+            public virtual IResponse Create(string entryCode)
             {
                 throw new NotImplementedException("issue 8");
             }

@@ -172,6 +172,10 @@ namespace WelviTix
 
 		public virtual unsafe QuestionType Type
 		{
+			get
+			{
+				throw new NotImplementedException("issue 8");
+			}
 			set
 			{
 				// Writing the same type again changes nothing, so the input, open and read codes
@@ -180,16 +184,16 @@ namespace WelviTix
 				{
 				    int nQuestionType;
 
-					// Boilerplate gets code 0, every type from Text through Imperial in enum order
+					// Chapter gets code 0, every type from Numeric through DateTime in enum order
 					// gets 1, and all others get 2; inserting enum members inside that range
 					// changes the result.
-					if (value == QuestionType.Boilerplate)
+					if (value == QuestionType.Chapter)
 					{
 						nQuestionType = 0;
 					}
 				    else
 				    {
-				        nQuestionType = (value >= QuestionType.Text && value <= QuestionType.Imperial) 
+				        nQuestionType = (value >= QuestionType.Numeric && value <= QuestionType.DateTime) 
                             ? 1 
                             : 2;
 				    }
@@ -197,51 +201,30 @@ namespace WelviTix
 					
                     int nReadType;
 
-					// The same read code is shared by several types: Text, Masked and Numeric all
-					// give 1, Imperial and Datetime give 3, Time and DateTimeScientificNotation
-					// give 4.
-					if (value == QuestionType.Text || value == QuestionType.Masked)
+					// The same read code is shared by several types: Open and Numeric both give 1,
+					// DateTime gives 3.
+					if (value == QuestionType.Open)
 					{
 						nReadType = 1;
-					}
-					else if (value == QuestionType.Date)
-					{
-						nReadType = 5;
-					}
-					else if (value == QuestionType.Time)
-					{
-						nReadType = 4;
-					}
-					else if (value == QuestionType.Imperial)
-					{
-						nReadType = 3;
 					}
 					else if (value == QuestionType.Numeric)
 					{
 						nReadType = 1;
 					}
-					else if (value == QuestionType.ScientificNotation)
-					{
-						nReadType = 2;
-					}
-					else if (value == QuestionType.Datetime)
+					else if (value == QuestionType.DateTime)
 					{
 						nReadType = 3;
 					}
-					else if (value == QuestionType.DateTimeScientificNotation)
-					{
-						nReadType = 4;
-					}
 					else
 					{
-						// Any type not listed, Boilerplate included, gets read code 0.
+						// Any type not listed, Chapter included, gets read code 0.
 						nReadType = 0;
 					}
 
 					CQuestion.setTypSai(question, (short)nReadType);
 
-					// Only Masked sets the open-type flag; every other type clears it.
-					int nTypeOpen = value == QuestionType.Masked
+					// Only Open sets the open-type flag; every other type clears it.
+					int nTypeOpen = value == QuestionType.Open
 					    ? 1
 					    : 0;
 
@@ -363,23 +346,23 @@ namespace WelviTix
 				// include, exclude and regroup map to 2, 3, 4 without it and 6, 7, 8 with it.
 				bool bAlways = AlwaysLinkExclusiveResponses;
 
-				if (value == QuestionLinkType.NoLink)
+				if (value == QuestionLinkType.None)
 				{
 					modLiai = 0;
 				}
-				else if (value == QuestionLinkType.SelectionLink)
+				else if (value == QuestionLinkType.All)
 				{
 				    modLiai = 1;
 				}
-				else if (value == QuestionLinkType.IncludeIfSelected)
+				else if (value == QuestionLinkType.Selected)
 				{
 					modLiai = (bAlways==false) ? 2 : 6;
 				}
-				else if (value == QuestionLinkType.ExcludeIfSelected)
+				else if (value == QuestionLinkType.NoneSelected)
 				{
 					modLiai = (bAlways==false) ? 3 : 7;
 				}
-				else if(value == QuestionLinkType.RegroupSelected)
+				else if(value == QuestionLinkType.RecursivelySelected)
 				{
 					modLiai = (bAlways==false) ? 4 : 8;
 				}
@@ -495,19 +478,19 @@ namespace WelviTix
 			{
 			    int rotation;
 
-				if (value == QuestionRotationType.NoRotation)
+				if (value == QuestionRotationType.None)
 				{
 					rotation = 0;
 				}
-				else if (value == QuestionRotationType.ShiftDown)
+				else if (value == QuestionRotationType.Circular)
 				{
 					rotation = 1;
 				}
-				else if (value == QuestionRotationType.ShiftRightAndDown)
+				else if (value == QuestionRotationType.Inverted)
 				{
 					rotation = 2;
 				}
-				else if (value == QuestionRotationType.ShiftRight)
+				else if (value == QuestionRotationType.Alphabetical)
 				{
 					rotation = 3;
 				}
@@ -570,13 +553,13 @@ namespace WelviTix
 				// below.
 				if (CQuestion.getTypVisi(question) == 0 || (CQuestion.getTypVisi(question) == 2 && (CQuestion.getTypCod(question) == 3 || CQuestion.getTypCod(question) == 4)))
 				{
-					int nAskVisi = (value == QuestionVisibilityType.Visible) ? 1 : 0;
+					int nAskVisi = (value == QuestionVisibilityType.Full) ? 1 : 0;
 					CQuestion.setAskVisi(question, nAskVisi);
 				}
 
 				// Only Visible and AlwaysVisible give 1; every other value gives 0, so values
 				// other than these two cannot be told apart once written.
-				if (value == QuestionVisibilityType.Visible || value == QuestionVisibilityType.AlwaysVisible)
+				if (value == QuestionVisibilityType.Full || value == QuestionVisibilityType.OnlySubQuestions)
 				{
 					visibility = 1;
 				}
@@ -708,35 +691,35 @@ namespace WelviTix
 			{
 			    int importationType;
 
-				if (value == QuestionImportationType.NoImportation)
+				if (value == QuestionImportationType.None)
 				{
 					importationType = 0;
 				}
-				else if (value == QuestionImportationType.TextAsText)
+				else if (value == QuestionImportationType.ListField)
 				{
 					importationType = 1;
 				}
-				else if (value == QuestionImportationType.TextAsNumeric)
+				else if (value == QuestionImportationType.ODBC)
 				{
 					importationType = 2;
 				}
-				else if (value == QuestionImportationType.TextAsDate)
+				else if (value == QuestionImportationType.Panel)
 				{
 					importationType = 3;
 				}
-				else if (value == QuestionImportationType.NumericAsQuestion)
+				else if (value == QuestionImportationType.GeoCati)
 				{
 					importationType = 4;
 				}
-				else if (value == QuestionImportationType.NumericAsAnsver)
+				else if (value == QuestionImportationType.InternetParameter)
 				{
 					importationType = 5;
 				}
-				else if (value == QuestionImportationType.DateAsQuestion)
+				else if (value == QuestionImportationType.PlatformOne)
 				{
 					importationType = 6;
 				}
-				else if (value == QuestionImportationType.DateAsAnswer)
+				else if (value == QuestionImportationType.Fulcrum)
 				{
 					importationType = 7;
 				}
@@ -772,15 +755,15 @@ namespace WelviTix
 			{
 				int closedImportationType;
 
-				if (value == QuestionClosedImportationType.NoImportation)
+				if (value == QuestionClosedImportationType.Caption)
 				{
 					closedImportationType = 0;
 				}
-				else if (value == QuestionClosedImportationType.UseNumeric)
+				else if (value == QuestionClosedImportationType.Order)
 				{
 					closedImportationType = 1;
 				}
-				else if(value == QuestionClosedImportationType.UseText)
+				else if(value == QuestionClosedImportationType.EntryCode)
 				{
 					closedImportationType = 2;
 				}
@@ -799,19 +782,19 @@ namespace WelviTix
 			// These convenience overloads throw away the modified-entities output of the full
 			// overloads.
 			IModifiedEntities modified = null;
-			return MoveResponses(responseIds, targetParentId, targetPosition, ref modified);
+			return MoveResponses(responseIds, targetParentId, targetPosition, out modified);
 		}
 
 		public virtual bool IndentResponses(IEnumerable<int> responseIds)
 		{
 			IModifiedEntities modified = null;
-			return IndentResponses(responseIds, ref modified);
+			return IndentResponses(responseIds, out modified);
 		}
 
 		public virtual bool UnindentResponses(IEnumerable<int> responseIds)
 		{
 			IModifiedEntities modified = null;
-			return UnindentResponses(responseIds, ref modified);
+			return UnindentResponses(responseIds, out modified);
 		}
 
 		public virtual bool SaveMovedResponsesPositions()

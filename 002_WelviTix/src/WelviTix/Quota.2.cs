@@ -5,6 +5,23 @@ namespace WelviTix
 {
     partial class Quota
     {
+        public unsafe Quota()
+        {
+            _pQuota = new QuotaModel().Pointer;
+        }
+
+        public Quota(Quota source)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+
+        private unsafe void OnFinalize()
+        {
+            if (_pQuota != null)
+                NativeModel.Of<QuotaModel>(_pQuota).Free();
+            _pQuota = null;
+        }
+
         int IQuota.AppointmentsCount
         {
             get { return AppointmentsCount; }
@@ -35,7 +52,7 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 6"); }
         }
 
-        bool IQuota.GetUpdate(ref QuotaUpdateType type, ref byte[] data, bool reset)
+        public virtual bool GetUpdate(ref QuotaUpdateType type, ref byte[] data, bool reset)
         {
             throw new NotImplementedException("issue 6");
         }
@@ -76,17 +93,17 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 6"); }
         }
 
-        bool IQuota.QuotaVerify(ref IDictionary<int, ICollection<IQuotaIssue>> TokenIssues)
+        public virtual bool QuotaVerify(ref IDictionary<int, ICollection<IQuotaIssue>> TokenIssues)
         {
             throw new NotImplementedException("issue 6");
         }
 
-        void IQuota.SetMaximumTargetEmpty()
+        public virtual void SetMaximumTargetEmpty()
         {
             throw new NotImplementedException("issue 6");
         }
 
-        bool IQuota.SingleTarget
+        public virtual bool SingleTarget
         {
             get { throw new NotImplementedException("issue 6"); }
             set { throw new NotImplementedException("issue 6"); }
@@ -98,7 +115,7 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 6"); }
         }
 
-        bool IQuota.Update(QuotaUpdateType type, byte[] data, ICollection<int> changedTokens)
+        public virtual bool Update(QuotaUpdateType type, byte[] data, ICollection<int> changedTokens)
         {
             throw new NotImplementedException("issue 6");
         }

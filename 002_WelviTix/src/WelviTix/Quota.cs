@@ -259,15 +259,15 @@ namespace WelviTix
 				CQuotaConstants.InterviewQuotaType interviewQuotaType = Module1.CQuota__GetInterviewQuotaType(_pQuota);
 				if (interviewQuotaType == CQuotaConstants.InterviewQuotaType.Cooperation)
 				{
-					return InterviewQuotaType.Cooperation;
+					return InterviewQuotaType.StartInterview;
 				}
 				if (interviewQuotaType == CQuotaConstants.InterviewQuotaType.Refusal)
 				{
-					return InterviewQuotaType.Refusal;
+					return InterviewQuotaType.StartSession;
 				}
 				if (interviewQuotaType == CQuotaConstants.InterviewQuotaType.CooperationRefusal)
 				{
-					return InterviewQuotaType.None;
+					return InterviewQuotaType.Live;
 				}
 				throw new IndexOutOfRangeException();
 			}
@@ -277,7 +277,7 @@ namespace WelviTix
 			{
 				switch (value)
 				{
-				case InterviewQuotaType.None:
+				case InterviewQuotaType.Live:
 				{
 					CQuota* _pQuota = this._pQuota;
 					if (_pQuota == null)
@@ -287,7 +287,7 @@ namespace WelviTix
 					Module1.CQuota__SetInterviewQuotaType(_pQuota, CQuotaConstants.InterviewQuotaType.CooperationRefusal);
 					return;
 				}
-				case InterviewQuotaType.Refusal:
+				case InterviewQuotaType.StartSession:
 				{
 					CQuota* _pQuota = this._pQuota;
 					if (_pQuota == null)
@@ -297,7 +297,7 @@ namespace WelviTix
 					Module1.CQuota__SetInterviewQuotaType(_pQuota, CQuotaConstants.InterviewQuotaType.Refusal);
 					return;
 				}
-				case InterviewQuotaType.Cooperation:
+				case InterviewQuotaType.StartInterview:
 				{
 					CQuota* _pQuota = this._pQuota;
 					if (_pQuota == null)

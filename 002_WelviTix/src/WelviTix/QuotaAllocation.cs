@@ -7,7 +7,7 @@ namespace WelviTix
     /// Wraps a native allocation record owned by the native quota; neither dispose path frees it,
     /// they only drop the references.
     /// </summary>
-    internal class QuotaAllocation : IQuotaAllocation, IDisposable
+    internal partial class QuotaAllocation : IQuotaAllocation, IDisposable
     {
         private unsafe CQuotaAllocation* _pAllocation;
         private IQuotaNode _pNode;

@@ -356,9 +356,9 @@ namespace WelviTix
 				case CQuotaConstants.QuotaQuestionType.Single:
 					return QuestionType.Single;
 				case CQuotaConstants.QuotaQuestionType.MultipleUnlistedCriteria:
-					return QuestionType.MultipleUnlistedCriteria;
+					return QuestionType.Multiple;
 				case CQuotaConstants.QuotaQuestionType.MultipleRangedCriteria:
-					return QuestionType.MultipleRangedCriteria;
+					return QuestionType.Numeric;
 				}
 				throw new IndexOutOfRangeException();
 			}
@@ -403,24 +403,24 @@ namespace WelviTix
 				case 0:
 					return QuestionImportationType.None;
 				case 1:
-					return QuestionImportationType.SequenceNumber;
+					return QuestionImportationType.ListField;
 				case 2:
-					return QuestionImportationType.InterviewToken;
+					return QuestionImportationType.ODBC;
 				case 3:
-					return QuestionImportationType.RecruiterCode;
+					return QuestionImportationType.Panel;
 				case 4:
-					return QuestionImportationType.SamplePoint;
+					return QuestionImportationType.GeoCati;
 				case 5:
-					return QuestionImportationType.CATIDialingCode;
+					return QuestionImportationType.InternetParameter;
 				case 6:
-					return QuestionImportationType.Import;
+					return QuestionImportationType.PlatformOne;
 				case 7:
-					return QuestionImportationType.Closed;
+					return QuestionImportationType.Fulcrum;
 				}
 				throw new IndexOutOfRangeException();
 			}
 		}
-		public virtual unsafe QuestionClosedImportationType QuestionClosedImportationType
+		public virtual unsafe QuestionImportationClosedMatchingType QuestionClosedImportationType
 		{
 			get
 			{
@@ -435,11 +435,11 @@ namespace WelviTix
 				switch (questionClosedImportationType)
 				{
 				case 0:
-					return QuestionClosedImportationType.None;
+					return QuestionImportationClosedMatchingType.Caption;
 				case 1:
-					return QuestionClosedImportationType.Text;
+					return QuestionImportationClosedMatchingType.Order;
 				case 2:
-					return QuestionClosedImportationType.Boolean;
+					return QuestionImportationClosedMatchingType.EntryCode;
 				}
 				throw new IndexOutOfRangeException();
 			}

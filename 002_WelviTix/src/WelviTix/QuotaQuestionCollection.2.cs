@@ -5,12 +5,12 @@ namespace WelviTix
 {
     partial class QuotaQuestionCollection
     {
-        bool ICollection<IQuotaQuestion>.Remove(IQuotaQuestion item)
+        public virtual bool Remove(IQuotaQuestion item)
         {
             throw new NotImplementedException("issue 6");
         }
 
-        IQuotaQuestion IQuotaQuestionCollection.Create(int QuestionId)
+        public virtual IQuotaQuestion Create(int QuestionId)
         {
             throw new NotImplementedException("issue 6");
         }

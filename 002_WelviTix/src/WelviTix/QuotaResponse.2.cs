@@ -83,12 +83,20 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 6"); }
         }
 
-        void IQuotaResponse.SetMaximumTargetEmpty()
+        public virtual void SetMaximumTargetEmpty()
         {
             throw new NotImplementedException("issue 6");
         }
 
-        void IQuotaResponse.SetMinimumTargetEmpty()
+        public virtual void SetMinimumTargetEmpty()
+        {
+            throw new NotImplementedException("issue 6");
+        }
+    }
+
+    partial class QuotaResponseCollection
+    {
+        public unsafe QuotaResponseCollection(Quota quota, int token, CQuotaResponseSet* responseSet)
         {
             throw new NotImplementedException("issue 6");
         }

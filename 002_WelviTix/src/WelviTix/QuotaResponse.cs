@@ -697,7 +697,7 @@ namespace WelviTix
     /// Holds response lines in insertion order. The public mutators throw, but AddResponseNumeric
     /// and AddResponseGroup still append. The totals are read from the native response set.
     /// </summary>
-    internal class QuotaResponseCollection : IQuotaResponseCollection
+    internal partial class QuotaResponseCollection : IQuotaResponseCollection
     {
         private Quota _Quota;
         private int _token;

@@ -5,52 +5,52 @@ namespace WelviTix
 {
     partial class Resource
     {
-        DateTime IRecordEntity.CreatedAt
+        public virtual DateTime CreatedAt
         {
             get { throw new NotImplementedException("issue 7"); }
         }
 
-        bool IRecordEntity.Delete()
+        public virtual bool Delete()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        DateTime IRecordEntity.DeletedAt
+        public virtual DateTime DeletedAt
         {
             get { throw new NotImplementedException("issue 7"); }
         }
 
-        bool IRecordEntity.Restore()
+        public virtual bool Restore()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        bool IRecordEntity.Save()
+        public virtual bool Save()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        DateTime IRecordEntity.UpdatedAt
+        public virtual DateTime UpdatedAt
         {
             get { throw new NotImplementedException("issue 7"); }
         }
 
-        bool IResource.AddToScenario(int scenarioId)
+        public virtual bool AddToScenario(int scenarioId)
         {
             throw new NotImplementedException("issue 7");
         }
 
-        bool IResource.Extract(string directory)
+        public virtual bool Extract(string directory)
         {
             throw new NotImplementedException("issue 7");
         }
 
-        UInt32 IResource.GetChecksum()
+        public virtual UInt32 GetChecksum()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        ICollection<int> IResource.GetScenarios()
+        public virtual ICollection<int> GetScenarios()
         {
             throw new NotImplementedException("issue 7");
         }
@@ -61,14 +61,14 @@ namespace WelviTix
             set { throw new NotImplementedException("issue 7"); }
         }
 
-        bool IResource.RemoveFromScenario(int scenarioId)
+        public virtual bool RemoveFromScenario(int scenarioId)
         {
             throw new NotImplementedException("issue 7");
         }
 
         partial class ResourceFileCollection
         {
-            IResourceFile IResourceFileCollection.Create(int languageId)
+            public virtual IResourceFile Create(int languageId)
             {
                 throw new NotImplementedException("issue 7");
             }
@@ -77,19 +77,19 @@ namespace WelviTix
 
     partial class ResourceFile
     {
-        string IResourceFile.FileLocation
+        public virtual string FileLocation
         {
             get { throw new NotImplementedException("issue 7"); }
             set { throw new NotImplementedException("issue 7"); }
         }
 
-        bool IResourceFile.IsExternal
+        public virtual bool IsExternal
         {
             get { throw new NotImplementedException("issue 7"); }
             set { throw new NotImplementedException("issue 7"); }
         }
 
-        int IResourceFile.LanguageId
+        public virtual int LanguageId
         {
             get { throw new NotImplementedException("issue 7"); }
         }

@@ -5,110 +5,110 @@ namespace WelviTix
 {
     partial class Routing
     {
-        DateTime IRecordEntity.CreatedAt
+        public virtual DateTime CreatedAt
         {
             get { throw new NotImplementedException("issue 10"); }
         }
 
-        bool IRecordEntity.Delete()
+        public virtual bool Delete()
         {
             throw new NotImplementedException("issue 10");
         }
 
-        DateTime IRecordEntity.DeletedAt
+        public virtual DateTime DeletedAt
         {
             get { throw new NotImplementedException("issue 10"); }
         }
 
-        bool IRecordEntity.Restore()
+        public virtual bool Restore()
         {
             throw new NotImplementedException("issue 10");
         }
 
-        bool IRecordEntity.Save()
+        public virtual bool Save()
         {
             throw new NotImplementedException("issue 10");
         }
 
-        DateTime IRecordEntity.UpdatedAt
+        public virtual DateTime UpdatedAt
         {
             get { throw new NotImplementedException("issue 10"); }
         }
 
-        RoutingActionType IRouting.ActionType
-        {
-            get { throw new NotImplementedException("issue 10"); }
-            set { throw new NotImplementedException("issue 10"); }
-        }
-
-        bool IRouting.AddToScenario(int scenarioId)
-        {
-            throw new NotImplementedException("issue 10");
-        }
-
-        bool IRouting.Compile()
-        {
-            throw new NotImplementedException("issue 10");
-        }
-
-        IMethodResult IRouting.CompileEx()
-        {
-            throw new NotImplementedException("issue 10");
-        }
-
-        RoutingConditionType IRouting.ConditionType
+        public virtual RoutingActionType ActionType
         {
             get { throw new NotImplementedException("issue 10"); }
             set { throw new NotImplementedException("issue 10"); }
         }
 
-        IMethodResultWithData<IDictionary<int, string>> IRouting.GetMailFieldTranslations(RoutingCaptionType fieldType)
+        public virtual bool AddToScenario(int scenarioId)
         {
             throw new NotImplementedException("issue 10");
         }
 
-        IMethodResultWithData<IDictionary<int, string>> IRouting.GetMessages()
+        public virtual bool Compile()
         {
             throw new NotImplementedException("issue 10");
         }
 
-        ICollection<int> IRouting.GetScenarios()
+        public virtual IMethodResult CompileEx()
         {
             throw new NotImplementedException("issue 10");
         }
 
-        bool IRouting.IsOnError
+        public virtual RoutingConditionType ConditionType
         {
             get { throw new NotImplementedException("issue 10"); }
             set { throw new NotImplementedException("issue 10"); }
         }
 
-        bool IRouting.RemoveFromScenario(int scenarioId)
+        public virtual IMethodResultWithData<IDictionary<int, string>> GetMailFieldTranslations(RoutingCaptionType fieldType)
         {
             throw new NotImplementedException("issue 10");
         }
 
-        IMethodResult IRouting.SetCondition(string condition)
+        public virtual IMethodResultWithData<IDictionary<int, string>> GetMessages()
         {
             throw new NotImplementedException("issue 10");
         }
 
-        IMethodResult IRouting.SetMailFieldTranslations(IDictionary<int, string> mapLangIdToFieldTranslation, RoutingCaptionType fieldType)
+        public virtual ICollection<int> GetScenarios()
         {
             throw new NotImplementedException("issue 10");
         }
 
-        IMethodResult IRouting.SetMessages(IDictionary<int, string> messages)
+        public virtual bool IsOnError
+        {
+            get { throw new NotImplementedException("issue 10"); }
+            set { throw new NotImplementedException("issue 10"); }
+        }
+
+        public virtual bool RemoveFromScenario(int scenarioId)
         {
             throw new NotImplementedException("issue 10");
         }
 
-        IMethodResult IRouting.SetName(string name)
+        public virtual IMethodResult SetCondition(string condition)
         {
             throw new NotImplementedException("issue 10");
         }
 
-        RoutingStartType IRouting.StartType
+        public virtual IMethodResult SetMailFieldTranslations(IDictionary<int, string> mapLangIdToFieldTranslation, RoutingCaptionType fieldType)
+        {
+            throw new NotImplementedException("issue 10");
+        }
+
+        public virtual IMethodResult SetMessages(IDictionary<int, string> messages)
+        {
+            throw new NotImplementedException("issue 10");
+        }
+
+        public virtual IMethodResult SetName(string name)
+        {
+            throw new NotImplementedException("issue 10");
+        }
+
+        public virtual RoutingStartType StartType
         {
             get { throw new NotImplementedException("issue 10"); }
         }
@@ -128,22 +128,22 @@ namespace WelviTix
                 }
             }
 
-            int IRoutingTargetCollection.Count
+            public virtual int Count
             {
                 get { throw new NotImplementedException("issue 10"); }
             }
 
-            IRoutingTarget IRoutingTargetCollection.Create(RoutingTargetType type, int targetId)
+            public virtual IRoutingTarget Create(RoutingTargetType type, int targetId)
             {
                 throw new NotImplementedException("issue 10");
             }
 
-            bool IRoutingTargetCollection.Remove(RoutingTargetType type, int targetId)
+            public virtual bool Remove(RoutingTargetType type, int targetId)
             {
                 throw new NotImplementedException("issue 10");
             }
 
-            bool IRoutingTargetCollection.RemoveAll()
+            public virtual bool RemoveAll()
             {
                 throw new NotImplementedException("issue 10");
             }

@@ -5,7 +5,7 @@ namespace WelviTix
 {
     partial class RoutingCaption
     {
-        string IRoutingCaption.Value
+        public virtual string Value
         {
             get { throw new NotImplementedException("issue 10"); }
             set { throw new NotImplementedException("issue 10"); }

@@ -5,348 +5,353 @@ namespace WelviTix
 {
     partial class Survey
     {
-        DateTime IRecordEntity.CreatedAt
-        {
-            get { throw new NotImplementedException("issue 5"); }
-        }
-
-        bool IRecordEntity.Delete()
-        {
-            throw new NotImplementedException("issue 5");
-        }
-
-        DateTime IRecordEntity.DeletedAt
-        {
-            get { throw new NotImplementedException("issue 5"); }
-        }
-
-        bool IRecordEntity.Restore()
-        {
-            throw new NotImplementedException("issue 5");
-        }
-
-        bool IRecordEntity.Save()
-        {
-            throw new NotImplementedException("issue 5");
-        }
-
-        DateTime IRecordEntity.UpdatedAt
-        {
-            get { throw new NotImplementedException("issue 5"); }
-        }
-
-        void ISurvey.ApplyTheme(ITheme theme)
+        private void ReloadResourceUrl()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        bool ISurvey.CheckAll(out ICollection<ISurveyIntegrityError> errors)
+        public virtual DateTime CreatedAt
         {
-            throw new NotImplementedException("issue 9");
+            get { throw new NotImplementedException("issue 5"); }
         }
 
-        bool ISurvey.CheckElementsStructure(out ICollection<ISurveyIntegrityError> errors)
-        {
-            throw new NotImplementedException("issue 5");
-        }
-
-        bool ISurvey.CheckQuestionsStructure(out ICollection<ISurveyIntegrityError> errors)
+        public virtual bool Delete()
         {
             throw new NotImplementedException("issue 5");
         }
 
-        bool ISurvey.CheckResourceFileLocationAlreadyExist(string resourceFileLocation)
+        public virtual DateTime DeletedAt
+        {
+            get { throw new NotImplementedException("issue 5"); }
+        }
+
+        public virtual bool Restore()
+        {
+            throw new NotImplementedException("issue 5");
+        }
+
+        public virtual bool Save()
+        {
+            throw new NotImplementedException("issue 5");
+        }
+
+        public virtual DateTime UpdatedAt
+        {
+            get { throw new NotImplementedException("issue 5"); }
+        }
+
+        public virtual void ApplyTheme(ITheme theme)
         {
             throw new NotImplementedException("issue 7");
         }
 
-        bool ISurvey.CheckRoutings(out ICollection<ISurveyIntegrityError> errors)
+        public virtual bool CheckAll(out ICollection<ISurveyIntegrityError> errors)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IMethodResult ISurvey.CompileScript(RoutingActionType routingActionType, string script)
+        public virtual bool CheckElementsStructure(out ICollection<ISurveyIntegrityError> errors)
+        {
+            throw new NotImplementedException("issue 5");
+        }
+
+        public virtual bool CheckQuestionsStructure(out ICollection<ISurveyIntegrityError> errors)
+        {
+            throw new NotImplementedException("issue 5");
+        }
+
+        public virtual bool CheckResourceFileLocationAlreadyExist(string resourceFileLocation)
+        {
+            throw new NotImplementedException("issue 7");
+        }
+
+        public virtual bool CheckRoutings(out ICollection<ISurveyIntegrityError> errors)
+        {
+            throw new NotImplementedException("issue 9");
+        }
+
+        public virtual IMethodResult CompileScript(RoutingActionType routingActionType, string script)
         {
             throw new NotImplementedException("issue 10");
         }
 
-        IMethodResult ISurvey.CompileScript(RoutingConditionType routingConditionType, string script)
+        public virtual IMethodResult CompileScript(RoutingConditionType routingConditionType, string script)
         {
             throw new NotImplementedException("issue 10");
         }
 
-        IQuestionsTemplate ISurvey.CopyAsQuestionsTemplate()
+        public virtual IQuestionsTemplate CopyAsQuestionsTemplate()
         {
             throw new NotImplementedException("issue 12");
         }
 
-        ISurveyTemplate ISurvey.CopyAsSurveyTemplate()
+        public virtual ISurveyTemplate CopyAsSurveyTemplate()
         {
             throw new NotImplementedException("issue 12");
         }
 
-        string ISurvey.CreateConditionFromScript(string script)
+        public virtual string CreateConditionFromScript(string script)
         {
             throw new NotImplementedException("issue 10");
         }
 
-        IInterview ISurvey.CreateInterview(int seed)
+        public virtual IInterview CreateInterview(int seed)
         {
             throw new NotImplementedException("issue 11");
         }
 
-        string ISurvey.CreateScriptFromCondition(string condition)
+        public virtual string CreateScriptFromCondition(string condition)
         {
             throw new NotImplementedException("issue 10");
         }
 
-        ISurveyResult ISurvey.CreateSubSurveyForScreen(IElement page)
+        public virtual ISurveyResult CreateSubSurveyForScreen(IElement page)
         {
             throw new NotImplementedException("issue 12");
         }
 
-        ISurveyResult ISurvey.CreateSurveyForTesting()
+        public virtual ISurveyResult CreateSurveyForTesting()
         {
             throw new NotImplementedException("issue 12");
         }
 
-        IDefaultControlCollection ISurvey.DefaultControls
+        public virtual IDefaultControlCollection DefaultControls
         {
             get { throw new NotImplementedException("issue 7"); }
         }
 
-        IExtensionPropertyCollection ISurvey.DefaultPageTemplateProperties
+        public virtual IExtensionPropertyCollection DefaultPageTemplateProperties
         {
             get { throw new NotImplementedException("issue 7"); }
         }
 
-        ISurveyResult ISurvey.DuplicateSurvey()
+        public virtual ISurveyResult DuplicateSurvey()
         {
             throw new NotImplementedException("issue 12");
         }
 
-        bool ISurvey.ExtractResources()
+        public virtual bool ExtractResources()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        void ISurvey.FillEmptyTranslations(int srcLangId, int tgtLangId)
+        public virtual void FillEmptyTranslations(int srcLangId, int tgtLangId)
         {
             throw new NotImplementedException("issue 8");
         }
 
-        void ISurvey.FillEmptyTranslations(int srcLangId, int tgtLangId, IList<Caption> captionsToFill)
+        public virtual void FillEmptyTranslations(int srcLangId, int tgtLangId, IList<Caption> captionsToFill)
         {
             throw new NotImplementedException("issue 8");
         }
 
-        IList<Caption> ISurvey.FindCaptionsWithMissingTranslation(int langId)
+        public virtual IList<Caption> FindCaptionsWithMissingTranslation(int langId)
         {
             throw new NotImplementedException("issue 8");
         }
 
-        IList<Caption> ISurvey.GetCaptions()
+        public virtual IList<Caption> GetCaptions()
         {
             throw new NotImplementedException("issue 8");
         }
 
-        string ISurvey.GetFinalPage(SurveyFinalPageType pageType)
+        public virtual string GetFinalPage(SurveyFinalPageType pageType)
         {
             throw new NotImplementedException("issue 5");
         }
 
-        IDictionary<SurveyMessage, string> ISurvey.GetMessages()
+        public virtual IDictionary<SurveyMessage, string> GetMessages()
         {
             throw new NotImplementedException("issue 5");
         }
 
-        IStructureModificationResult ISurvey.IndentQuestions(IEnumerable<int> questionIds)
+        public virtual IStructureModificationResult IndentQuestions(IEnumerable<int> questionIds)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IStructureModificationResult ISurvey.InsertFromQuestionsTemplate(IQuestionsTemplate template, IEnumerable<IDynamicSetting> settings, int targetParentId, int targetPosition)
+        public virtual IStructureModificationResult InsertFromQuestionsTemplate(IQuestionsTemplate template, IEnumerable<IDynamicSetting> settings, int targetParentId, int targetPosition)
         {
             throw new NotImplementedException("issue 12");
         }
 
-        bool ISurvey.LoadFromXML(string data)
+        public virtual bool LoadFromXML(string data)
         {
             throw new NotImplementedException("issue 5");
         }
 
-        IInterview ISurvey.LoadInterview(int seed)
+        public virtual IInterview LoadInterview(int seed)
         {
             throw new NotImplementedException("issue 11");
         }
 
-        IStructureModificationResult ISurvey.MergeQuestionPages(int firstQuestionId, int lastQuestionId)
+        public virtual IStructureModificationResult MergeQuestionPages(int firstQuestionId, int lastQuestionId)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IStructureModificationResult ISurvey.MoveElement(int elementId, int targetParentId, int targetPosition)
+        public virtual IStructureModificationResult MoveElement(int elementId, int targetParentId, int targetPosition)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IStructureModificationResult ISurvey.MoveQuestions(IEnumerable<int> questionIds, int targetParentId, int targetPosition)
+        public virtual IStructureModificationResult MoveQuestions(IEnumerable<int> questionIds, int targetParentId, int targetPosition)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IStructureModificationResult ISurvey.MoveRoutings(IEnumerable<int> routingIds, RoutingStartType routingStartType, int startQuestionId, int targetPosition)
+        public virtual IStructureModificationResult MoveRoutings(IEnumerable<int> routingIds, RoutingStartType routingStartType, int startQuestionId, int targetPosition)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        bool ISurvey.ReadFromExchangeFormat(byte[] data)
+        public virtual bool ReadFromExchangeFormat(byte[] data)
         {
             throw new NotImplementedException("issue 5");
         }
 
-        bool ISurvey.ReadFromExchangeFormat(string path)
+        public virtual bool ReadFromExchangeFormat(string path)
         {
             throw new NotImplementedException("issue 5");
         }
 
-        bool ISurvey.ReadFromExchangeFormat(string path, string resourcePath)
+        public virtual bool ReadFromExchangeFormat(string path, string resourcePath)
         {
             throw new NotImplementedException("issue 5");
         }
 
-        void ISurvey.ResetResourcePath()
+        public virtual void ResetResourcePath()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        IRevisionCollection ISurvey.Revisions
+        public virtual IRevisionCollection Revisions
         {
             get { throw new NotImplementedException("issue 12"); }
         }
 
-        bool ISurvey.RunScript(string script)
+        public virtual bool RunScript(string script)
         {
             throw new NotImplementedException("issue 10");
         }
 
-        IMethodResult ISurvey.SaveMovedQuestionsPositions()
+        public virtual IMethodResult SaveMovedQuestionsPositions()
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IMethodResult ISurvey.SaveQuestionPositions(IEnumerable<IQuestion> questions)
+        public virtual IMethodResult SaveQuestionPositions(IEnumerable<IQuestion> questions)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        IMethodResult ISurvey.SaveQuestions(IEnumerable<IQuestion> questions)
+        public virtual IMethodResult SaveQuestions(IEnumerable<IQuestion> questions)
         {
             throw new NotImplementedException("issue 8");
         }
 
-        IMethodResult ISurvey.SaveRoutings(IEnumerable<IRouting> routings)
+        public virtual IMethodResult SaveRoutings(IEnumerable<IRouting> routings)
         {
             throw new NotImplementedException("issue 10");
         }
 
-        bool ISurvey.SaveToExchangeFormat(ref byte[] data)
+        public virtual bool SaveToExchangeFormat(ref byte[] data)
         {
             throw new NotImplementedException("issue 5");
         }
 
-        bool ISurvey.SaveToExchangeFormat(string path)
+        public virtual bool SaveToExchangeFormat(string path)
         {
             throw new NotImplementedException("issue 5");
         }
 
-        bool ISurvey.SaveToExchangeFormat(string path, string resourcePath)
+        public virtual bool SaveToExchangeFormat(string path, string resourcePath)
         {
             throw new NotImplementedException("issue 5");
         }
 
-        bool ISurvey.SaveToXML(ref string data)
+        public virtual bool SaveToXML(ref string data)
         {
             throw new NotImplementedException("issue 5");
         }
 
-        void ISurvey.SetCaptions(IList<Caption> captions)
+        public virtual void SetCaptions(IList<Caption> captions)
         {
             throw new NotImplementedException("issue 8");
         }
 
-        IMethodResult ISurvey.SetDefaultLanguage(int languageId)
+        public virtual IMethodResult SetDefaultLanguage(int languageId)
         {
             throw new NotImplementedException("issue 5");
         }
 
-        IMethodResult ISurvey.SetDefaultPageTemplate(int id)
+        public virtual IMethodResult SetDefaultPageTemplate(int id)
         {
             throw new NotImplementedException("issue 12");
         }
 
-        void ISurvey.SetFinalPage(SurveyFinalPageType pageType, string text)
+        public virtual void SetFinalPage(SurveyFinalPageType pageType, string text)
         {
             throw new NotImplementedException("issue 5");
         }
 
-        IStructureModificationResult ISurvey.SplitQuestionPages(int firstQuestionId, int lastQuestionId)
+        public virtual IStructureModificationResult SplitQuestionPages(int firstQuestionId, int lastQuestionId)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        bool ISurvey.TestCode()
+        public virtual bool TestCode()
         {
             throw new NotImplementedException("issue 10");
         }
 
-        IThemePropertyCollection ISurvey.ThemeProperties
+        public virtual IThemePropertyCollection ThemeProperties
         {
             get { throw new NotImplementedException("issue 7"); }
         }
 
-        IQuestionsTemplate ISurvey.TransformIntoQuestionsTemplate()
+        public virtual IQuestionsTemplate TransformIntoQuestionsTemplate()
         {
             throw new NotImplementedException("issue 12");
         }
 
-        ISurveyTemplate ISurvey.TransformIntoSurveyTemplate()
+        public virtual ISurveyTemplate TransformIntoSurveyTemplate()
         {
             throw new NotImplementedException("issue 12");
         }
 
-        IStructureModificationResult ISurvey.UnindentQuestions(IEnumerable<int> questionIds)
+        public virtual IStructureModificationResult UnindentQuestions(IEnumerable<int> questionIds)
         {
             throw new NotImplementedException("issue 9");
         }
 
-        void ISurvey.Upgrade()
+        public virtual void Upgrade()
         {
             throw new NotImplementedException("issue 5");
         }
 
-        string ISurvey.Version
+        public virtual string Version
         {
             get { throw new NotImplementedException("issue 5"); }
         }
 
-        int ISurveyInformation.DefaultPageTemplateId
+        public virtual int DefaultPageTemplateId
         {
             get { throw new NotImplementedException("issue 12"); }
         }
 
-        string ISurveyInformation.Description
+        public virtual string Description
         {
             get { throw new NotImplementedException("issue 5"); }
             set { throw new NotImplementedException("issue 5"); }
         }
 
-        string ISurveyInformation.Name
+        public virtual string Name
         {
             get { throw new NotImplementedException("issue 5"); }
         }
 
-        bool ISurveyInformation.SetName(string name)
+        public virtual bool SetName(string name)
         {
             throw new NotImplementedException("issue 5");
         }
@@ -358,12 +363,12 @@ namespace WelviTix
 
         partial class CategoryCollection
         {
-            ICategory ICategoryCollection2.Create(string name)
+            public virtual ICategory Create(string name)
             {
                 throw new NotImplementedException("issue 8");
             }
 
-            ICategory ICategoryCollection2.this[string name]
+            public virtual ICategory this[string name]
             {
                 get { throw new NotImplementedException("issue 8"); }
             }
@@ -371,12 +376,12 @@ namespace WelviTix
 
         partial class ControlCollection
         {
-            IControl IControlCollection.Create(string name)
+            public virtual IControl Create(string name)
             {
                 throw new NotImplementedException("issue 7");
             }
 
-            IControl IControlCollection.this[string name]
+            public virtual IControl this[string name]
             {
                 get { throw new NotImplementedException("issue 7"); }
             }
@@ -384,12 +389,12 @@ namespace WelviTix
 
         partial class ElementCollection
         {
-            IElement IElementCollection.Create(int position)
+            public virtual IElement Create(int position)
             {
                 throw new NotImplementedException("issue 9");
             }
 
-            IElement IRecordEntitiesOwner<IElement>.Create()
+            public virtual IElement Create()
             {
                 throw new NotImplementedException("issue 9");
             }
@@ -397,7 +402,7 @@ namespace WelviTix
 
         partial class LanguageCollection
         {
-            void ILanguageCollection.Remove(int id)
+            public virtual void Remove(int id)
             {
                 throw new NotImplementedException("issue 5");
             }
@@ -405,7 +410,7 @@ namespace WelviTix
 
         partial class MediaCollection
         {
-            IMedia IRecordEntitiesOwner<IMedia>.Create()
+            public virtual IMedia Create()
             {
                 throw new NotImplementedException("issue 7");
             }
@@ -413,17 +418,17 @@ namespace WelviTix
 
         partial class PageTemplateCollection
         {
-            IPageTemplate IPageTemplateCollection.Create(string name)
+            public virtual IPageTemplate Create(string name)
             {
                 throw new NotImplementedException("issue 7");
             }
 
-            IPageTemplate IPageTemplateCollection.this[int id]
+            public virtual IPageTemplate this[int id]
             {
                 get { throw new NotImplementedException("issue 7"); }
             }
 
-            IPageTemplate IPageTemplateCollection.this[string name]
+            public virtual IPageTemplate this[string name]
             {
                 get { throw new NotImplementedException("issue 7"); }
             }
@@ -431,22 +436,22 @@ namespace WelviTix
 
         partial class QuestionCollection
         {
-            IQuestion IQuestionCollection.Create(int parentId, int position, string shortcut)
+            public virtual IQuestion Create(int parentId, int position, string shortcut)
             {
                 throw new NotImplementedException("issue 8");
             }
 
-            IQuestion IQuestionCollection.Create(string shortcut)
+            public virtual IQuestion Create(string shortcut)
             {
                 throw new NotImplementedException("issue 8");
             }
 
-            IQuestion IQuestionCollection.this[string shortcut]
+            public virtual IQuestion this[string shortcut]
             {
                 get { throw new NotImplementedException("issue 8"); }
             }
 
-            IQuestion IRecordEntitiesOwner<IQuestion>.this[int id]
+            public virtual IQuestion this[int id]
             {
                 get { throw new NotImplementedException("issue 8"); }
             }
@@ -454,12 +459,12 @@ namespace WelviTix
 
         partial class ResourceCollection
         {
-            IResource IResourceCollection.Create(string name)
+            public virtual IResource Create(string name)
             {
                 throw new NotImplementedException("issue 7");
             }
 
-            IResource IResourceCollection.this[string name]
+            public virtual IResource this[string name]
             {
                 get { throw new NotImplementedException("issue 7"); }
             }
@@ -467,22 +472,22 @@ namespace WelviTix
 
         partial class RoutingCollection
         {
-            IRouting IRoutingCollection.Create(string name)
+            public virtual IRouting Create(string name)
             {
                 throw new NotImplementedException("issue 10");
             }
 
-            IRouting IRoutingCollection.Create(string name, RoutingStartType startType, int startQuestionId)
+            public virtual IRouting Create(string name, RoutingStartType startType, int startQuestionId)
             {
                 throw new NotImplementedException("issue 10");
             }
 
-            IRouting IRoutingCollection.Create(string name, RoutingStartType startType, int startQuestionId, int position)
+            public virtual IRouting Create(string name, RoutingStartType startType, int startQuestionId, int position)
             {
                 throw new NotImplementedException("issue 10");
             }
 
-            IRouting IRoutingCollection.this[string name]
+            public virtual IRouting this[string name]
             {
                 get { throw new NotImplementedException("issue 10"); }
             }
@@ -490,22 +495,22 @@ namespace WelviTix
 
         partial class ScenarioCollection
         {
-            IScenario IScenarioCollection.Create()
+            public virtual IScenario Create()
             {
                 throw new NotImplementedException("issue 8");
             }
 
-            IScenario IScenarioCollection.Create(string name)
+            public virtual IScenario Create(string name)
             {
                 throw new NotImplementedException("issue 8");
             }
 
-            IScenario IScenarioCollection.Create(string name, string description)
+            public virtual IScenario Create(string name, string description)
             {
                 throw new NotImplementedException("issue 8");
             }
 
-            IScenario IScenarioCollection.this[string name]
+            public virtual IScenario this[string name]
             {
                 get { throw new NotImplementedException("issue 8"); }
             }

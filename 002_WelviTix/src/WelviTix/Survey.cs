@@ -1611,15 +1611,15 @@ namespace WelviTix
                 int elementCount;
                 CDOMElement.Type elementType;
 
-                if (type == ElementType.Undefined)
+                if (type == ElementType.Page)
                 {
                     elementType = CDOMElement.Type.DET_Undefined;
                 }
-                else if (type == ElementType.Survey)
+                else if (type == ElementType.Container)
                 {
                     elementType = CDOMElement.Type.DET_Survey;
                 }
-                else if (type == ElementType.Scenario)
+                else if (type == ElementType.Caption)
                 {
                     elementType = CDOMElement.Type.DET_Scenario;
                 }
@@ -1631,7 +1631,7 @@ namespace WelviTix
                 {
                     elementType = CDOMElement.Type.DET_Control;
                 }
-                else if (type == ElementType.PageTemplate)
+                else if (type == ElementType.MergingPage)
                 {
                     elementType = CDOMElement.Type.DET_PageTemplate;
                 }

@@ -6,8 +6,8 @@ namespace WelviTix
         public SurveyIntegrityError()
         {
             // -1 ids and null names mean no object is tied to the finding.
-            this.Type = SurveyIntegrityErrorType.SurveyIntegrityErrorTypeNone;
-            this.Severity = SurveyIntegrityErrorSeverity.SurveyIntegrityErrorSeverityNone;
+            this.Type = SurveyIntegrityErrorType.Undefined;
+            this.Severity = SurveyIntegrityErrorSeverity.Undefined;
             this.ObjectId = -1;
             this.ObjectName = null;
             this.ObjectParentId = -1;

@@ -5,48 +5,53 @@ namespace WelviTix
 {
     partial class Theme
     {
-        DateTime IRecordEntity.CreatedAt
+        internal Theme(Context context, int id)
+        {
+            throw new NotImplementedException("issue 7");
+        }
+
+        public virtual DateTime CreatedAt
         {
             get { throw new NotImplementedException("issue 7"); }
         }
 
-        bool IRecordEntity.Delete()
+        public virtual bool Delete()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        DateTime IRecordEntity.DeletedAt
+        public virtual DateTime DeletedAt
         {
             get { throw new NotImplementedException("issue 7"); }
         }
 
-        bool IRecordEntity.Reload()
+        public virtual bool Reload()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        bool IRecordEntity.Restore()
+        public virtual bool Restore()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        bool IRecordEntity.Save()
+        public virtual bool Save()
         {
             throw new NotImplementedException("issue 7");
         }
 
-        DateTime IRecordEntity.UpdatedAt
+        public virtual DateTime UpdatedAt
         {
             get { throw new NotImplementedException("issue 7"); }
         }
 
-        string ITheme.Description
+        public virtual string Description
         {
             get { throw new NotImplementedException("issue 7"); }
             set { throw new NotImplementedException("issue 7"); }
         }
 
-        string ITheme.Name
+        public virtual string Name
         {
             get { throw new NotImplementedException("issue 7"); }
             set { throw new NotImplementedException("issue 7"); }
@@ -62,27 +67,27 @@ namespace WelviTix
                 }
             }
 
-            bool IThemePropertyCollection.Contains(string name)
+            public virtual bool Contains(string name)
             {
                 throw new NotImplementedException("issue 7");
             }
 
-            IThemeProperty IThemePropertyCollection.Create(string name, string value)
+            public virtual IThemeProperty Create(string name, string value)
             {
                 throw new NotImplementedException("issue 7");
             }
 
-            IEnumerable<IThemeProperty> IThemePropertyCollection.GetResolvedCascadingValues()
+            public virtual IEnumerable<IThemeProperty> GetResolvedCascadingValues()
             {
                 throw new NotImplementedException("issue 7");
             }
 
-            bool IThemePropertyCollection.Remove(string name)
+            public virtual bool Remove(string name)
             {
                 throw new NotImplementedException("issue 7");
             }
 
-            string IThemePropertyCollection.this[string name]
+            public virtual string this[string name]
             {
                 get { throw new NotImplementedException("issue 7"); }
                 set { throw new NotImplementedException("issue 7"); }
