@@ -100,7 +100,7 @@ namespace SelteDex.Services.Dashboard
 
       // Passing 0 as the fourth argument selects the active-item count rather than the default
       // total, so these three sum to ActiveCalls; for example 3 calls, 1 e-mail and 2 chats give
-      // 5.
+      // 6.
       int inboundPhone = GetInboundCallStatistics(employeeID, crmUserId, queueFilterId, 0);
 
       int inboundEmail = GetInboundEmailStatistics(employeeID, crmUserId, queueFilterId, 0);
