@@ -439,7 +439,7 @@ internal static unsafe class NativeCaptions
 /// model in its lists (the element list included: elements do not free their children) and frees
 /// them all in Free (NTFreq).
 /// </summary>
-internal unsafe class QuestionnaireModel : NativeModel
+internal unsafe partial class QuestionnaireModel : NativeModel
 {
     internal readonly List<QuestionModel> Questions = new List<QuestionModel>();
     internal readonly List<LanguageModel> Languages = new List<LanguageModel>();
@@ -465,9 +465,37 @@ internal unsafe class QuestionnaireModel : NativeModel
     internal int DefaultPagesTemplateId = -1;
 
     /// <summary>
+    /// The questionnaire's kind, as stored: 0 survey, 1 survey template, 2 questions template.
+    /// </summary>
+    internal int Kind;
+    internal string Name = "";
+    internal string Description = "";
+    internal string Version = EngineVersion;
+    internal DateTime CreatedAt;
+    internal DateTime UpdatedAt;
+    internal DateTime DeletedAt;
+    internal readonly Dictionary<SurveyFinalPageType, string> FinalPages = new Dictionary<SurveyFinalPageType, string>();
+    internal readonly Dictionary<(int LanguageId, SurveyMessage Message), string> Messages = new Dictionary<(int, SurveyMessage), string>();
+
+    /// <summary>
+    /// The session that holds the survey: its user is stamped on the audit fields when it is saved.
+    /// </summary>
+    internal IContext Context;
+
+    /// <summary>
+    /// The document version this engine writes; Upgrade brings a survey to it.
+    /// </summary>
+    internal static readonly string EngineVersion = typeof(QuestionnaireModel).Assembly.GetName().Version.ToString();
+
+    /// <summary>
     /// Last error text (CQuestionnaire->Error).
     /// </summary>
     internal readonly ATL.AtlString* Error = ATL.AtlString.New("");
+
+    /// <summary>
+    /// The type of the last error, which Survey.LastError reports with its text.
+    /// </summary>
+    internal ErrorType ErrorType;
 
     internal QuestionnaireModel(int id = -1)
     {
@@ -750,14 +778,18 @@ internal static unsafe partial class Module1
         return QuestionnaireOf(q).IsDeleted;
     }
 
-    internal static bool rough__questionnaireReload(CQuestionnaire* q, bool a1, bool a2, bool a3, bool a4, bool a5, System.Data.Odbc.OdbcConnection db, WelviTix.Persistent_.LoadModeFlags_ mode, bool a8)
+    /// <summary>
+    /// Reloads the stored document, with the components the four flags name (the questions are
+    /// always read). What a5 and a8 select is not known; Survey.Reload passes false and true.
+    /// </summary>
+    internal static bool rough__questionnaireReload(CQuestionnaire* q, bool responses, bool routings, bool screens, bool resources, bool a5, System.Data.Odbc.OdbcConnection db, WelviTix.Persistent_.LoadModeFlags_ mode, bool a8)
     {
-        throw new NotImplementedException("issue 5");
+        return QuestionnaireOf(q).Load(db, responses, routings, screens, resources);
     }
 
     internal static bool rough__questionnaireSave(CQuestionnaire* q, System.Data.Odbc.OdbcConnection db)
     {
-        throw new NotImplementedException("issue 5");
+        return QuestionnaireOf(q).Save(db);
     }
 
     internal static int rough__questionnaireGetPortalId(CQuestionnaire* q)

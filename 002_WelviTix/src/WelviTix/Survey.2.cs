@@ -1,43 +1,58 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace WelviTix
 {
     partial class Survey
     {
-        private void ReloadResourceUrl()
+        /// <summary>
+        /// A survey without resources has no URL to rebuild.
+        /// </summary>
+        private unsafe void ReloadResourceUrl()
         {
-            throw new NotImplementedException("issue 7");
+            if (Module1.rough__questionnaireMediaCount(questionnaire) > 0)
+                throw new NotImplementedException("issue 7");
         }
 
         public virtual DateTime CreatedAt
         {
-            get { throw new NotImplementedException("issue 5"); }
+            get { return Model.CreatedAt; }
         }
 
         public virtual bool Delete()
         {
-            throw new NotImplementedException("issue 5");
+            Model.IsDeleted = true;
+            Model.DeletedBy = context.UserId;
+            Model.DeletedAt = DateTime.Now;
+            return SaveAll();
         }
 
         public virtual DateTime DeletedAt
         {
-            get { throw new NotImplementedException("issue 5"); }
+            get { return Model.DeletedAt; }
         }
 
         public virtual bool Restore()
         {
-            throw new NotImplementedException("issue 5");
+            Model.IsDeleted = false;
+            Model.DeletedBy = -1;
+            Model.DeletedAt = default(DateTime);
+            return SaveAll();
         }
 
+        /// <summary>
+        /// The whole document is one stored record, so saving the survey saves all of it.
+        /// </summary>
         public virtual bool Save()
         {
-            throw new NotImplementedException("issue 5");
+            return SaveAll();
         }
 
         public virtual DateTime UpdatedAt
         {
-            get { throw new NotImplementedException("issue 5"); }
+            get { return Model.UpdatedAt; }
         }
 
         public virtual void ApplyTheme(ITheme theme)
@@ -130,8 +145,13 @@ namespace WelviTix
             throw new NotImplementedException("issue 12");
         }
 
-        public virtual bool ExtractResources()
+        /// <summary>
+        /// A survey without resources has nothing to extract.
+        /// </summary>
+        public virtual unsafe bool ExtractResources()
         {
+            if (Module1.rough__questionnaireMediaCount(questionnaire) == 0)
+                return true;
             throw new NotImplementedException("issue 7");
         }
 
@@ -155,14 +175,21 @@ namespace WelviTix
             throw new NotImplementedException("issue 8");
         }
 
+        /// <summary>
+        /// An unset page reads as empty.
+        /// </summary>
         public virtual string GetFinalPage(SurveyFinalPageType pageType)
         {
-            throw new NotImplementedException("issue 5");
+            string text;
+            return Model.FinalPages.TryGetValue(pageType, out text) ? text : "";
         }
 
+        /// <summary>
+        /// The survey's messages in the context's language.
+        /// </summary>
         public virtual IDictionary<SurveyMessage, string> GetMessages()
         {
-            throw new NotImplementedException("issue 5");
+            return Model.Messages.Where(x => x.Key.LanguageId == context.LanguageId).ToDictionary(x => x.Key.Message, x => x.Value);
         }
 
         public virtual IStructureModificationResult IndentQuestions(IEnumerable<int> questionIds)
@@ -177,7 +204,8 @@ namespace WelviTix
 
         public virtual bool LoadFromXML(string data)
         {
-            throw new NotImplementedException("issue 5");
+            Model.FromXml(QuestionnaireModel.ParseXml(data), true, true, true, true);
+            return true;
         }
 
         public virtual IInterview LoadInterview(int seed)
@@ -207,17 +235,18 @@ namespace WelviTix
 
         public virtual bool ReadFromExchangeFormat(byte[] data)
         {
-            throw new NotImplementedException("issue 5");
+            return ReadExchange(new MemoryStream(data), Persistent_.GetResourcesPathString());
         }
 
         public virtual bool ReadFromExchangeFormat(string path)
         {
-            throw new NotImplementedException("issue 5");
+            return ReadFromExchangeFormat(path, Persistent_.GetResourcesPathString());
         }
 
         public virtual bool ReadFromExchangeFormat(string path, string resourcePath)
         {
-            throw new NotImplementedException("issue 5");
+            using (FileStream stream = File.OpenRead(path))
+                return ReadExchange(stream, resourcePath);
         }
 
         public virtual void ResetResourcePath()
@@ -257,22 +286,28 @@ namespace WelviTix
 
         public virtual bool SaveToExchangeFormat(ref byte[] data)
         {
-            throw new NotImplementedException("issue 5");
+            MemoryStream stream = new MemoryStream();
+            if (!WriteExchange(stream, Persistent_.GetResourcesPathString()))
+                return false;
+            data = stream.ToArray();
+            return true;
         }
 
         public virtual bool SaveToExchangeFormat(string path)
         {
-            throw new NotImplementedException("issue 5");
+            return SaveToExchangeFormat(path, Persistent_.GetResourcesPathString());
         }
 
         public virtual bool SaveToExchangeFormat(string path, string resourcePath)
         {
-            throw new NotImplementedException("issue 5");
+            using (FileStream stream = File.Create(path))
+                return WriteExchange(stream, resourcePath);
         }
 
         public virtual bool SaveToXML(ref string data)
         {
-            throw new NotImplementedException("issue 5");
+            data = Model.ToXml().ToString();
+            return true;
         }
 
         public virtual void SetCaptions(IList<Caption> captions)
@@ -280,9 +315,20 @@ namespace WelviTix
             throw new NotImplementedException("issue 8");
         }
 
+        /// <summary>
+        /// The default language must be one of the survey's languages.
+        /// </summary>
         public virtual IMethodResult SetDefaultLanguage(int languageId)
         {
-            throw new NotImplementedException("issue 5");
+            MethodResult result = new MethodResult();
+            if (languages[languageId] == null)
+            {
+                result.Success = false;
+                result.Error = new Error { Type = ErrorType.InvalidLanguage };
+                return result;
+            }
+            DefaultLanguageId = languageId;
+            return result;
         }
 
         public virtual IMethodResult SetDefaultPageTemplate(int id)
@@ -292,7 +338,7 @@ namespace WelviTix
 
         public virtual void SetFinalPage(SurveyFinalPageType pageType, string text)
         {
-            throw new NotImplementedException("issue 5");
+            Model.FinalPages[pageType] = text;
         }
 
         public virtual IStructureModificationResult SplitQuestionPages(int firstQuestionId, int lastQuestionId)
@@ -325,14 +371,17 @@ namespace WelviTix
             throw new NotImplementedException("issue 9");
         }
 
+        /// <summary>
+        /// Brings the document to the version this engine writes.
+        /// </summary>
         public virtual void Upgrade()
         {
-            throw new NotImplementedException("issue 5");
+            Model.Version = QuestionnaireModel.EngineVersion;
         }
 
         public virtual string Version
         {
-            get { throw new NotImplementedException("issue 5"); }
+            get { return Model.Version; }
         }
 
         public virtual int DefaultPageTemplateId
@@ -342,18 +391,19 @@ namespace WelviTix
 
         public virtual string Description
         {
-            get { throw new NotImplementedException("issue 5"); }
-            set { throw new NotImplementedException("issue 5"); }
+            get { return Model.Description; }
+            set { Model.Description = value; }
         }
 
         public virtual string Name
         {
-            get { throw new NotImplementedException("issue 5"); }
+            get { return Model.Name; }
         }
 
         public virtual bool SetName(string name)
         {
-            throw new NotImplementedException("issue 5");
+            Model.Name = name;
+            return true;
         }
 
         ICategoryCollection ISurvey.Categories
@@ -402,9 +452,9 @@ namespace WelviTix
 
         partial class LanguageCollection
         {
-            public virtual void Remove(int id)
+            public virtual unsafe void Remove(int id)
             {
-                throw new NotImplementedException("issue 5");
+                Module1.rough__questionnaireRemoveLanguage(questionnaire, id);
             }
         }
 

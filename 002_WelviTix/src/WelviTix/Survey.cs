@@ -115,13 +115,12 @@ namespace WelviTix
 
         //Common Accesseurs
 
-        public virtual IError LastError
+        public virtual unsafe IError LastError
         {
             get
             {
-                // Always null here, so callers cannot get error details from this class and must
-                // rely on the bool results.
-                return null;
+                string text = ATL.AtlString.Get(Model.Error);
+                return text.Length == 0 ? null : new Error { Type = Model.ErrorType, ExtraDescription = text };
             }
         }
 
