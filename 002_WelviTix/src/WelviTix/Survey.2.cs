@@ -67,12 +67,12 @@ namespace WelviTix
 
         public virtual bool CheckElementsStructure(out ICollection<ISurveyIntegrityError> errors)
         {
-            throw new NotImplementedException("issue 5");
+            throw new NotImplementedException("issue 9");
         }
 
         public virtual bool CheckQuestionsStructure(out ICollection<ISurveyIntegrityError> errors)
         {
-            throw new NotImplementedException("issue 5");
+            throw new NotImplementedException("issue 9");
         }
 
         public virtual bool CheckResourceFileLocationAlreadyExist(string resourceFileLocation)
@@ -333,7 +333,7 @@ namespace WelviTix
 
         public virtual IMethodResult SetDefaultPageTemplate(int id)
         {
-            throw new NotImplementedException("issue 12");
+            throw new NotImplementedException("issue 7");
         }
 
         public virtual void SetFinalPage(SurveyFinalPageType pageType, string text)
@@ -382,11 +382,6 @@ namespace WelviTix
         public virtual string Version
         {
             get { return Model.Version; }
-        }
-
-        public virtual int DefaultPageTemplateId
-        {
-            get { throw new NotImplementedException("issue 12"); }
         }
 
         public virtual string Description

@@ -180,7 +180,7 @@ namespace WelviTix
             }
         }
 
-        public virtual unsafe int DefaultPagesTemplateId
+        public virtual unsafe int DefaultPageTemplateId
         {
             get
             {
