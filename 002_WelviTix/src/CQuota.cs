@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using WelviTix;
@@ -197,6 +199,58 @@ internal abstract unsafe class QuotaNodeModel : NativeModel
         return g;
     }
 
+    /// <summary>
+    /// The raw QuotaLineState flags of the node.
+    /// </summary>
+    internal abstract int LineState();
+
+    /// <summary>
+    /// A line's lack-of-contacts flags (all, Tel and Web data modes); shifted right by two they
+    /// are the Below flags its ancestors carry.
+    /// </summary>
+    internal const int MissingStates = (int)(QuotaLineState.AllMissing | QuotaLineState.AllPossibleMissing | QuotaLineState.TelMissing | QuotaLineState.TelPossibleMissing | QuotaLineState.WebMissing | QuotaLineState.WebPossibleMissing);
+    internal const int BelowStates = MissingStates >> 2;
+
+    /// <summary>
+    /// The flags an ancestor takes from a node of the given state.
+    /// </summary>
+    internal static int Below(int state)
+    {
+        return (state & MissingStates) >> 2 | state & BelowStates;
+    }
+
+    /// <summary>
+    /// This node and every node under it, in tree order (parents first).
+    /// </summary>
+    internal IEnumerable<QuotaNodeModel> Nodes()
+    {
+        yield return this;
+        QuotaLineModel line = this as QuotaLineModel;
+        if (line != null)
+            foreach (QuotaQuestionModel q in line.Questions)
+                foreach (QuotaNodeModel n in q.Nodes())
+                    yield return n;
+        if (Responses != null)
+            foreach (QuotaResponseModel r in Responses)
+                foreach (QuotaNodeModel n in r.Nodes())
+                    yield return n;
+    }
+
+    internal QuotaNodeModel Find(int token)
+    {
+        return Nodes().FirstOrDefault(n => n.Token == token);
+    }
+
+    /// <summary>
+    /// The nearest line above the node: a response group, or the line above the question; null
+    /// for the root.
+    /// </summary>
+    internal QuotaLineModel ParentLine()
+    {
+        QuotaNodeModel parent = Root.Find(ParentToken);
+        return parent as QuotaLineModel ?? (parent == null ? null : (QuotaLineModel)Root.Find(parent.ParentToken));
+    }
+
     internal override void Free()
     {
         if (Responses != null)
@@ -250,6 +304,88 @@ internal abstract unsafe class QuotaLineModel : QuotaNodeModel
         return InterviewsCompletedCount + (includeRunning ? InterviewsRunningCount : 0);
     }
 
+    /// <summary>
+    /// Interviews still needed to reach the minimum; 0 without a minimum.
+    /// </summary>
+    internal int MinimumToDo(bool includeRunning)
+    {
+        return MinimumTargetType == QuotaTargetType.Empty ? 0 : Math.Max(0, MinimumTargetCount - ObservedCount(includeRunning));
+    }
+
+    /// <summary>
+    /// Interviews still allowed before the maximum; 0 without a maximum.
+    /// </summary>
+    internal int MaximumToDo(bool includeRunning)
+    {
+        return MaximumTargetType == QuotaTargetType.Empty ? 0 : Math.Max(0, MaximumTargetCount - ObservedCount(includeRunning));
+    }
+
+    /// <summary>
+    /// Contacts lacking to reach the minimum with the available ones.
+    /// </summary>
+    internal int MissingContacts(bool includeRunning)
+    {
+        return Math.Max(0, MinimumToDo(includeRunning) - AvailableContactsCount);
+    }
+
+    /// <summary>
+    /// Whether a line past its maximum may still take interviews; the root never may.
+    /// </summary>
+    internal virtual bool AllowsOverQuota
+    {
+        get { return false; }
+    }
+
+    internal void SetMinimumTarget(QuotaTargetType type, int count, double percentage)
+    {
+        MinimumTargetType = type;
+        MinimumTargetCount = count;
+        MinimumTargetPercentage = percentage;
+    }
+
+    internal void SetMaximumTarget(QuotaTargetType type, int count, double percentage)
+    {
+        MaximumTargetType = type;
+        MaximumTargetCount = count;
+        MaximumTargetPercentage = percentage;
+    }
+
+    /// <summary>
+    /// Valid unless the minimum is above the maximum; InProgress with running interviews. A target
+    /// is reached by the observed count (running interviews included when the quota says so) and
+    /// only temporarily when running interviews must be added to reach it. Past its maximum a line
+    /// is OverMax, and Blocked unless it allows over-quota. The Missing flags say that the
+    /// available contacts (all, Tel, Web) are fewer than the minimum to do (Missing) or the
+    /// maximum to do (PossibleMissing); the Below flags carry those of the lines under it.
+    /// </summary>
+    internal override int LineState()
+    {
+        bool includeRunning = Root.IncludeRunningInterviews;
+        QuotaLineState s = MinimumTargetType != QuotaTargetType.Empty && MaximumTargetType != QuotaTargetType.Empty && MinimumTargetCount > MaximumTargetCount ? QuotaLineState.Invalid : QuotaLineState.Valid;
+        if (InterviewsRunningCount > 0)
+            s |= QuotaLineState.InProgress;
+        int observed = ObservedCount(includeRunning), withRunning = ObservedCount(true);
+        if (MinimumTargetType != QuotaTargetType.Empty)
+            s |= observed >= MinimumTargetCount ? QuotaLineState.MinReached : withRunning >= MinimumTargetCount ? QuotaLineState.MinReachedTemp : 0;
+        if (MaximumTargetType != QuotaTargetType.Empty && observed >= MaximumTargetCount)
+            s |= QuotaLineState.MaxReached | (observed > MaximumTargetCount ? QuotaLineState.OverMax : 0) | (AllowsOverQuota ? 0 : QuotaLineState.Blocked);
+        else if (MaximumTargetType != QuotaTargetType.Empty && withRunning >= MaximumTargetCount)
+            s |= QuotaLineState.MaxReachedTemp;
+        int minToDo = MinimumToDo(includeRunning), maxToDo = MaximumToDo(includeRunning);
+        s |= Missing(AvailableContactsCount, minToDo, maxToDo, QuotaLineState.AllMissing, QuotaLineState.AllPossibleMissing);
+        s |= Missing(AvailableContactsForTelephonyCount, minToDo, maxToDo, QuotaLineState.TelMissing, QuotaLineState.TelPossibleMissing);
+        s |= Missing(AvailableContactsForWebCount, minToDo, maxToDo, QuotaLineState.WebMissing, QuotaLineState.WebPossibleMissing);
+        int state = (int)s;
+        foreach (QuotaQuestionModel q in Questions)
+            state |= Below(q.LineState());
+        return state;
+    }
+
+    private static QuotaLineState Missing(int available, int minToDo, int maxToDo, QuotaLineState missing, QuotaLineState possibleMissing)
+    {
+        return (available < minToDo ? missing : 0) | (available < maxToDo ? possibleMissing : 0);
+    }
+
     internal QuotaQuestionModel AddQuestion(int questionId, CQuotaConstants.QuotaQuestionType type, string shortcut)
     {
         QuotaQuestionModel q = new QuotaQuestionModel(Root, Token);
@@ -258,6 +394,12 @@ internal abstract unsafe class QuotaLineModel : QuotaNodeModel
         ATL.AtlString.Set(q.Shortcut, shortcut);
         Questions.Add(q);
         return q;
+    }
+
+    internal void RemoveQuestion(QuotaQuestionModel q)
+    {
+        Questions.Remove(q);
+        q.Free();
     }
 
     internal void ClearQuestions()
@@ -288,6 +430,7 @@ internal unsafe class QuotaModel : QuotaLineModel
     internal bool IncludeRunningInterviews;
     internal CQuotaConstants.InterviewQuotaType InterviewQuotaType;
     internal bool TrackChanges;
+    internal bool SingleTarget;
     /// <summary>
     /// Tokens of the nodes modified while TrackChanges was on (0 = the root).
     /// </summary>
@@ -300,6 +443,375 @@ internal unsafe class QuotaModel : QuotaLineModel
     internal CQuota* Pointer
     {
         get { return (CQuota*)Block; }
+    }
+
+    /// <summary>
+    /// Every section of an update.
+    /// </summary>
+    internal const QuotaUpdateType AllUpdates = QuotaUpdateType.Tree | QuotaUpdateType.Lines | QuotaUpdateType.Values | QuotaUpdateType.Settings;
+
+    /// <summary>
+    /// Makes counts and percentages agree, parents first: a line's target held as a percentage
+    /// of the maximum of the line above gets its count, one held as a count gets its percentage.
+    /// The allocation records do the same against their own line's targets.
+    /// </summary>
+    internal void UpdateCountsAndPercentages()
+    {
+        foreach (QuotaLineModel line in Nodes().OfType<QuotaLineModel>())
+        {
+            QuotaLineModel parent = line.ParentLine();
+            if (parent != null)
+            {
+                Convert(line.MinimumTargetType, ref line.MinimumTargetCount, ref line.MinimumTargetPercentage, parent.MaximumTargetCount);
+                Convert(line.MaximumTargetType, ref line.MaximumTargetCount, ref line.MaximumTargetPercentage, parent.MaximumTargetCount);
+            }
+            foreach (QuotaAllocationModel a in line.Face.Values.Concat(line.Web.Values))
+            {
+                Convert(a.IsMinimumTargetPercentage ? QuotaTargetType.Percentage : QuotaTargetType.Count, ref a.MinimumTargetCount, ref a.MinimumTargetPercentage, line.MinimumTargetCount);
+                Convert(a.IsMaximumTargetPercentage ? QuotaTargetType.Percentage : QuotaTargetType.Count, ref a.MaximumTargetCount, ref a.MaximumTargetPercentage, line.MaximumTargetCount);
+            }
+        }
+    }
+
+    private static void Convert(QuotaTargetType type, ref int count, ref double percentage, int reference)
+    {
+        if (type == QuotaTargetType.Percentage)
+            count = (int)Math.Round(percentage * reference / 100);
+        else if (type == QuotaTargetType.Count)
+            percentage = reference == 0 ? 0 : count * 100.0 / reference;
+    }
+
+    internal void RemoveResponse(int token)
+    {
+        QuotaNodeModel r = Find(token);
+        Find(r.ParentToken).Responses.Remove((QuotaResponseModel)r);
+        r.Free();
+    }
+
+    /// <summary>
+    /// Moves a response line to the end of the response set of targetToken (a question or a
+    /// group) and gives its position there.
+    /// </summary>
+    internal int MoveResponse(int sourceToken, int targetToken)
+    {
+        QuotaResponseModel r = (QuotaResponseModel)Find(sourceToken);
+        List<QuotaResponseModel> target = Find(targetToken).Responses;
+        Find(r.ParentToken).Responses.Remove(r);
+        target.Add(r);
+        r.ParentToken = targetToken;
+        return target.Count - 1;
+    }
+
+    /// <summary>
+    /// Reports every line whose targets cannot all be met, with the amount by which one target
+    /// passes the other as the details: its minimum above its maximum or above the maximum of the
+    /// line above it, an allocation record's minimum above its maximum, the allocations' minimums
+    /// or maximums adding up past the line's own.
+    /// </summary>
+    internal void Verify(Action<int, QuotaIssueType, int> report)
+    {
+        foreach (QuotaLineModel line in Nodes().OfType<QuotaLineModel>())
+        {
+            bool min = line.MinimumTargetType != QuotaTargetType.Empty, max = line.MaximumTargetType != QuotaTargetType.Empty;
+            if (min && max && line.MinimumTargetCount > line.MaximumTargetCount)
+                report(line.Token, QuotaIssueType.MinGreaterThanMax, line.MinimumTargetCount - line.MaximumTargetCount);
+            QuotaLineModel parent = line.ParentLine();
+            if (min && parent != null && parent.MaximumTargetType != QuotaTargetType.Empty && line.MinimumTargetCount > parent.MaximumTargetCount)
+                report(line.Token, QuotaIssueType.MinGreaterThanParentMax, line.MinimumTargetCount - parent.MaximumTargetCount);
+            int minimums = 0, maximums = 0;
+            VerifyAllocations(line.Token, line.Face.Values, QuotaIssueType.CapiMinGreaterThanMax, ref minimums, ref maximums, report);
+            VerifyAllocations(line.Token, line.Web.Values, QuotaIssueType.CawiMinGreaterThanMax, ref minimums, ref maximums, report);
+            if (min && minimums > line.MinimumTargetCount)
+                report(line.Token, QuotaIssueType.CapiCawiMinAllocationGreaterThanMainTarget, minimums - line.MinimumTargetCount);
+            if (max && maximums > line.MaximumTargetCount)
+                report(line.Token, QuotaIssueType.CapiCawiMaxAllocationGreaterThanMainTarget, maximums - line.MaximumTargetCount);
+        }
+    }
+
+    private static void VerifyAllocations(int token, IEnumerable<QuotaAllocationModel> records, QuotaIssueType minGreaterThanMax, ref int minimums, ref int maximums, Action<int, QuotaIssueType, int> report)
+    {
+        foreach (QuotaAllocationModel a in records)
+        {
+            minimums += a.MinimumTargetCount;
+            maximums += a.MaximumTargetCount;
+            if (a.MinimumTargetCount > a.MaximumTargetCount)
+                report(token, minGreaterThanMax, a.MinimumTargetCount - a.MaximumTargetCount);
+        }
+    }
+
+    /// <summary>
+    /// The update of the sections type names, or null when there is none: with change tracking on
+    /// and no Tree asked, Lines and Values hold the changed lines only, and are left out when no
+    /// line changed. type is narrowed to the sections written. reset starts a new revision and
+    /// clears the tracked changes.
+    /// </summary>
+    internal byte[] GetUpdate(ref QuotaUpdateType type, bool reset)
+    {
+        type &= AllUpdates;
+        HashSet<int> tokens = TrackChanges && (type & QuotaUpdateType.Tree) == 0 ? Changes : null;
+        if (tokens != null && tokens.Count == 0)
+            type &= ~(QuotaUpdateType.Lines | QuotaUpdateType.Values);
+        if (type == QuotaUpdateType.None)
+            return null;
+        if (reset)
+            Revision++;
+        byte[] data = Write(type, tokens);
+        if (reset)
+            Changes.Clear();
+        return data;
+    }
+
+    /// <summary>
+    /// The update format (BinaryWriter, little-endian; strings length-prefixed UTF-8). The type
+    /// travels beside the bytes and names the sections present, in this order after the Int32
+    /// revision:
+    /// Settings: bool IncludeRunningInterviews, Int32 InterviewQuotaType, bool SingleTarget.
+    /// Tree: the root's question set. A question set is an Int32 count, then per question Int32
+    /// token, question id, question type, string shortcut, string import, Int32 importation type,
+    /// closed importation type, and its response set. A response set is an Int32 count, then per
+    /// line Int32 kind (QuotaNodeKind), token, response id, string short caption; a numeric line
+    /// adds double range min and max, a group string name and its own response set; then the
+    /// line's question set.
+    /// Lines: Int32 count, then per line Int32 token, minimum target (Int32 type, Int32 count,
+    /// double percentage), maximum target (the same), Int16 priority, Int32 AllowOverQuotaType,
+    /// then the face and the web allocations: Int32 count, then per record Int32 agent id, Int32
+    /// minimum count, double minimum percentage, bool minimum is a percentage, and the same three
+    /// for the maximum.
+    /// Values: Int32 count, then per line Int32 token and the eight Int32 counters: completed,
+    /// incompleted, appointments in quota, appointments, running, available contacts, for
+    /// telephony, for web.
+    /// tokens (null for all) picks the lines of Lines and Values.
+    /// </summary>
+    internal byte[] Write(QuotaUpdateType type, ICollection<int> tokens)
+    {
+        MemoryStream stream = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(stream);
+        w.Write(Revision);
+        if ((type & QuotaUpdateType.Settings) != 0)
+        {
+            w.Write(IncludeRunningInterviews);
+            w.Write((int)InterviewQuotaType);
+            w.Write(SingleTarget);
+        }
+        if ((type & QuotaUpdateType.Tree) != 0)
+            WriteQuestions(w, this);
+        List<QuotaLineModel> lines = Nodes().OfType<QuotaLineModel>().Where(l => tokens == null || tokens.Contains(l.Token)).ToList();
+        if ((type & QuotaUpdateType.Lines) != 0)
+        {
+            w.Write(lines.Count);
+            foreach (QuotaLineModel line in lines)
+            {
+                QuotaResponseModel response = line as QuotaResponseModel;
+                w.Write(line.Token);
+                w.Write((int)line.MinimumTargetType);
+                w.Write(line.MinimumTargetCount);
+                w.Write(line.MinimumTargetPercentage);
+                w.Write((int)line.MaximumTargetType);
+                w.Write(line.MaximumTargetCount);
+                w.Write(line.MaximumTargetPercentage);
+                w.Write(response == null ? (short)0 : response.Priority);
+                w.Write(response == null ? 0 : (int)response.AllowOverQuotaType);
+                WriteAllocations(w, line.Face);
+                WriteAllocations(w, line.Web);
+            }
+        }
+        if ((type & QuotaUpdateType.Values) != 0)
+        {
+            w.Write(lines.Count);
+            foreach (QuotaLineModel line in lines)
+            {
+                w.Write(line.Token);
+                w.Write(line.InterviewsCompletedCount);
+                w.Write(line.InterviewsIncompletedCount);
+                w.Write(line.AppointmentsInQuotaCount);
+                w.Write(line.AppointmentsCount);
+                w.Write(line.InterviewsRunningCount);
+                w.Write(line.AvailableContactsCount);
+                w.Write(line.AvailableContactsForTelephonyCount);
+                w.Write(line.AvailableContactsForWebCount);
+            }
+        }
+        return stream.ToArray();
+    }
+
+    private static void WriteQuestions(BinaryWriter w, QuotaLineModel line)
+    {
+        w.Write(line.Questions.Count);
+        foreach (QuotaQuestionModel q in line.Questions)
+        {
+            w.Write(q.Token);
+            w.Write(q.QuestionId);
+            w.Write((int)q.QuestionType);
+            w.Write(ATL.AtlString.Get(q.Shortcut));
+            w.Write(ATL.AtlString.Get(q.Import));
+            w.Write(q.ImportationType);
+            w.Write(q.ClosedImportationType);
+            WriteResponses(w, q);
+        }
+    }
+
+    private static void WriteResponses(BinaryWriter w, QuotaNodeModel set)
+    {
+        w.Write(set.Responses.Count);
+        foreach (QuotaResponseModel line in set.Responses)
+        {
+            w.Write((int)line.Kind);
+            w.Write(line.Token);
+            w.Write(line.ResponseId);
+            w.Write(ATL.AtlString.Get(line.ShortCaption));
+            QuotaResponseNumericModel numeric = line as QuotaResponseNumericModel;
+            if (numeric != null)
+            {
+                w.Write(numeric.RangeMin);
+                w.Write(numeric.RangeMax);
+            }
+            QuotaResponseGroupModel group = line as QuotaResponseGroupModel;
+            if (group != null)
+            {
+                w.Write(ATL.AtlString.Get(group.Name));
+                WriteResponses(w, group);
+            }
+            WriteQuestions(w, line);
+        }
+    }
+
+    private static void WriteAllocations(BinaryWriter w, SortedDictionary<int, QuotaAllocationModel> records)
+    {
+        w.Write(records.Count);
+        foreach (KeyValuePair<int, QuotaAllocationModel> a in records)
+        {
+            w.Write(a.Key);
+            w.Write(a.Value.MinimumTargetCount);
+            w.Write(a.Value.MinimumTargetPercentage);
+            w.Write(a.Value.IsMinimumTargetPercentage);
+            w.Write(a.Value.MaximumTargetCount);
+            w.Write(a.Value.MaximumTargetPercentage);
+            w.Write(a.Value.IsMaximumTargetPercentage);
+        }
+    }
+
+    /// <summary>
+    /// Reads what Write wrote with the same type. A Tree replaces every question. The tokens of
+    /// the lines read (0 for the settings, every node for a tree) go to changedTokens. False,
+    /// and the rest left unread, when a line's token is not in this tree.
+    /// </summary>
+    internal bool Update(QuotaUpdateType type, byte[] data, ICollection<int> changedTokens)
+    {
+        BinaryReader r = new BinaryReader(new MemoryStream(data));
+        List<int> changed = new List<int>();
+        Revision = r.ReadInt32();
+        if ((type & QuotaUpdateType.Settings) != 0)
+        {
+            IncludeRunningInterviews = r.ReadBoolean();
+            InterviewQuotaType = (CQuotaConstants.InterviewQuotaType)r.ReadInt32();
+            SingleTarget = r.ReadBoolean();
+            changed.Add(0);
+        }
+        if ((type & QuotaUpdateType.Tree) != 0)
+        {
+            ClearQuestions();
+            ReadQuestions(r, this);
+            changed.AddRange(Nodes().Select(n => n.Token));
+        }
+        bool known = true;
+        for (int n = (type & QuotaUpdateType.Lines) != 0 ? r.ReadInt32() : 0; n > 0 && known; n--)
+        {
+            QuotaLineModel line = Find(r.ReadInt32()) as QuotaLineModel;
+            if (!(known = line != null))
+                break;
+            changed.Add(line.Token);
+            line.SetMinimumTarget((QuotaTargetType)r.ReadInt32(), r.ReadInt32(), r.ReadDouble());
+            line.SetMaximumTarget((QuotaTargetType)r.ReadInt32(), r.ReadInt32(), r.ReadDouble());
+            short priority = r.ReadInt16();
+            AllowOverQuotaType allowOverQuota = (AllowOverQuotaType)r.ReadInt32();
+            QuotaResponseModel response = line as QuotaResponseModel;
+            if (response != null)
+            {
+                response.Priority = priority;
+                response.AllowOverQuotaType = allowOverQuota;
+            }
+            ReadAllocations(r, line.Face);
+            ReadAllocations(r, line.Web);
+        }
+        for (int n = known && (type & QuotaUpdateType.Values) != 0 ? r.ReadInt32() : 0; n > 0 && known; n--)
+        {
+            QuotaLineModel line = Find(r.ReadInt32()) as QuotaLineModel;
+            if (!(known = line != null))
+                break;
+            changed.Add(line.Token);
+            line.InterviewsCompletedCount = r.ReadInt32();
+            line.InterviewsIncompletedCount = r.ReadInt32();
+            line.AppointmentsInQuotaCount = r.ReadInt32();
+            line.AppointmentsCount = r.ReadInt32();
+            line.InterviewsRunningCount = r.ReadInt32();
+            line.AvailableContactsCount = r.ReadInt32();
+            line.AvailableContactsForTelephonyCount = r.ReadInt32();
+            line.AvailableContactsForWebCount = r.ReadInt32();
+        }
+        if (changedTokens != null)
+            foreach (int token in changed.Distinct())
+                if (!changedTokens.Contains(token))
+                    changedTokens.Add(token);
+        return known;
+    }
+
+    private static void ReadQuestions(BinaryReader r, QuotaLineModel line)
+    {
+        for (int n = r.ReadInt32(); n > 0; n--)
+        {
+            int token = r.ReadInt32();
+            QuotaQuestionModel q = line.AddQuestion(r.ReadInt32(), (CQuotaConstants.QuotaQuestionType)r.ReadInt32(), r.ReadString());
+            q.Token = token;
+            ATL.AtlString.Set(q.Import, r.ReadString());
+            q.ImportationType = r.ReadInt32();
+            q.ClosedImportationType = r.ReadInt32();
+            ReadResponses(r, q);
+        }
+    }
+
+    private static void ReadResponses(BinaryReader r, QuotaNodeModel set)
+    {
+        for (int n = r.ReadInt32(); n > 0; n--)
+        {
+            QuotaNodeKind kind = (QuotaNodeKind)r.ReadInt32();
+            int token = r.ReadInt32(), responseId = r.ReadInt32();
+            string caption = r.ReadString();
+            QuotaResponseModel line = kind == QuotaNodeKind.ResponseNumeric ? set.AddResponseNumeric(r.ReadDouble(), r.ReadDouble())
+                : kind == QuotaNodeKind.ResponseGroup ? set.AddResponseGroup(r.ReadString()) : set.AddResponse(responseId, caption);
+            line.Token = token;
+            line.ResponseId = responseId;
+            ATL.AtlString.Set(line.ShortCaption, caption);
+            if (kind == QuotaNodeKind.ResponseGroup)
+                ReadResponses(r, line);
+            ReadQuestions(r, line);
+        }
+    }
+
+    /// <summary>
+    /// Keeps the records of the agents read (their wrappers stay valid) and frees the others.
+    /// </summary>
+    private static void ReadAllocations(BinaryReader r, SortedDictionary<int, QuotaAllocationModel> records)
+    {
+        HashSet<int> agents = new HashSet<int>();
+        for (int n = r.ReadInt32(); n > 0; n--)
+        {
+            int agent = r.ReadInt32();
+            QuotaAllocationModel a;
+            if (!records.TryGetValue(agent, out a))
+                records.Add(agent, a = new QuotaAllocationModel());
+            agents.Add(agent);
+            a.MinimumTargetCount = r.ReadInt32();
+            a.MinimumTargetPercentage = r.ReadDouble();
+            a.IsMinimumTargetPercentage = r.ReadBoolean();
+            a.MaximumTargetCount = r.ReadInt32();
+            a.MaximumTargetPercentage = r.ReadDouble();
+            a.IsMaximumTargetPercentage = r.ReadBoolean();
+        }
+        foreach (int agent in records.Keys.Where(k => !agents.Contains(k)).ToList())
+        {
+            records[agent].Free();
+            records.Remove(agent);
+        }
     }
 }
 
@@ -332,6 +844,23 @@ internal unsafe class QuotaQuestionModel : QuotaNodeModel
         get { return (CQuotaQuestion*)Block; }
     }
 
+    /// <summary>
+    /// The flags of the question's lines: InProgress and the Below flags when one line has them,
+    /// the reached, over and blocked flags when every line has them.
+    /// </summary>
+    internal override int LineState()
+    {
+        const int reached = (int)(QuotaLineState.MinReachedTemp | QuotaLineState.MinReached | QuotaLineState.MaxReachedTemp | QuotaLineState.MaxReached | QuotaLineState.OverMax | QuotaLineState.Blocked);
+        int s = (int)QuotaLineState.Valid, all = Responses.Count == 0 ? 0 : reached;
+        foreach (QuotaResponseModel r in Responses)
+        {
+            int l = r.LineState();
+            s |= l & (int)QuotaLineState.InProgress | Below(l);
+            all &= l;
+        }
+        return s | all;
+    }
+
     internal override void Free()
     {
         ATL.AtlString.Free(Shortcut);
@@ -357,6 +886,11 @@ internal unsafe class QuotaResponseModel : QuotaLineModel
     internal CQuotaResponse* Pointer
     {
         get { return (CQuotaResponse*)Block; }
+    }
+
+    internal override bool AllowsOverQuota
+    {
+        get { return AllowOverQuotaType == AllowOverQuotaType.Always || AllowOverQuotaType == AllowOverQuotaType.ByAgent; }
     }
 
     internal override void Free()
@@ -466,22 +1000,29 @@ internal static unsafe partial class Module1
 
     internal static int CQuota__GetLineState(CQuota* q)
     {
-        throw new NotImplementedException("issue 6");
+        return QuotaOf(q).LineState();
     }
 
+    /// <summary>
+    /// A node's line state without its Missing and Below flags, or, with showMissing, with those
+    /// of one data mode only: All, Web or Telephony (None shows none).
+    /// </summary>
     internal static QuotaLineState CQuota__GetLineStateSummarized(CQuota* q, int lineState, QuotaAvailableType available, bool showMissing)
     {
-        throw new NotImplementedException("issue 6");
+        const int all = (int)(QuotaLineState.AllMissingBelow | QuotaLineState.AllPossibleMissingBelow | QuotaLineState.AllMissing | QuotaLineState.AllPossibleMissing);
+        const int tel = (int)(QuotaLineState.TelMissingBelow | QuotaLineState.TelPossibleMissingBelow | QuotaLineState.TelMissing | QuotaLineState.TelPossibleMissing);
+        const int web = (int)(QuotaLineState.WebMissingBelow | QuotaLineState.WebPossibleMissingBelow | QuotaLineState.WebMissing | QuotaLineState.WebPossibleMissing);
+        int shown = !showMissing ? 0 : available == QuotaAvailableType.All ? all : available == QuotaAvailableType.Web ? web : available == QuotaAvailableType.Telephony ? tel : 0;
+        return (QuotaLineState)(lineState & ~(all | tel | web) | lineState & shown);
     }
 
-    internal static QuotaLineState eck(CQuota* q, int lineState, QuotaAvailableType available, bool showMissing)
-    {
-        throw new NotImplementedException("issue 6");
-    }
-
+    /// <summary>
+    /// The allocation setters pass mode 0 and IQuota.UpdateCountsAndPercentages the default; both
+    /// recompute the whole tree.
+    /// </summary>
     internal static void CQuota__UpdateCountsAndPercentages(CQuota* q, int mode = -1)
     {
-        throw new NotImplementedException("issue 6");
+        QuotaOf(q).UpdateCountsAndPercentages();
     }
 
     internal static int CQuota__GetRevision(CQuota* q)
@@ -597,29 +1138,49 @@ internal static unsafe partial class Module1
         return QuotaOf(q).AvailableContactsForWebCount;
     }
 
+    // The to-do and missing counters take a flag their callers always pass false; it changes
+    // nothing here.
     internal static int CQuota__GetMinimumToDoCount(CQuota* q, bool flag)
     {
-        throw new NotImplementedException("issue 6");
+        QuotaModel m = QuotaOf(q);
+        return m.MinimumToDo(m.IncludeRunningInterviews);
     }
 
     internal static int CQuota__GetMaximumToDoCount(CQuota* q, bool flag)
     {
-        throw new NotImplementedException("issue 6");
+        QuotaModel m = QuotaOf(q);
+        return m.MaximumToDo(m.IncludeRunningInterviews);
     }
 
     internal static int CQuota__GetMissingContacts(CQuota* q, bool flag)
     {
-        throw new NotImplementedException("issue 6");
+        QuotaModel m = QuotaOf(q);
+        return m.MissingContacts(m.IncludeRunningInterviews);
     }
 
+    /// <summary>
+    /// Two trees are equal when they write the same tree and lines (and values, with
+    /// compareRuntimeValues), tokens included; the third argument, always false, changes nothing.
+    /// </summary>
     internal static bool CQuota__EqualsTree(CQuota* a, CQuota* b, bool flag3, bool compareRuntimeValues)
     {
-        throw new NotImplementedException("issue 6");
+        QuotaUpdateType type = QuotaUpdateType.Tree | QuotaUpdateType.Lines | (compareRuntimeValues ? QuotaUpdateType.Values : QuotaUpdateType.None);
+        return QuotaOf(a).Write(type, null).Skip(4).SequenceEqual(QuotaOf(b).Write(type, null).Skip(4));
     }
 
+    /// <summary>
+    /// Removes the group; its lines take its place in the set that held it.
+    /// </summary>
     internal static void CQuota__RemoveResponseGroup(CQuota* q, int token)
     {
-        throw new NotImplementedException("issue 6");
+        QuotaModel m = QuotaOf(q);
+        QuotaNodeModel g = m.Find(token);
+        List<QuotaResponseModel> set = m.Find(g.ParentToken).Responses;
+        foreach (QuotaResponseModel r in g.Responses)
+            r.ParentToken = g.ParentToken;
+        set.InsertRange(set.IndexOf((QuotaResponseModel)g), g.Responses);
+        g.Responses.Clear();
+        m.RemoveResponse(token);
     }
 
     internal static CQuotaAllocation* ecy(CQuota* q, int agentId, bool create)
@@ -644,7 +1205,7 @@ internal static unsafe partial class Module1
 
     internal static int CQuotaQuestion__GetLineState(CQuotaQuestion* q)
     {
-        throw new NotImplementedException("issue 6");
+        return QuotaQuestionOf(q).LineState();
     }
 
     internal static int CQuotaQuestion__GetQuestionId(CQuotaQuestion* q)
@@ -799,17 +1360,17 @@ internal static unsafe partial class Module1
 
     internal static int egc(CQuotaResponseSet* s, bool includeRunning, bool flag)
     {
-        throw new NotImplementedException("issue 6");
+        return QuotaResponseSetOf(s).Sum(r => r.MinimumToDo(includeRunning));
     }
 
     internal static int egb(CQuotaResponseSet* s, bool includeRunning, bool flag)
     {
-        throw new NotImplementedException("issue 6");
+        return QuotaResponseSetOf(s).Sum(r => r.MaximumToDo(includeRunning));
     }
 
     internal static int ega(CQuotaResponseSet* s, bool includeRunning, bool flag)
     {
-        throw new NotImplementedException("issue 6");
+        return QuotaResponseSetOf(s).Sum(r => r.MissingContacts(includeRunning));
     }
 
     internal static int eer(CQuotaResponse* r)
@@ -824,7 +1385,7 @@ internal static unsafe partial class Module1
 
     internal static int efv(CQuotaResponse* r)
     {
-        throw new NotImplementedException("issue 6");
+        return QuotaResponseOf(r).LineState();
     }
 
     internal static int efd(CQuotaResponse* r)
@@ -835,11 +1396,6 @@ internal static unsafe partial class Module1
     internal static ATL.AtlString* efe(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).ShortCaption;
-    }
-
-    internal static int edr(CQuotaResponse* r)
-    {
-        return QuotaResponseOf(r).MinimumTargetCount;
     }
 
     internal static int CQuotaResponse__GetMinimumTargetCount(CQuotaResponse* r)
@@ -855,11 +1411,6 @@ internal static unsafe partial class Module1
     internal static QuotaTargetType eev(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).MinimumTargetType;
-    }
-
-    internal static int edt(CQuotaResponse* r)
-    {
-        return QuotaResponseOf(r).MaximumTargetCount;
     }
 
     internal static int CQuotaResponse__GetMaximumTargetCount(CQuotaResponse* r)
@@ -939,17 +1490,17 @@ internal static unsafe partial class Module1
 
     internal static int efx(CQuotaResponse* r, bool includeRunning, bool flag)
     {
-        throw new NotImplementedException("issue 6");
+        return QuotaResponseOf(r).MinimumToDo(includeRunning);
     }
 
     internal static int efy(CQuotaResponse* r, bool includeRunning, bool flag)
     {
-        throw new NotImplementedException("issue 6");
+        return QuotaResponseOf(r).MaximumToDo(includeRunning);
     }
 
     internal static int efz(CQuotaResponse* r, bool includeRunning, bool flag)
     {
-        throw new NotImplementedException("issue 6");
+        return QuotaResponseOf(r).MissingContacts(includeRunning);
     }
 
     internal static CQuotaAllocation* eda(CQuotaResponse* r, int agentId, bool create)

@@ -22,7 +22,7 @@ namespace WelviTix
 		}
 
 		/// <summary>
-		/// Copies the three figures out of any implementation, so later edits to the source do not
+		/// Copies the four figures out of any implementation, so later edits to the source do not
 		/// reach this instance.
 		/// </summary>
 		public QuotaAvailability(IQuotaAvailability availability)
@@ -30,6 +30,7 @@ namespace WelviTix
 			this._nAvailable = availability.Available;
 			this._nAvailableNow = availability.AvailableNow;
 			this._nOverCallback = availability.OverCallback;
+			this._nOtherNotAvailable = availability.OtherNotAvailable;
 		}
 
 		public QuotaAvailability()

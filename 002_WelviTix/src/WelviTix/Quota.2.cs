@@ -8,11 +8,17 @@ namespace WelviTix
         public unsafe Quota()
         {
             _pQuota = new QuotaModel().Pointer;
+            Build();
         }
 
-        public Quota(Quota source)
+        /// <summary>
+        /// A deep copy: the source's tree, lines, values and settings, tokens and revision
+        /// included, and its survey.
+        /// </summary>
+        public Quota(Quota source) : this()
         {
-            throw new NotImplementedException("issue 6");
+            _Survey = source._Survey;
+            Update(QuotaModel.AllUpdates, source.Model.Write(QuotaModel.AllUpdates, null), null);
         }
 
         private unsafe void OnFinalize()
@@ -22,102 +28,157 @@ namespace WelviTix
             _pQuota = null;
         }
 
+        private unsafe QuotaModel Model
+        {
+            get { return NativeModel.Of<QuotaModel>(RawPointer); }
+        }
+
+        /// <summary>
+        /// Builds the wrappers over the native tree: the root's allocations first, since the
+        /// response lines' allocations look them up, then the questions.
+        /// </summary>
+        private unsafe void Build()
+        {
+            _AllocatedForFace = new QuotaAllocationCollection(this, CollectionType.Face, Model.Face.Keys);
+            _AllocatedForWeb = new QuotaAllocationCollection(this, CollectionType.Web, Model.Web.Keys);
+            _QuotaQuestions = new QuotaQuestionCollection(this, 0, (CQuotaQuestionSet*)RawPointer);
+        }
+
+        /// <summary>
+        /// Records the root as modified (token 0) when the quota tracks changes.
+        /// </summary>
+        private unsafe void SetModified()
+        {
+            Module1.ecj(RawPointer, 0);
+        }
+
         int IQuota.AppointmentsCount
         {
             get { return AppointmentsCount; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { Model.AppointmentsCount = value; SetModified(); }
         }
 
         int IQuota.AppointmentsInQuotaCount
         {
             get { return AppointmentsInQuotaCount; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { Model.AppointmentsInQuotaCount = value; SetModified(); }
         }
 
         int IQuota.AvailableContactsCount
         {
             get { return AvailableContactsCount; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { Model.AvailableContactsCount = value; SetModified(); }
         }
 
         int IQuota.AvailableContactsForTelephonyCount
         {
             get { return AvailableContactsForTelephonyCount; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { Model.AvailableContactsForTelephonyCount = value; SetModified(); }
         }
 
         int IQuota.AvailableContactsForWebCount
         {
             get { return AvailableContactsForWebCount; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { Model.AvailableContactsForWebCount = value; SetModified(); }
         }
 
+        /// <summary>
+        /// The bytes of the sections type names (see QuotaModel.Write), type narrowed to those
+        /// written; false and null data when there is nothing to give. reset starts a new
+        /// revision and clears the tracked changes.
+        /// </summary>
         public virtual bool GetUpdate(ref QuotaUpdateType type, ref byte[] data, bool reset)
         {
-            throw new NotImplementedException("issue 6");
+            data = Model.GetUpdate(ref type, reset);
+            return data != null;
         }
 
         int IQuota.InterviewsCompletedCount
         {
             get { return InterviewsCompletedCount; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { Model.InterviewsCompletedCount = value; SetModified(); }
         }
 
         int IQuota.InterviewsIncompletedCount
         {
             get { return InterviewsIncompletedCount; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { Model.InterviewsIncompletedCount = value; SetModified(); }
         }
 
         int IQuota.InterviewsRunningCount
         {
             get { return InterviewsRunningCount; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { Model.InterviewsRunningCount = value; SetModified(); }
         }
 
         int IQuota.MaximumTargetCount
         {
             get { return MaximumTargetCount; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { Model.SetMaximumTarget(QuotaTargetType.Count, value, MaximumTargetPercentage); SetModified(); }
         }
 
         double IQuota.MaximumTargetPercentage
         {
             get { return MaximumTargetPercentage; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { Model.SetMaximumTarget(QuotaTargetType.Percentage, MaximumTargetCount, value); SetModified(); }
         }
 
         int IQuota.MinimumTargetCount
         {
             get { return MinimumTargetCount; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { Model.SetMinimumTarget(QuotaTargetType.Count, value, 0); SetModified(); }
         }
 
-        public virtual bool QuotaVerify(ref IDictionary<int, ICollection<IQuotaIssue>> TokenIssues)
+        /// <summary>
+        /// Adds to TokenIssues (made when null), under each line's token, the issues of the lines
+        /// whose targets cannot all be met; true when there is none.
+        /// </summary>
+        public virtual unsafe bool QuotaVerify(ref IDictionary<int, ICollection<IQuotaIssue>> TokenIssues)
         {
-            throw new NotImplementedException("issue 6");
+            IDictionary<int, ICollection<IQuotaIssue>> issues = TokenIssues ?? new Dictionary<int, ICollection<IQuotaIssue>>();
+            bool valid = true;
+            Model.Verify(delegate (int token, QuotaIssueType type, int details)
+            {
+                QuotaIssue issue = new QuotaIssue(FindNode(token, true));
+                issue.RawPointer->type = (int)type;
+                issue.RawPointer->details = details;
+                if (!issues.ContainsKey(token))
+                    issues[token] = new List<IQuotaIssue>();
+                issues[token].Add(issue);
+                valid = false;
+            });
+            TokenIssues = issues;
+            return valid;
         }
 
         public virtual void SetMaximumTargetEmpty()
         {
-            throw new NotImplementedException("issue 6");
+            Model.SetMaximumTarget(QuotaTargetType.Empty, 0, 0);
+            SetModified();
         }
 
         public virtual bool SingleTarget
         {
-            get { throw new NotImplementedException("issue 6"); }
-            set { throw new NotImplementedException("issue 6"); }
+            get { return Model.SingleTarget; }
+            set { Model.SingleTarget = value; SetModified(); }
         }
 
         ISurvey IQuota.Survey
         {
             get { return Survey; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { _Survey = value; }
         }
 
+        /// <summary>
+        /// Reads what another quota's GetUpdate gave with the same type and rebuilds the wrappers;
+        /// the tokens of the lines read go to changedTokens (may be null). False when the update
+        /// names a line this tree does not hold: a Tree update is needed first.
+        /// </summary>
         public virtual bool Update(QuotaUpdateType type, byte[] data, ICollection<int> changedTokens)
         {
-            throw new NotImplementedException("issue 6");
+            bool result = Model.Update(type, data, changedTokens);
+            Build();
+            return result;
         }
     }
 }

@@ -243,8 +243,8 @@ namespace WelviTix
 			}
 		}
 		/// <summary>
-		/// The engine has three values but the managed enum maps the combined CooperationRefusal
-		/// value to None, in both directions. Any other native value throws
+		/// The engine has three values; the managed enum maps the combined CooperationRefusal
+		/// value to Live, in both directions. Any other native value throws
 		/// IndexOutOfRangeException.
 		/// </summary>
 		public virtual unsafe InterviewQuotaType InterviewQuotaType

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace WelviTix
 {
@@ -8,9 +9,20 @@ namespace WelviTix
         /// An allocation for a node that is neither a quota nor a response line; it allocates its
         /// own native record.
         /// </summary>
-        public QuotaAllocation(IQuotaNode node)
+        public unsafe QuotaAllocation(IQuotaNode node) : this(node, (CQuotaAllocation*)new QuotaAllocationModel().Block)
         {
-            throw new NotImplementedException("issue 6");
+        }
+    }
+
+    partial class QuotaAllocationCollection
+    {
+        /// <summary>
+        /// A collection holding the native records the node already has for these agents.
+        /// </summary>
+        internal QuotaAllocationCollection(IQuotaNode pNode, CollectionType eCollectionType, IEnumerable<int> agents) : this(pNode, eCollectionType)
+        {
+            foreach (int agent in agents)
+                CreateInternal(agent);
         }
     }
 }

@@ -278,7 +278,7 @@ namespace WelviTix
     /// Maps agent ids to allocations, sorted by id. Add, Remove and Clear always throw, yet
     /// IsReadOnly reports false because entries can still be made through Create or the indexer.
     /// </summary>
-    internal class QuotaAllocationCollection : IQuotaAllocationCollection
+    internal partial class QuotaAllocationCollection : IQuotaAllocationCollection
     {
         private System.Collections.Generic.SortedDictionary<int, IQuotaAllocation> _sdicAllocation;
         private IQuotaNode _pNode;
@@ -473,8 +473,7 @@ namespace WelviTix
         }
 
         /// <summary>
-        /// Uses a ref parameter to match the interface; item is overwritten with null when the id
-        /// is absent.
+        /// item is set to null when the id is absent.
         /// </summary>
         public virtual bool TryGetValue(int idAgent, out IQuotaAllocation item)
         {

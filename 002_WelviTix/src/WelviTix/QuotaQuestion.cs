@@ -201,7 +201,7 @@ namespace WelviTix
 			{
 				if (_AllocatedForWeb == null)
 				{
-					_AllocatedForWeb = new QuotaAllocationCollection(this, CollectionType.AllocatedForWeb);
+					_AllocatedForWeb = new QuotaAllocationCollection(this, CollectionType.Web);
 					IEnumerator<IQuotaResponse> enumerator = _QuotaResponses.GetEnumerator();
 					try
 					{
@@ -270,7 +270,7 @@ namespace WelviTix
 			{
 				if (_AllocatedForFace == null)
 				{
-					_AllocatedForFace = new QuotaAllocationCollection(this, CollectionType.AllocatedForFace);
+					_AllocatedForFace = new QuotaAllocationCollection(this, CollectionType.Face);
 					IEnumerator<IQuotaResponse> enumerator = _QuotaResponses.GetEnumerator();
 					try
 					{

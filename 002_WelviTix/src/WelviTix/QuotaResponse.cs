@@ -149,7 +149,7 @@ namespace WelviTix
                 }
 
                 CQuotaResponse* pQSR = pQuotaResponse;
-                return Module1.eck(this._Quota.RawPointer, Module1.efv(pQSR), __unnamed000, bShowMissing);
+                return Module1.CQuota__GetLineStateSummarized(this._Quota.RawPointer, Module1.efv(pQSR), __unnamed000, bShowMissing);
             }
         }
 
@@ -316,7 +316,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.edr(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetMinimumTargetCount(pQuotaResponse);
                 }
             }
         }
@@ -364,7 +364,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.edt(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetMaximumTargetCount(pQuotaResponse);
                 }
             }
         }

@@ -5,10 +5,16 @@ namespace WelviTix
 {
     partial class QuotaResponseGroup
     {
-        string IQuotaResponseGroup.Name
+        public unsafe QuotaResponseGroup(Quota quota, CQuotaResponseGroup* pGroup) : base(quota, (CQuotaResponse*)pGroup)
+        {
+            _pQuotaResponseGroup = pGroup;
+            UpdateResponseSet(Token, (CQuotaResponseSet*)pGroup);
+        }
+
+        unsafe string IQuotaResponseGroup.Name
         {
             get { return Name; }
-            set { throw new NotImplementedException("issue 6"); }
+            set { ATL.AtlString.Set(Module1.getName(RawPointer), value); SetModified(); }
         }
     }
 }

@@ -11,6 +11,11 @@ namespace WelviTix
 	{
 		unsafe CQuotaResponseNumeric* _pQuotaResponseNumeric;
 
+		public unsafe QuotaResponseNumeric(Quota quota, CQuotaResponseNumeric* pNumeric) : base(quota, (CQuotaResponse*)pNumeric)
+		{
+			_pQuotaResponseNumeric = pNumeric;
+		}
+
 		/// <summary>
 		/// Both release paths only drop the pointer and never free the native object, so the native
 		/// tree keeps its ownership.
