@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using WelviTix;
@@ -426,6 +427,25 @@ internal static unsafe class NativeCaptions
         ATL.AtlString.Set(Get(captions, languageId), text);
     }
 
+    internal static void Set(Dictionary<int, IntPtr> captions, IDictionary<int, string> texts)
+    {
+        foreach (KeyValuePair<int, string> text in texts)
+            Set(captions, text.Key, text.Value);
+    }
+
+    internal static string Text(Dictionary<int, IntPtr> captions, int languageId)
+    {
+        return ATL.AtlString.Get(Get(captions, languageId));
+    }
+
+    /// <summary>
+    /// The texts of the languages the map holds.
+    /// </summary>
+    internal static IDictionary<int, string> ToDictionary(Dictionary<int, IntPtr> captions)
+    {
+        return captions.ToDictionary(x => x.Key, x => ATL.AtlString.Get((ATL.AtlString*)x.Value));
+    }
+
     internal static void Free(Dictionary<int, IntPtr> captions)
     {
         foreach (IntPtr s in captions.Values)
@@ -563,14 +583,8 @@ internal unsafe partial class QuestionnaireModel : NativeModel
 /// One entry of the flat question list. The field names follow the native getters (TypCod, TypSai,
 /// ...); see native.md §2.2 for their meaning.
 /// </summary>
-internal unsafe class QuestionModel : NativeModel
+internal unsafe partial class QuestionModel : RecordModel
 {
-    internal int Id;
-    internal int CreatedBy = -1;
-    internal int UpdatedBy = -1;
-    internal int DeletedBy = -1;
-    internal bool IsDeleted;
-
     /// <summary>
     /// Nesting level in the flat list; a validated entry hides the following entries of a greater
     /// position from the question iterator.
@@ -645,7 +659,7 @@ internal unsafe class QuestionModel : NativeModel
     /// </summary>
     internal ResponseModel AddResponse(int responseId, short code = 0, bool isSystem = false)
     {
-        ResponseModel response = new ResponseModel(responseId, code) { IsSystem = isSystem };
+        ResponseModel response = new ResponseModel(responseId, code) { IsSystem = isSystem, Question = this };
         Responses.Add(response);
         return response;
     }
@@ -675,10 +689,8 @@ internal unsafe class LinkedResponseListModel : NativeModel
     internal readonly List<(int ResponseId, LinkedResponseVisibility Visibility)> Entries = new List<(int, LinkedResponseVisibility)>();
 }
 
-internal unsafe class ResponseModel : NativeModel
+internal unsafe partial class ResponseModel : RecordModel
 {
-    internal int Id;
-
     /// <summary>
     /// Hierarchy code: the responses that follow a system response with a higher code are its
     /// children.
@@ -719,30 +731,41 @@ internal unsafe class LanguageModel : NativeModel
 }
 
 /// <summary>
-/// A scenario (native "version").
+/// A scenario (native "version"): the questions, responses, routings and resources it holds.
 /// </summary>
-internal unsafe class VersionModel : NativeModel
+internal unsafe class VersionModel : RecordModel
 {
-    internal bool IsDeleted;
-    internal int LanguageId;
+    internal string Name = "";
+    internal string Description = "";
+    internal readonly List<(ScenarioEntityType Type, int Id)> Entities = new List<(ScenarioEntityType, int)>();
 
-    internal VersionModel(int languageId = -1)
+    internal VersionModel(int id = -1)
     {
-        LanguageId = languageId;
+        Id = id;
+    }
+
+    /// <summary>
+    /// False when the scenario holds the entity already.
+    /// </summary>
+    internal bool AddEntity(ScenarioEntityType type, int id)
+    {
+        if (Entities.Contains((type, id)))
+            return false;
+        Entities.Add((type, id));
+        return true;
     }
 }
 
 /// <summary>
 /// A category (native "question class").
 /// </summary>
-internal unsafe class QuestionClassModel : NativeModel
+internal unsafe class QuestionClassModel : RecordModel
 {
-    internal bool IsDeleted;
-    internal int LanguageId;
+    internal string Name = "";
 
-    internal QuestionClassModel(int languageId = -1)
+    internal QuestionClassModel(int id = -1)
     {
-        LanguageId = languageId;
+        Id = id;
     }
 }
 
@@ -1019,9 +1042,9 @@ internal static unsafe partial class Module1
         return NativeModel.Of<VersionModel>(v).IsDeleted;
     }
 
-    internal static int rough__versionGetLanguageId(CVersion* v)
+    internal static int rough__versionGetId(CVersion* v)
     {
-        return NativeModel.Of<VersionModel>(v).LanguageId;
+        return NativeModel.Of<VersionModel>(v).Id;
     }
 
     internal static bool rough__questionClassIsDeleted(CQuestionClass* c)
@@ -1029,8 +1052,8 @@ internal static unsafe partial class Module1
         return NativeModel.Of<QuestionClassModel>(c).IsDeleted;
     }
 
-    internal static int rough__questionClassGetLanguageId(CQuestionClass* c)
+    internal static int rough__questionClassGetId(CQuestionClass* c)
     {
-        return NativeModel.Of<QuestionClassModel>(c).LanguageId;
+        return NativeModel.Of<QuestionClassModel>(c).Id;
     }
 }

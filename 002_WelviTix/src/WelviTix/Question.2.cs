@@ -1,10 +1,45 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace WelviTix
 {
+    /// <summary>
+    /// The questions of a survey are a tree kept in list order, whose levels are the native
+    /// positions (see FlatTree).
+    /// </summary>
     partial class Question
     {
+        /// <summary>
+        /// The link kinds of the native codes: 6 to 8 are the "always" forms of 2 to 4, and 5 is
+        /// not used.
+        /// </summary>
+        private static readonly QuestionLinkType[] LinkTypes = { QuestionLinkType.None, QuestionLinkType.All, QuestionLinkType.Selected, QuestionLinkType.NoneSelected,
+            QuestionLinkType.RecursivelySelected, QuestionLinkType.None, QuestionLinkType.Selected, QuestionLinkType.NoneSelected, QuestionLinkType.RecursivelySelected };
+
+        private static readonly QuestionRotationType[] RotationTypes = { QuestionRotationType.None, QuestionRotationType.Circular, QuestionRotationType.Inverted,
+            QuestionRotationType.Alphabetical, QuestionRotationType.Random };
+
+        internal unsafe QuestionModel Model
+        {
+            get { return NativeModel.Of<QuestionModel>(question); }
+        }
+
+        private unsafe QuestionnaireModel Survey
+        {
+            get { return NativeModel.Of<QuestionnaireModel>(questionnaire); }
+        }
+
+        private List<QuestionModel> List
+        {
+            get { return Survey.Questions; }
+        }
+
+        private unsafe IQuestion Wrap(QuestionModel model)
+        {
+            return model == null ? null : new Question(context, questionnaire, (CQuestion*)model.Block);
+        }
+
         public virtual bool SaveMovedResponsesPositions(ref IEnumerable<IResponse> modifiedEntities)
         {
             throw new NotImplementedException("issue 9");
@@ -12,19 +47,19 @@ namespace WelviTix
 
         public virtual bool AddToScenario(int scenarioId)
         {
-            throw new NotImplementedException("issue 8");
+            return Survey.SetInScenario(scenarioId, ScenarioEntityType.Question, Id, true);
         }
 
         string IQuestion.AnalyseCaption
         {
             get { return AnalyseCaption; }
-            set { throw new NotImplementedException("issue 8"); }
+            set { NativeCaptions.Set(Model.AnalyseCaptions, context.LanguageId, value); }
         }
 
         public virtual QuestionAnonymisationType AnonymisationType
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.AnonymisationType; }
+            set { Model.AnonymisationType = value; }
         }
 
         public virtual IElement ContainerElement
@@ -39,49 +74,67 @@ namespace WelviTix
 
         public virtual QuestionDateTimeType DateTimeType
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.DateTimeType; }
+            set { Model.DateTimeType = value; }
         }
 
         public virtual IQuestion FirstChild
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Wrap(FlatTree.Children(List, Model, QuestionModel.Level).FirstOrDefault()); }
         }
 
         public virtual IDictionary<int, string> GetAnalyseCaptions()
         {
-            throw new NotImplementedException("issue 8");
+            return NativeCaptions.ToDictionary(Model.AnalyseCaptions);
         }
 
         public virtual IDictionary<int, string> GetMainCaptions()
         {
-            throw new NotImplementedException("issue 8");
+            return NativeCaptions.ToDictionary(Model.Captions);
         }
 
         public virtual IEnumerable<ILinkedResponse> GetRecursiveLinkedResponses()
         {
-            throw new NotImplementedException("issue 8");
+            return GetRecursiveLinkedResponses(Id);
         }
 
-        public virtual IEnumerable<ILinkedResponse> GetRecursiveLinkedResponses(int VisibilitySourceQuestionId)
+        /// <summary>
+        /// The linked responses of the question and, along LinkedQuestionId, of the questions it
+        /// is linked to, each response once and as the nearest question gives it; the question
+        /// VisibilitySourceQuestionId gives the visibility of those it links too.
+        /// </summary>
+        public virtual unsafe IEnumerable<ILinkedResponse> GetRecursiveLinkedResponses(int VisibilitySourceQuestionId)
         {
-            throw new NotImplementedException("issue 8");
+            Dictionary<int, LinkedResponse> found = new Dictionary<int, LinkedResponse>();
+            HashSet<QuestionModel> seen = new HashSet<QuestionModel>();
+            for (QuestionModel linked = Model; linked != null && seen.Add(linked); linked = Survey.Question(linked.TypLiaVal))
+            {
+                foreach ((int ResponseId, LinkedResponseVisibility Visibility) entry in linked.LinkedResponses.Entries)
+                    found.TryAdd(entry.ResponseId, new LinkedResponse((CQuestion*)linked.Block, entry.ResponseId, entry.Visibility));
+            }
+            QuestionModel source = Survey.Question(VisibilitySourceQuestionId);
+            foreach ((int ResponseId, LinkedResponseVisibility Visibility) entry in source == null ? Enumerable.Empty<(int, LinkedResponseVisibility)>() : source.LinkedResponses.Entries)
+            {
+                if (found.ContainsKey(entry.ResponseId))
+                    found[entry.ResponseId] = new LinkedResponse((CQuestion*)source.Block, entry.ResponseId, entry.Visibility);
+            }
+            return found.Values.ToList<ILinkedResponse>();
         }
 
         public virtual ICollection<int> GetScenarios()
         {
-            throw new NotImplementedException("issue 8");
+            return Survey.ScenariosOf(ScenarioEntityType.Question, Id);
         }
 
-        string IQuestion.IVRNumber
+        unsafe string IQuestion.IVRNumber
         {
             get { return IVRNumber; }
-            set { throw new NotImplementedException("issue 8"); }
+            set { ATL.AtlString.Set(Model.IVR, value); }
         }
 
         public virtual IQuestionImportationSettings ImportationSettings
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return new QuestionImportationSettings(this); }
         }
 
         public virtual bool IndentResponses(IEnumerable<int> responseIds, out IModifiedEntities modifiedEntities)
@@ -106,37 +159,37 @@ namespace WelviTix
 
         public virtual IQuestion LastChild
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Wrap(FlatTree.Children(List, Model, QuestionModel.Level).LastOrDefault()); }
         }
 
         QuestionLinkType IQuestion.LinkType
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return LinkTypes[Model.TypLia]; }
             set { LinkType = value; }
         }
 
         string IQuestion.MainCaption
         {
             get { return MainCaption; }
-            set { throw new NotImplementedException("issue 8"); }
+            set { NativeCaptions.Set(Model.Captions, context.LanguageId, value); }
         }
 
         public virtual DateTime MaxDateTimeValue
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.MaxDateTimeValue; }
+            set { Model.MaxDateTimeValue = value; }
         }
 
         public virtual string MaxVisibleResponses
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.MaxVisibleResponses; }
+            set { Model.MaxVisibleResponses = value; }
         }
 
         public virtual DateTime MinDateTimeValue
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.MinDateTimeValue; }
+            set { Model.MinDateTimeValue = value; }
         }
 
         public virtual bool MoveResponses(IEnumerable<int> responseIds, int targetParentId, int targetPosition, out IModifiedEntities modifiedEntities)
@@ -146,13 +199,13 @@ namespace WelviTix
 
         public virtual IQuestion NextSibling
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Wrap(FlatTree.Sibling(List, Model, QuestionModel.Level, 1)); }
         }
 
-        string IQuestion.NoResponseEntry
+        unsafe string IQuestion.NoResponseEntry
         {
             get { return NoResponseEntry; }
-            set { throw new NotImplementedException("issue 8"); }
+            set { ATL.AtlString.Set(Model.ObsLibRep, value); }
         }
 
         public virtual IElement PageElement
@@ -162,60 +215,74 @@ namespace WelviTix
 
         public virtual IQuestion Parent
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Wrap(FlatTree.Parent(List, Model, QuestionModel.Level)); }
         }
 
+        /// <summary>
+        /// -1 for a question at the top level.
+        /// </summary>
         public virtual int ParentId
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get
+            {
+                QuestionModel parent = FlatTree.Parent(List, Model, QuestionModel.Level);
+                return parent == null ? -1 : parent.Id;
+            }
         }
 
-        string IQuestion.Pattern
+        unsafe string IQuestion.Pattern
         {
             get { return Pattern; }
-            set { throw new NotImplementedException("issue 8"); }
+            set { ATL.AtlString.Set(Model.LiForm, value); }
         }
 
         public virtual int Position
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return FlatTree.Position(List, Model, QuestionModel.Level); }
         }
 
         public virtual IQuestion PrevSibling
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Wrap(FlatTree.Sibling(List, Model, QuestionModel.Level, -1)); }
         }
 
         public virtual bool RemoveFromScenario(int scenarioId)
         {
-            throw new NotImplementedException("issue 8");
+            return Survey.SetInScenario(scenarioId, ScenarioEntityType.Question, Id, false);
         }
 
         QuestionRotationType IQuestion.RotationType
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return RotationTypes[Model.TypRotate]; }
             set { RotationType = value; }
         }
 
-        public virtual IMethodResult SaveResponses(IEnumerable<IResponse> responses)
+        /// <summary>
+        /// Stamps the responses and saves the survey document, which holds them, once.
+        /// </summary>
+        public virtual unsafe IMethodResult SaveResponses(IEnumerable<IResponse> responses)
         {
-            throw new NotImplementedException("issue 8");
+            foreach (IResponse response in responses)
+                ((Response)response).Record.Stamp(context.UserId);
+            return new MethodResult { Success = Module1.rough__questionnaireSave(questionnaire, Persistent_.Database) };
         }
 
         public virtual IMethodResult SetAnalyseCaptions(IDictionary<int, string> analyseCaptions)
         {
-            throw new NotImplementedException("issue 8");
+            NativeCaptions.Set(Model.AnalyseCaptions, analyseCaptions);
+            return new MethodResult();
         }
 
         public virtual IMethodResult SetMainCaptions(IDictionary<int, string> mainCaptions)
         {
-            throw new NotImplementedException("issue 8");
+            NativeCaptions.Set(Model.Captions, mainCaptions);
+            return new MethodResult();
         }
 
-        string IQuestion.Shortcut
+        unsafe string IQuestion.Shortcut
         {
             get { return Shortcut; }
-            set { throw new NotImplementedException("issue 8"); }
+            set { ATL.AtlString.Set(Model.Alias, value); }
         }
 
 
@@ -224,142 +291,283 @@ namespace WelviTix
             throw new NotImplementedException("issue 9");
         }
 
-        string IQuestion.UserData
+        unsafe string IQuestion.UserData
         {
             get { return UserData; }
-            set { throw new NotImplementedException("issue 8"); }
+            set { ATL.AtlString.Set(Model.UserData, value); }
         }
 
         QuestionVisibilityType IQuestion.Visibility
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Model.Visibility; }
             set { Visibility = value; }
         }
 
         public virtual DateTime CreatedAt
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Model.CreatedAt; }
         }
 
         public virtual DateTime DeletedAt
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Model.DeletedAt; }
         }
 
-        public virtual bool Save()
+        /// <summary>
+        /// The survey document is the stored record: saving the question stamps it and saves the
+        /// whole document.
+        /// </summary>
+        public virtual unsafe bool Save()
         {
-            throw new NotImplementedException("issue 8");
+            Model.Stamp(context.UserId);
+            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
         }
 
         public virtual DateTime UpdatedAt
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Model.UpdatedAt; }
         }
 
         ICategoryRefCollection IQuestion.Categories
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return categories; }
         }
 
-        double? IQuestion.MaxValue
+        /// <summary>
+        /// Null is the native unset marker, so through the API a limit of 0 is kept.
+        /// </summary>
+        unsafe double? IQuestion.MaxValue
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return CQuestion.getMaxPre(question) == -999999.99 ? (double?)null : CQuestion.getMaxPre(question); }
+            set { CQuestion.setMaxPre(question, value ?? -999999.99); }
         }
 
-        double? IQuestion.MinValue
+        unsafe double? IQuestion.MinValue
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return CQuestion.getMinPre(question) == -999999.99 ? (double?)null : CQuestion.getMinPre(question); }
+            set { CQuestion.setMinPre(question, value ?? -999999.99); }
         }
 
-        partial class CategoryCollection
+        /// <summary>
+        /// The question's importation fields: the type and the closed matching type are its
+        /// ImportationType and ClosedImportationType (whose native codes are the members' values),
+        /// the field name its ImportationString and the data source its ImportationBase.
+        /// </summary>
+        private class QuestionImportationSettings : IQuestionImportationSettings
         {
+            private readonly Question owner;
+
+            internal QuestionImportationSettings(Question owner)
+            {
+                this.owner = owner;
+            }
+
+            public QuestionImportationType Type
+            {
+                get { return (QuestionImportationType)owner.Model.TypImport; }
+                set { owner.ImportationType = value; }
+            }
+
+            public unsafe string FieldName
+            {
+                get { return owner.ImportationString; }
+                set { ATL.AtlString.Set(owner.Model.LiImport, value); }
+            }
+
+            public QuestionImportationClosedMatchingType ClosedMatchingType
+            {
+                get { return (QuestionImportationClosedMatchingType)owner.Model.TypEntree; }
+                set { owner.ClosedImportationType = (QuestionClosedImportationType)value; }
+            }
+
+            public bool IsInvisibleWhenImported
+            {
+                get { return owner.Model.IsInvisibleWhenImported; }
+                set { owner.Model.IsInvisibleWhenImported = value; }
+            }
+
+            public unsafe string DatabaseDSN
+            {
+                get { return owner.ImportationBase; }
+                set { ATL.AtlString.Set(owner.Model.Base, value); }
+            }
+
+            public string SqlQuery
+            {
+                get { return owner.Model.SqlQuery; }
+                set { owner.Model.SqlQuery = value; }
+            }
+
+            public QuestionImportationPanelUpdateType PanelUpdateType
+            {
+                get { return owner.Model.PanelUpdateType; }
+                set { owner.Model.PanelUpdateType = value; }
+            }
+        }
+
+        /// <summary>
+        /// The question's references to the survey's categories, kept by id.
+        /// </summary>
+        partial class CategoryCollection : ICategoryRefCollection
+        {
+            private unsafe QuestionnaireModel Survey
+            {
+                get { return NativeModel.Of<QuestionnaireModel>(questionnaire); }
+            }
+
+            private unsafe List<int> Ids
+            {
+                get { return NativeModel.Of<QuestionModel>(question).Categories; }
+            }
+
+            private static unsafe ICategory Wrap(IContext context, CQuestionnaire* questionnaire, QuestionClassModel category)
+            {
+                return category == null ? null : new Category(context, questionnaire, (CQuestionClass*)category.Block);
+            }
+
             partial class CategoryIterator
             {
-                public ICategory Current
+                public unsafe ICategory Current
                 {
-                    get { throw new NotImplementedException("issue 8"); }
+                    get { return Wrap(context, questionnaire, NativeModel.Of<QuestionnaireModel>(questionnaire).Category(NativeModel.Of<QuestionModel>(question).Categories[index])); }
                 }
 
-                public bool MoveNext()
+                public unsafe bool MoveNext()
                 {
-                    throw new NotImplementedException("issue 8");
+                    index = index + 1;
+                    return index < NativeModel.Of<QuestionModel>(question).Categories.Count;
                 }
             }
 
             public virtual int Count
             {
-                get { throw new NotImplementedException("issue 8"); }
+                get { return Ids.Count; }
             }
 
-            public virtual ICategory Create(string name)
+            /// <summary>
+            /// Creates a category of the survey and puts the question in it.
+            /// </summary>
+            public virtual unsafe ICategory Create(string name)
             {
-                throw new NotImplementedException("issue 8");
+                QuestionClassModel category = Survey.AddCategory(name);
+                Ids.Add(category.Id);
+                return Wrap(context, questionnaire, category);
+            }
+
+            /// <summary>
+            /// Puts the question in a category of the survey; an unknown category, or one it is in
+            /// already, is left alone.
+            /// </summary>
+            public virtual void Add(int id)
+            {
+                if (Survey.Category(id) != null && !Ids.Contains(id))
+                    Ids.Add(id);
+            }
+
+            public virtual void Add(string name)
+            {
+                QuestionClassModel category = Survey.Category(name);
+                if (category != null)
+                    Add(category.Id);
             }
 
             public virtual bool Remove(int id)
             {
-                throw new NotImplementedException("issue 8");
+                return Ids.Remove(id);
             }
 
             public virtual bool Remove(string name)
             {
-                throw new NotImplementedException("issue 8");
+                QuestionClassModel category = Survey.Category(name);
+                return category != null && Ids.Remove(category.Id);
             }
 
-            public virtual ICategory this[string name]
+            public virtual unsafe ICategory this[string name]
             {
-                get { throw new NotImplementedException("issue 8"); }
+                get
+                {
+                    QuestionClassModel category = Survey.Category(name);
+                    return Wrap(context, questionnaire, category != null && Ids.Contains(category.Id) ? category : null);
+                }
             }
 
             public virtual ICategory Create()
             {
-                throw new NotImplementedException("issue 8");
+                return Create("");
             }
 
-            public virtual ICategory this[int id]
+            public virtual unsafe ICategory this[int id]
             {
-                get { throw new NotImplementedException("issue 8"); }
+                get { return Wrap(context, questionnaire, Ids.Contains(id) ? Survey.Category(id) : null); }
             }
         }
 
         partial class LinkedResponseCollection
         {
+            private unsafe List<(int ResponseId, LinkedResponseVisibility Visibility)> Entries
+            {
+                get { return NativeModel.Of<QuestionModel>(question).LinkedResponses.Entries; }
+            }
+
+            /// <summary>
+            /// The iterator's cell holds the index of the current entry; the first MoveNext
+            /// allocates it, before the first entry.
+            /// </summary>
             partial class LinkedResponseIterator
             {
-                public ILinkedResponse Current
+                public unsafe ILinkedResponse Current
                 {
-                    get { throw new NotImplementedException("issue 8"); }
+                    get
+                    {
+                        (int ResponseId, LinkedResponseVisibility Visibility) entry = NativeModel.Of<QuestionModel>(question).LinkedResponses.Entries[(int)(nint)it->_Ptr];
+                        return new LinkedResponse(question, entry.ResponseId, entry.Visibility);
+                    }
                 }
 
-                public bool MoveNext()
+                public unsafe bool MoveNext()
                 {
-                    throw new NotImplementedException("issue 8");
+                    if (it == null)
+                    {
+                        it = (std.ListIterator*)Module1.@new(4u);
+                        it->_Ptr = (void*)-1;
+                    }
+                    it->_Ptr = (void*)((nint)it->_Ptr + 1);
+                    return (nint)it->_Ptr < CQuestion.getValidLinkedModalities(question)->size();
                 }
             }
 
-            public virtual ILinkedResponse Create(int responseId, LinkedResponseVisibility visibility)
+            /// <summary>
+            /// A response linked already gets the new visibility.
+            /// </summary>
+            public virtual unsafe ILinkedResponse Create(int responseId, LinkedResponseVisibility visibility)
             {
-                throw new NotImplementedException("issue 8");
+                Remove(responseId);
+                Entries.Add((responseId, visibility));
+                return new LinkedResponse(question, responseId, visibility);
             }
 
             public virtual bool Remove(int LinkedResponseId)
             {
-                throw new NotImplementedException("issue 8");
+                return Entries.RemoveAll(x => x.ResponseId == LinkedResponseId) > 0;
             }
         }
 
         partial class ResponseCollection
         {
-            public virtual IResponse Create(int parentId, int position, string entryCode)
+            /// <summary>
+            /// Creates a response as the child at position (out of range: the last) of the response
+            /// parentId (none: the top level).
+            /// </summary>
+            public virtual unsafe IResponse Create(int parentId, int position, string entryCode)
             {
-                throw new NotImplementedException("issue 8");
+                ResponseModel response = NativeModel.Of<QuestionnaireModel>(questionnaire).InsertResponse(NativeModel.Of<QuestionModel>(question), parentId, position);
+                response.EntryCode = entryCode;
+                return new Response(context, questionnaire, (CModalite*)response.Block);
             }
 
             public virtual IResponse Create(string entryCode)
             {
-                throw new NotImplementedException("issue 8");
+                return Create(-1, -1, entryCode);
             }
         }
     }

@@ -174,7 +174,7 @@ namespace WelviTix
 		{
 			get
 			{
-				throw new NotImplementedException("issue 8");
+				return Model.Type;
 			}
 			set
 			{
@@ -229,6 +229,7 @@ namespace WelviTix
 					    : 0;
 
 					CQuestion.setTypOut(question, nTypeOpen);
+					Model.Type = value;
 				}
 			}
 		}
@@ -557,8 +558,8 @@ namespace WelviTix
 					CQuestion.setAskVisi(question, nAskVisi);
 				}
 
-				// Only Visible and AlwaysVisible give 1; every other value gives 0, so values
-				// other than these two cannot be told apart once written.
+				// Only Visible and AlwaysVisible give 1; every other value gives 0, so the code
+				// cannot tell the values apart: the value itself is kept beside it.
 				if (value == QuestionVisibilityType.Full || value == QuestionVisibilityType.OnlySubQuestions)
 				{
 					visibility = 1;
@@ -569,6 +570,7 @@ namespace WelviTix
 				}
 
 				CQuestion.setTypVisi(question, visibility);
+				Model.Visibility = value;
 			}
 		}
 
@@ -1222,6 +1224,7 @@ namespace WelviTix
 
 				protected virtual void Dispose(bool disposing)
 				{
+					Reset();
 				}
 
 				public void Dispose()

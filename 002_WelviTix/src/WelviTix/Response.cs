@@ -1,236 +1,188 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace WelviTix
 {
     /// <summary>
-    /// A response of a question.
+    /// A response of a question. The responses of a question are a tree kept in list order, whose
+    /// levels are the hierarchy codes.
     /// </summary>
-    internal partial class Response : IResponse
+    internal partial class Response : RecordEntity, IResponse
     {
-        private IContext context;
-
-        private unsafe CQuestionnaire* questionnaire;
-
         internal unsafe CModalite* response;
 
-        public unsafe Response(IContext context, CQuestionnaire* questionnaire, CModalite* response)
+        public unsafe Response(IContext context, CQuestionnaire* questionnaire, CModalite* response) : base(context, questionnaire, response)
         {
-            this.context = context;
-            this.questionnaire = questionnaire;
             this.response = response;
+        }
+
+        private ResponseModel Model
+        {
+            get { return (ResponseModel)Record; }
+        }
+
+        private List<ResponseModel> List
+        {
+            get { return Model.Question.Responses; }
+        }
+
+        private unsafe IResponse Wrap(ResponseModel model)
+        {
+            return model == null ? null : new Response(context, questionnaire, (CModalite*)model.Block);
         }
 
         public virtual int QuestionId
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Model.Question.Id; }
         }
 
+        /// <summary>
+        /// -1 for a response at the top level.
+        /// </summary>
         public virtual int ParentId
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get
+            {
+                ResponseModel parent = FlatTree.Parent(List, Model, ResponseModel.Level);
+                return parent == null ? -1 : parent.Id;
+            }
         }
 
         public virtual int Position
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return FlatTree.Position(List, Model, ResponseModel.Level); }
         }
 
         public virtual IResponse PrevSibling
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Wrap(FlatTree.Sibling(List, Model, ResponseModel.Level, -1)); }
         }
 
         public virtual IResponse NextSibling
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Wrap(FlatTree.Sibling(List, Model, ResponseModel.Level, 1)); }
         }
 
         public virtual IResponse FirstChild
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Wrap(FlatTree.Children(List, Model, ResponseModel.Level).FirstOrDefault()); }
         }
 
         public virtual IResponse LastChild
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Wrap(FlatTree.Children(List, Model, ResponseModel.Level).LastOrDefault()); }
         }
 
         public virtual ResponseType Type
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.Type; }
+            set { Model.Type = value; }
         }
 
         public virtual ResponseBaseType BaseType
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.BaseType; }
+            set { Model.BaseType = value; }
         }
 
         public virtual ResponseRotationBehaviour RotationBehaviour
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.RotationBehaviour; }
+            set { Model.RotationBehaviour = value; }
         }
 
         public virtual string EntryCode
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.EntryCode; }
+            set { Model.EntryCode = value; }
         }
 
         public virtual double? Factor
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.Factor; }
+            set { Model.Factor = value; }
         }
 
         public virtual bool IsExclusive
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.IsExclusive; }
+            set { Model.IsExclusive = value; }
         }
 
         public virtual bool IsSelectable
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.IsSelectable; }
+            set { Model.IsSelectable = value; }
         }
 
         public virtual bool IsExcludedFromTranslation
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.IsExcludedFromTranslation; }
+            set { Model.IsExcludedFromTranslation = value; }
         }
 
         public virtual int ResourceId
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.ResourceId; }
+            set { Model.ResourceId = value; }
         }
 
         public virtual bool IsSemiOpen
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.IsSemiOpen; }
+            set { Model.IsSemiOpen = value; }
         }
 
         public virtual int SemiOpenQuestionId
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.SemiOpenQuestionId; }
+            set { Model.SemiOpenQuestionId = value; }
         }
 
         public virtual string UserData
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.UserData; }
+            set { Model.UserData = value; }
         }
 
+        /// <summary>
+        /// The caption in the context's language.
+        /// </summary>
         public virtual string GetMainCaption()
         {
-            throw new NotImplementedException("issue 8");
+            return NativeCaptions.Text(Model.Captions, context.LanguageId);
         }
 
         public virtual void SetMainCaption(string caption)
         {
-            throw new NotImplementedException("issue 8");
+            NativeCaptions.Set(Model.Captions, context.LanguageId, caption);
         }
 
         public virtual IDictionary<int, string> GetMainCaptions()
         {
-            throw new NotImplementedException("issue 8");
+            return NativeCaptions.ToDictionary(Model.Captions);
         }
 
         public virtual IMethodResult SetMainCaptions(IDictionary<int, string> mainCaptions)
         {
-            throw new NotImplementedException("issue 8");
+            NativeCaptions.Set(Model.Captions, mainCaptions);
+            return new MethodResult();
         }
 
         public virtual ICollection<int> GetScenarios()
         {
-            throw new NotImplementedException("issue 8");
+            return Survey.ScenariosOf(ScenarioEntityType.Response, Id);
         }
 
         public virtual bool AddToScenario(int scenarioId)
         {
-            throw new NotImplementedException("issue 8");
+            return Survey.SetInScenario(scenarioId, ScenarioEntityType.Response, Id, true);
         }
 
         public virtual bool RemoveFromScenario(int scenarioId)
         {
-            throw new NotImplementedException("issue 8");
-        }
-
-        public virtual int Id
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual int CreatedBy
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual DateTime CreatedAt
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual int UpdatedBy
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual DateTime UpdatedAt
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual int DeletedBy
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual DateTime DeletedAt
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual IError LastError
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual bool IsDeleted()
-        {
-            throw new NotImplementedException("issue 8");
-        }
-
-        public virtual bool IsLoaded()
-        {
-            throw new NotImplementedException("issue 8");
-        }
-
-        public virtual bool Save()
-        {
-            throw new NotImplementedException("issue 8");
-        }
-
-        public virtual bool Reload()
-        {
-            throw new NotImplementedException("issue 8");
-        }
-
-        public virtual bool Delete()
-        {
-            throw new NotImplementedException("issue 8");
-        }
-
-        public virtual bool Restore()
-        {
-            throw new NotImplementedException("issue 8");
+            return Survey.SetInScenario(scenarioId, ScenarioEntityType.Response, Id, false);
         }
     }
 }

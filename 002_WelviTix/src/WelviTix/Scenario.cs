@@ -1,125 +1,67 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace WelviTix
 {
     /// <summary>
-    /// A scenario of the survey (a native "version").
+    /// A scenario of the survey (a native "version"): the questions, responses, routings and
+    /// resources it holds.
     /// </summary>
-    internal partial class Scenario : IScenario
+    internal partial class Scenario : RecordEntity, IScenario
     {
-        private IContext context;
-
-        private unsafe CQuestionnaire* questionnaire;
-
         internal unsafe CVersion* version;
 
-        public unsafe Scenario(IContext context, CQuestionnaire* questionnaire, CVersion* version)
+        public unsafe Scenario(IContext context, CQuestionnaire* questionnaire, CVersion* version) : base(context, questionnaire, version)
         {
-            this.context = context;
-            this.questionnaire = questionnaire;
             this.version = version;
+        }
+
+        private VersionModel Model
+        {
+            get { return (VersionModel)Record; }
         }
 
         public virtual string Name
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return Model.Name; }
         }
 
         public virtual string Description
         {
-            get { throw new NotImplementedException("issue 8"); }
-            set { throw new NotImplementedException("issue 8"); }
+            get { return Model.Description; }
+            set { Model.Description = value; }
         }
 
         public virtual IMethodResult SetName(string name)
         {
-            throw new NotImplementedException("issue 8");
+            Model.Name = name;
+            return new MethodResult();
         }
 
         public virtual bool AddEntity(ScenarioEntityType type, int id)
         {
-            throw new NotImplementedException("issue 8");
+            return Model.AddEntity(type, id);
         }
 
         public virtual bool RemoveEntity(ScenarioEntityType type, int id)
         {
-            throw new NotImplementedException("issue 8");
+            return Model.Entities.Remove((type, id));
         }
 
         public virtual IEnumerable<IScenarioEntity> GetEntities()
         {
-            throw new NotImplementedException("issue 8");
+            return Model.Entities.Select(x => new ScenarioEntity { Type = x.Type, Id = x.Id }).ToList();
         }
 
-        public virtual int Id
+        /// <summary>
+        /// An entity as the scenario held it when it was asked.
+        /// </summary>
+        private class ScenarioEntity : IScenarioEntity
         {
-            get { throw new NotImplementedException("issue 8"); }
-        }
+            public ScenarioEntityType Type { get; set; }
 
-        public virtual int CreatedBy
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual DateTime CreatedAt
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual int UpdatedBy
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual DateTime UpdatedAt
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual int DeletedBy
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual DateTime DeletedAt
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual IError LastError
-        {
-            get { throw new NotImplementedException("issue 8"); }
-        }
-
-        public virtual bool IsDeleted()
-        {
-            throw new NotImplementedException("issue 8");
-        }
-
-        public virtual bool IsLoaded()
-        {
-            throw new NotImplementedException("issue 8");
-        }
-
-        public virtual bool Save()
-        {
-            throw new NotImplementedException("issue 8");
-        }
-
-        public virtual bool Reload()
-        {
-            throw new NotImplementedException("issue 8");
-        }
-
-        public virtual bool Delete()
-        {
-            throw new NotImplementedException("issue 8");
-        }
-
-        public virtual bool Restore()
-        {
-            throw new NotImplementedException("issue 8");
+            public int Id { get; set; }
         }
     }
 }

@@ -157,22 +157,47 @@ namespace WelviTix
 
         public virtual void FillEmptyTranslations(int srcLangId, int tgtLangId)
         {
-            throw new NotImplementedException("issue 8");
+            FillEmptyTranslations(srcLangId, tgtLangId, GetCaptions());
         }
 
+        /// <summary>
+        /// Each of the captions that is empty in the target language gets its text in the source
+        /// language.
+        /// </summary>
         public virtual void FillEmptyTranslations(int srcLangId, int tgtLangId, IList<Caption> captionsToFill)
         {
-            throw new NotImplementedException("issue 8");
+            foreach (Caption caption in captionsToFill)
+            {
+                Dictionary<int, IntPtr> texts = Model.CaptionMap(caption);
+                if (texts != null && NativeCaptions.Text(texts, tgtLangId).Length == 0)
+                    NativeCaptions.Set(texts, tgtLangId, NativeCaptions.Text(texts, srcLangId));
+            }
         }
 
+        /// <summary>
+        /// The captions that are empty in that language and have a text in another.
+        /// </summary>
         public virtual IList<Caption> FindCaptionsWithMissingTranslation(int langId)
         {
-            throw new NotImplementedException("issue 8");
+            string text;
+            return GetCaptions().Where(x => !(x.Translations.TryGetValue(langId, out text) && text.Length > 0) && x.Translations.Values.Any(t => t.Length > 0)).ToList();
         }
 
+        /// <summary>
+        /// The captions of the questions and responses, each with its texts per language; the
+        /// reference text is the one in the default language.
+        /// </summary>
         public virtual IList<Caption> GetCaptions()
         {
-            throw new NotImplementedException("issue 8");
+            List<Caption> captions = new List<Caption>();
+            foreach ((CaptionEntityType EntityType, int CaptionType, int EntityId, Dictionary<int, IntPtr> Texts) map in Model.CaptionMaps())
+            {
+                IDictionary<int, string> translations = NativeCaptions.ToDictionary(map.Texts);
+                string reference;
+                translations.TryGetValue(DefaultLanguageId, out reference);
+                captions.Add(new Caption(map.CaptionType, map.EntityId, map.EntityType, reference ?? "", translations));
+            }
+            return captions;
         }
 
         /// <summary>
@@ -274,9 +299,14 @@ namespace WelviTix
             throw new NotImplementedException("issue 9");
         }
 
+        /// <summary>
+        /// Stamps the questions and saves the document, which holds them, once.
+        /// </summary>
         public virtual IMethodResult SaveQuestions(IEnumerable<IQuestion> questions)
         {
-            throw new NotImplementedException("issue 8");
+            foreach (IQuestion question in questions)
+                ((Question)question).Model.Stamp(context.UserId);
+            return new MethodResult { Success = SaveAll() };
         }
 
         public virtual IMethodResult SaveRoutings(IEnumerable<IRouting> routings)
@@ -310,9 +340,17 @@ namespace WelviTix
             return true;
         }
 
+        /// <summary>
+        /// Sets the texts of each caption; a caption of no question or response is left out.
+        /// </summary>
         public virtual void SetCaptions(IList<Caption> captions)
         {
-            throw new NotImplementedException("issue 8");
+            foreach (Caption caption in captions)
+            {
+                Dictionary<int, IntPtr> texts = Model.CaptionMap(caption);
+                if (texts != null)
+                    NativeCaptions.Set(texts, caption.Translations);
+            }
         }
 
         /// <summary>
@@ -403,19 +441,26 @@ namespace WelviTix
 
         ICategoryCollection ISurvey.Categories
         {
-            get { throw new NotImplementedException("issue 8"); }
+            get { return categories; }
         }
 
-        partial class CategoryCollection
+        partial class CategoryCollection : ICategoryCollection
         {
-            public virtual ICategory Create(string name)
+            public virtual unsafe ICategory Create(string name)
             {
-                throw new NotImplementedException("issue 8");
+                return new Category(context, questionnaire, (CQuestionClass*)NativeModel.Of<QuestionnaireModel>(questionnaire).AddCategory(name).Block);
             }
 
-            public virtual ICategory this[string name]
+            /// <summary>
+            /// The category of that name that is not deleted, or null.
+            /// </summary>
+            public virtual unsafe ICategory this[string name]
             {
-                get { throw new NotImplementedException("issue 8"); }
+                get
+                {
+                    QuestionClassModel category = NativeModel.Of<QuestionnaireModel>(questionnaire).Category(name);
+                    return category == null ? null : new Category(context, questionnaire, (CQuestionClass*)category.Block);
+                }
             }
         }
 
@@ -481,24 +526,41 @@ namespace WelviTix
 
         partial class QuestionCollection
         {
-            public virtual IQuestion Create(int parentId, int position, string shortcut)
+            /// <summary>
+            /// Creates a question as the child at position (out of range: the last) of the question
+            /// parentId (none: the top level).
+            /// </summary>
+            public virtual unsafe IQuestion Create(int parentId, int position, string shortcut)
             {
-                throw new NotImplementedException("issue 8");
+                QuestionModel question = NativeModel.Of<QuestionnaireModel>(questionnaire).InsertQuestion(parentId, position);
+                ATL.AtlString.Set(question.Alias, shortcut);
+                return new Question(context, questionnaire, (CQuestion*)question.Block, false);
             }
 
             public virtual IQuestion Create(string shortcut)
             {
-                throw new NotImplementedException("issue 8");
+                return Create(-1, -1, shortcut);
             }
 
-            public virtual IQuestion this[string shortcut]
+            /// <summary>
+            /// The question with that shortcut that is not deleted, or null.
+            /// </summary>
+            public virtual unsafe IQuestion this[string shortcut]
             {
-                get { throw new NotImplementedException("issue 8"); }
+                get { return Wrap(NativeModel.Of<QuestionnaireModel>(questionnaire).Questions.Find(x => !x.IsDeleted && ATL.AtlString.Get(x.Alias) == shortcut)); }
             }
 
-            public virtual IQuestion this[int id]
+            /// <summary>
+            /// The question with that id, deleted or not, or null.
+            /// </summary>
+            public virtual unsafe IQuestion this[int id]
             {
-                get { throw new NotImplementedException("issue 8"); }
+                get { return Wrap(NativeModel.Of<QuestionnaireModel>(questionnaire).Question(id)); }
+            }
+
+            private unsafe IQuestion Wrap(QuestionModel question)
+            {
+                return question == null ? null : new Question(context, questionnaire, (CQuestion*)question.Block);
             }
         }
 
@@ -542,22 +604,29 @@ namespace WelviTix
         {
             public virtual IScenario Create()
             {
-                throw new NotImplementedException("issue 8");
+                return Create("");
             }
 
             public virtual IScenario Create(string name)
             {
-                throw new NotImplementedException("issue 8");
+                return Create(name, "");
             }
 
-            public virtual IScenario Create(string name, string description)
+            public virtual unsafe IScenario Create(string name, string description)
             {
-                throw new NotImplementedException("issue 8");
+                return new Scenario(context, questionnaire, (CVersion*)NativeModel.Of<QuestionnaireModel>(questionnaire).AddScenario(name, description).Block);
             }
 
-            public virtual IScenario this[string name]
+            /// <summary>
+            /// The scenario of that name that is not deleted, or null.
+            /// </summary>
+            public virtual unsafe IScenario this[string name]
             {
-                get { throw new NotImplementedException("issue 8"); }
+                get
+                {
+                    VersionModel scenario = NativeModel.Of<QuestionnaireModel>(questionnaire).Scenario(name);
+                    return scenario == null ? null : new Scenario(context, questionnaire, (CVersion*)scenario.Block);
+                }
             }
         }
     }

@@ -617,10 +617,9 @@ namespace WelviTix
             }
 
             /// <summary>
-            /// Compares against the version's language id, so the first scenario in that language
-            /// is returned, deleted or not. It returns null when nothing matches.
+            /// The scenario with that id, deleted or not. It returns null when nothing matches.
             /// </summary>
-            public virtual unsafe IScenario this[int languageId]
+            public virtual unsafe IScenario this[int id]
             {
                 get
                 {
@@ -635,7 +634,7 @@ namespace WelviTix
                     {
                         version = Module1.rough__questionnaireVersion(questionnaire, index);
 
-                        if (Module1.rough__versionGetLanguageId(version) == languageId)
+                        if (Module1.rough__versionGetId(version) == id)
                         {
                             return new Scenario(context, questionnaire, version);
                         }
@@ -784,10 +783,9 @@ namespace WelviTix
             }
 
             /// <summary>
-            /// Returns the first category whose language id matches, including deleted ones, or
-            /// null if none does.
+            /// Returns the category with that id, deleted or not, or null if none has it.
             /// </summary>
-            public virtual unsafe ICategory this[int languageId]
+            public virtual unsafe ICategory this[int id]
             {
                 get
                 {
@@ -802,7 +800,7 @@ namespace WelviTix
                     {
                         category = Module1.rough__questionnaireCategory(questionnaire, index);
 
-                        if (Module1.rough__questionClassGetLanguageId(category) == languageId)
+                        if (Module1.rough__questionClassGetId(category) == id)
                         {
                             return new Category(context, questionnaire, category);
                         }
