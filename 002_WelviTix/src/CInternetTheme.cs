@@ -1,12 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using System.Xml.Linq;
 using WelviTix;
 
 /// <summary>
 /// A theme: a 164-byte block constructed in place (ConstructTheme on memory from @new(164)), whose
 /// data lives inside the block: the record fields, then 25 AtlString slots holding the ids of the
-/// property values, in the order of Module1.ThemePropertyNames. Bytes 120 to 163 are unused.
+/// property values, in the order of Module1.ThemePropertyNames, then the name and description slots
+/// and the record's dates. Bytes 152 to 163 are unused.
 /// </summary>
 [NativeCppClass]
 [StructLayout(LayoutKind.Explicit, Size = 164)]
@@ -31,6 +34,21 @@ public unsafe struct CInternetTheme
 
     [FieldOffset(20)]
     internal fixed int PropertyIds[PropertyCount];
+
+    [FieldOffset(120)]
+    internal ATL.AtlString Name;
+
+    [FieldOffset(124)]
+    internal ATL.AtlString Description;
+
+    [FieldOffset(128)]
+    internal DateTime CreatedAt;
+
+    [FieldOffset(136)]
+    internal DateTime UpdatedAt;
+
+    [FieldOffset(144)]
+    internal DateTime DeletedAt;
 }
 
 internal static unsafe partial class Module1
@@ -80,29 +98,44 @@ internal static unsafe partial class Module1
         p->UpdatedBy = -1;
         p->DeletedBy = -1;
         p->IsDeleted = false;
+        p->CreatedAt = p->UpdatedAt = p->DeletedAt = default(DateTime);
         for (int index = 0; index < CInternetTheme.PropertyCount; index++)
-        {
-            // The string table hands out ids through a slot of its own; the theme keeps the id in
-            // its block and drops that slot.
-            ATL.AtlString* slot = ATL.AtlString.New("");
-            ThemeSlot(p, index)->id = slot->id;
-            NativeMemory.Free(slot);
-        }
+            NewThemeString(ThemeSlot(p, index));
+        NewThemeString(&p->Name);
+        NewThemeString(&p->Description);
         return p;
     }
 
     /// <summary>
-    /// Releases the 25 property strings; the block itself is the caller's (delete(p, 164)).
+    /// The string table hands out ids through a slot of its own; the theme keeps the id in its
+    /// block and drops that slot.
+    /// </summary>
+    private static void NewThemeString(ATL.AtlString* at)
+    {
+        ATL.AtlString* slot = ATL.AtlString.New("");
+        at->id = slot->id;
+        NativeMemory.Free(slot);
+    }
+
+    /// <summary>
+    /// AtlString.Free also frees the slot it is given, so it gets a slot of its own.
+    /// </summary>
+    private static void FreeThemeString(ATL.AtlString* at)
+    {
+        ATL.AtlString* slot = (ATL.AtlString*)NativeMemory.Alloc(8);
+        slot->id = at->id;
+        ATL.AtlString.Free(slot);
+    }
+
+    /// <summary>
+    /// Releases the theme's strings; the block itself is the caller's (delete(p, 164)).
     /// </summary>
     internal static void DestructTheme(CInternetTheme* p)
     {
         for (int index = 0; index < CInternetTheme.PropertyCount; index++)
-        {
-            // AtlString.Free also frees the slot it is given, so it gets a slot of its own.
-            ATL.AtlString* slot = (ATL.AtlString*)NativeMemory.Alloc(8);
-            slot->id = ThemeSlot(p, index)->id;
-            ATL.AtlString.Free(slot);
-        }
+            FreeThemeString(ThemeSlot(p, index));
+        FreeThemeString(&p->Name);
+        FreeThemeString(&p->Description);
     }
 
     /// <summary>
@@ -179,5 +212,41 @@ internal static unsafe partial class Module1
             return false;
         SetThemeProperty(t, index, value);
         return true;
+    }
+
+    /// <summary>
+    /// The 25 properties as Property elements, in slot order.
+    /// </summary>
+    internal static List<XElement> ThemePropertiesXml(CInternetTheme* t)
+    {
+        List<XElement> properties = new List<XElement>();
+        for (int index = 0; index < CInternetTheme.PropertyCount; index++)
+            properties.Add(QuestionnaireModel.Property(ThemePropertyNames[index], GetThemeProperty(t, index)));
+        return properties;
+    }
+
+    internal static void ReadThemeProperties(CInternetTheme* t, XElement properties)
+    {
+        foreach (XElement property in properties.Elements("Property"))
+            SetThemeProperty(t, (string)property.Attribute("Name"), property.Value);
+    }
+
+    /// <summary>
+    /// The theme as stored in the Themes row's Body.
+    /// </summary>
+    internal static XElement ThemeToXml(CInternetTheme* t)
+    {
+        return new XElement("Theme", RecordModel.Audit(t->Id, t->CreatedBy, t->CreatedAt, t->UpdatedBy, t->UpdatedAt, t->IsDeleted, t->DeletedBy, t->DeletedAt),
+            new XAttribute("Name", ATL.AtlString.Get(&t->Name)),
+            new XElement("Description", ATL.AtlString.Get(&t->Description)),
+            ThemePropertiesXml(t));
+    }
+
+    internal static void ThemeFromXml(CInternetTheme* t, XElement theme)
+    {
+        RecordModel.ReadAudit(theme, ref t->Id, ref t->CreatedBy, ref t->CreatedAt, ref t->UpdatedBy, ref t->UpdatedAt, ref t->IsDeleted, ref t->DeletedBy, ref t->DeletedAt);
+        ATL.AtlString.Set(&t->Name, (string)theme.Attribute("Name"));
+        ATL.AtlString.Set(&t->Description, (string)theme.Element("Description"));
+        ReadThemeProperties(t, theme);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using WelviTix;
@@ -78,15 +79,35 @@ public unsafe struct CMedia
 /// A resource file, control or page template of the questionnaire (QuestionnaireModel.Media).
 /// Translated files share the Id of their resource and differ by LanguageId.
 /// </summary>
-internal unsafe class MediaResourceModel : NativeModel
+internal unsafe partial class MediaResourceModel : RecordModel
 {
-    internal int Id, MediaId, CreatedBy, UpdatedBy, DeletedBy, LanguageId;
-    internal bool IsDeleted, IsTranslated;
+    internal int MediaId = -1, LanguageId = -1;
+    internal bool IsTranslated, IsSystem, IsExternal;
     internal Module.Library.BaseTypeMedia_ BaseType;
     internal short ResourceType;
     internal readonly ATL.AtlString* Name = ATL.AtlString.New("");
+
+    /// <summary>
+    /// Where the file was extracted on disk; the resources path itself when it was not (yet).
+    /// </summary>
     internal readonly ATL.AtlString* FilePath = ATL.AtlString.New("");
     internal readonly ATL.AtlString* Config = ATL.AtlString.New("");
+
+    /// <summary>
+    /// A file's location: its path in the survey's resources folder, or the address of an
+    /// external file.
+    /// </summary>
+    internal string FileLocation = "";
+
+    /// <summary>
+    /// The scenarios a resource belongs to (kept on its default file).
+    /// </summary>
+    internal readonly List<int> Scenarios = new List<int>();
+
+    /// <summary>
+    /// The survey whose document holds it; null for a page template or control stored on its own.
+    /// </summary>
+    internal QuestionnaireModel Owner;
 
     /// <summary>
     /// The data buffer, owned by the resource (from AllocData or Windows.Ptr.AllocInternal).
@@ -117,10 +138,9 @@ internal unsafe class MediaResourceModel : NativeModel
 /// <summary>
 /// An "OES" media object of the questionnaire (QuestionnaireModel.OES).
 /// </summary>
-internal unsafe class MediaModel : NativeModel
+internal unsafe partial class MediaModel : RecordModel
 {
-    internal int Id, CreatedBy, UpdatedBy, DeletedBy;
-    internal bool IsDeleted, IsSystem;
+    internal bool IsSystem;
     internal readonly ATL.AtlString* Name = ATL.AtlString.New("");
     internal readonly ATL.AtlString* Query = ATL.AtlString.New("");
     internal readonly ATL.AtlString* CustomProperties = ATL.AtlString.New("");

@@ -50,19 +50,12 @@ internal unsafe partial class QuestionnaireModel
 
     internal void FromXml(XElement survey, bool responses, bool routings, bool screens, bool resources)
     {
-        Id = (int)survey.Attribute("Id");
         Name = (string)survey.Attribute("Name");
         PortalId = (int)survey.Attribute("PortalId");
         DefaultLanguageId = (int)survey.Attribute("DefaultLanguageId");
         DefaultPagesTemplateId = (int)survey.Attribute("DefaultPageTemplateId");
         Version = (string)survey.Attribute("Version");
-        CreatedBy = (int)survey.Attribute("CreatedBy");
-        CreatedAt = (DateTime)survey.Attribute("CreatedAt");
-        UpdatedBy = (int)survey.Attribute("UpdatedBy");
-        UpdatedAt = (DateTime)survey.Attribute("UpdatedAt");
-        IsDeleted = survey.Attribute("DeletedAt") != null;
-        DeletedBy = (int?)survey.Attribute("DeletedBy") ?? -1;
-        DeletedAt = (DateTime?)survey.Attribute("DeletedAt") ?? default(DateTime);
+        RecordModel.ReadAudit(survey, ref Id, ref CreatedBy, ref CreatedAt, ref UpdatedBy, ref UpdatedAt, ref IsDeleted, ref DeletedBy, ref DeletedAt);
         Description = (string)survey.Element("Description");
         FreeAll(Languages);
         foreach (XElement language in survey.Element("Languages").Elements())

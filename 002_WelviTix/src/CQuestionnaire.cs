@@ -546,6 +546,7 @@ internal unsafe partial class QuestionnaireModel : NativeModel
         FreeAll(Filters);
         FreeAll(Elements);
         FreeAll(OES);
+        FreeMedia();
         NotHistorised.Clear();
         ATL.AtlString.Free(Error);
         base.Free();

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Module.Library;
 
 namespace WelviTix
 {
     /// <summary>
-    /// A control: a media resource that renders a question.
+    /// A control: a media resource that renders a question. Its data is its package (a zip of its
+    /// directory, with config.xml as its config); it is stored on its own, or with its survey.
     /// </summary>
     internal partial class Control : IControl
     {
@@ -12,9 +15,16 @@ namespace WelviTix
 
         internal unsafe CMediaResource* resource;
 
-        public Control(IContext context)
+        private bool isLoaded = true;
+
+        private IError lastError;
+
+        /// <summary>
+        /// A new control, stored on its own once saved.
+        /// </summary>
+        public unsafe Control(IContext context)
+            : this(context, (CMediaResource*)new MediaResourceModel { BaseType = BaseTypeMedia_.BT_Control }.Block)
         {
-            throw new NotImplementedException("issue 7");
         }
 
         public unsafe Control(IContext context, CMediaResource* resource)
@@ -23,123 +33,188 @@ namespace WelviTix
             this.resource = resource;
         }
 
-        public virtual string Name
+        private unsafe MediaResourceModel Model
         {
-            get { throw new NotImplementedException("issue 7"); }
-            set { throw new NotImplementedException("issue 7"); }
+            get { return NativeModel.Of<MediaResourceModel>(resource); }
         }
 
-        public virtual string Config
+        public static IDictionary<int, IControl> GetAllControls(IContext context)
         {
-            get { throw new NotImplementedException("issue 7"); }
-            set { throw new NotImplementedException("issue 7"); }
+            return MediaResourceModel.LoadAll(Persistent_.Database, BaseTypeMedia_.BT_Control, x => (IControl)Wrap(context, x));
         }
 
+        /// <summary>
+        /// The stored control, or null.
+        /// </summary>
+        public static IControl GetControl(IContext context, int id)
+        {
+            return Wrap(context, MediaResourceModel.Load(Persistent_.Database, BaseTypeMedia_.BT_Control, id));
+        }
+
+        public static IControlCreationResult CreateFromDirectory(IContext context, string directory)
+        {
+            Control control = new Control(context);
+            return new ControlCreationResult(control, control.LoadFromDirectory(directory));
+        }
+
+        /// <summary>
+        /// One method for both factory calls: file is the package's path or its bytes.
+        /// </summary>
+        public static IControlCreationResult CreateFromFileAndExtract(IContext context, object file, string dstDirectory)
+        {
+            Control control = new Control(context);
+            return new ControlCreationResult(control, control.Load(x => x.LoadAndExtract(file, dstDirectory)));
+        }
+
+        private static unsafe Control Wrap(IContext context, MediaResourceModel model)
+        {
+            return model == null ? null : new Control(context, (CMediaResource*)model.Block);
+        }
+
+        /// <summary>
+        /// Runs a loader of the model; its error becomes the last error.
+        /// </summary>
+        private bool Load(Func<MediaResourceModel, Error> load)
+        {
+            lastError = load(Model);
+            return lastError == null;
+        }
+
+        public virtual unsafe string Name
+        {
+            get { return ATL.AtlString.Get(Model.Name); }
+            set { ATL.AtlString.Set(Model.Name, value); }
+        }
+
+        public virtual unsafe string Config
+        {
+            get { return ATL.AtlString.Get(Model.Config); }
+            set { ATL.AtlString.Set(Model.Config, value); }
+        }
+
+        /// <summary>
+        /// A copy of the bytes; assign Data to write back.
+        /// </summary>
         public virtual ICollection<byte> Data
         {
-            get { throw new NotImplementedException("issue 7"); }
-            set { throw new NotImplementedException("issue 7"); }
+            get { return Model.Bytes.ToList(); }
+            set { Model.Bytes = value.ToArray(); }
         }
 
         public virtual bool IsSystem
         {
-            get { throw new NotImplementedException("issue 7"); }
-            set { throw new NotImplementedException("issue 7"); }
+            get { return Model.IsSystem; }
+            set { Model.IsSystem = value; }
         }
 
         public virtual bool LoadFromDirectory(string directory)
         {
-            throw new NotImplementedException("issue 7");
+            return Load(x => x.LoadDirectory(directory));
         }
 
         public virtual IMethodResult LoadFromMemory(byte[] data)
         {
-            throw new NotImplementedException("issue 7");
+            return new MethodResult { Success = Load(x => x.LoadPackage(data)), Error = lastError };
         }
 
         public virtual bool LoadFromFileAndExtract(string srcPath, string dstDirectory)
         {
-            throw new NotImplementedException("issue 7");
+            return Load(x => x.LoadAndExtract(srcPath, dstDirectory));
         }
 
         public virtual bool LoadFromMemoryAndExtract(string directory)
         {
-            throw new NotImplementedException("issue 7");
+            return Load(x => x.ExtractPackage(directory));
         }
 
         public virtual IControlRender RenderForQuestion(ISurvey survey, IInterview interview, string question, string ouptutId, IDictionary<string, string> properties)
         {
-            throw new NotImplementedException("issue 7");
+            throw new NotImplementedException("issue 11");
         }
 
         public virtual int Id
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.Id; }
         }
 
         public virtual int CreatedBy
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.CreatedBy; }
         }
 
         public virtual DateTime CreatedAt
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.CreatedAt; }
         }
 
         public virtual int UpdatedBy
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.UpdatedBy; }
         }
 
         public virtual DateTime UpdatedAt
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.UpdatedAt; }
         }
 
         public virtual int DeletedBy
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.DeletedBy; }
         }
 
         public virtual DateTime DeletedAt
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.DeletedAt; }
         }
 
         public virtual IError LastError
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return lastError; }
         }
 
         public virtual bool IsDeleted()
         {
-            throw new NotImplementedException("issue 7");
+            return Model.IsDeleted;
         }
 
         public virtual bool IsLoaded()
         {
-            throw new NotImplementedException("issue 7");
+            return isLoaded;
         }
 
         public virtual bool Save()
         {
-            throw new NotImplementedException("issue 7");
+            return Model.Save(Persistent_.Database, context.UserId);
         }
 
         public virtual bool Reload()
         {
-            throw new NotImplementedException("issue 7");
+            return isLoaded = Model.Reload(Persistent_.Database);
         }
 
         public virtual bool Delete()
         {
-            throw new NotImplementedException("issue 7");
+            return Model.SetDeletedAndSave(true, Persistent_.Database, context.UserId);
         }
 
         public virtual bool Restore()
         {
-            throw new NotImplementedException("issue 7");
+            return Model.SetDeletedAndSave(false, Persistent_.Database, context.UserId);
         }
+    }
+
+    /// <summary>
+    /// The control when it loaded; otherwise the error.
+    /// </summary>
+    internal class ControlCreationResult : MethodResult, IControlCreationResult
+    {
+        public ControlCreationResult(Control control, bool loaded)
+        {
+            this.Success = loaded;
+            this.Error = control.LastError;
+            this.Control = loaded ? control : null;
+        }
+
+        public virtual IControl Control { get; set; }
     }
 }

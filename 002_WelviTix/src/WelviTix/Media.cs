@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace WelviTix
 {
@@ -21,97 +22,118 @@ namespace WelviTix
             this.media = media;
         }
 
+        private unsafe MediaModel Model
+        {
+            get { return NativeModel.Of<MediaModel>(media); }
+        }
+
         public virtual bool IsSystem
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.IsSystem; }
         }
 
-        public virtual string Name
+        public virtual unsafe string Name
         {
-            get { throw new NotImplementedException("issue 7"); }
-            set { throw new NotImplementedException("issue 7"); }
+            get { return ATL.AtlString.Get(Model.Name); }
+            set { ATL.AtlString.Set(Model.Name, value); }
         }
 
-        public virtual string Query
+        public virtual unsafe string Query
         {
-            get { throw new NotImplementedException("issue 7"); }
-            set { throw new NotImplementedException("issue 7"); }
+            get { return ATL.AtlString.Get(Model.Query); }
+            set { ATL.AtlString.Set(Model.Query, value); }
         }
 
-        public virtual string CustomProperties
+        public virtual unsafe string CustomProperties
         {
-            get { throw new NotImplementedException("issue 7"); }
-            set { throw new NotImplementedException("issue 7"); }
+            get { return ATL.AtlString.Get(Model.CustomProperties); }
+            set { ATL.AtlString.Set(Model.CustomProperties, value); }
         }
 
         public virtual int Id
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.Id; }
         }
 
         public virtual int CreatedBy
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.CreatedBy; }
         }
 
         public virtual DateTime CreatedAt
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.CreatedAt; }
         }
 
         public virtual int UpdatedBy
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.UpdatedBy; }
         }
 
         public virtual DateTime UpdatedAt
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.UpdatedAt; }
         }
 
         public virtual int DeletedBy
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.DeletedBy; }
         }
 
         public virtual DateTime DeletedAt
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return Model.DeletedAt; }
         }
 
+        /// <summary>
+        /// Nothing here records errors.
+        /// </summary>
         public virtual IError LastError
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return null; }
         }
 
         public virtual bool IsDeleted()
         {
-            throw new NotImplementedException("issue 7");
+            return Model.IsDeleted;
         }
 
         public virtual bool IsLoaded()
         {
-            throw new NotImplementedException("issue 7");
+            return true;
         }
 
-        public virtual bool Save()
+        /// <summary>
+        /// A media is part of its survey's document: saving it saves the survey.
+        /// </summary>
+        public virtual unsafe bool Save()
         {
-            throw new NotImplementedException("issue 7");
+            Model.Stamp(context.UserId, null);
+            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
         }
 
-        public virtual bool Reload()
+        /// <summary>
+        /// Reads the media again from the stored survey; false when it is not stored there.
+        /// </summary>
+        public virtual unsafe bool Reload()
         {
-            throw new NotImplementedException("issue 7");
+            System.Xml.Linq.XElement stored = NativeModel.Of<QuestionnaireModel>(questionnaire).Stored(Persistent_.Database, "Medias").FirstOrDefault(x => (int)x.Attribute("Id") == Id);
+            if (stored == null)
+                return false;
+            Model.FromXml(stored);
+            return true;
         }
 
         public virtual bool Delete()
         {
-            throw new NotImplementedException("issue 7");
+            Model.SetDeleted(true, context.UserId);
+            return Save();
         }
 
         public virtual bool Restore()
         {
-            throw new NotImplementedException("issue 7");
+            Model.SetDeleted(false, context.UserId);
+            return Save();
         }
     }
 }

@@ -13,7 +13,7 @@ namespace WelviTix
         private unsafe void ReloadResourceUrl()
         {
             if (Module1.rough__questionnaireMediaCount(questionnaire) > 0)
-                throw new NotImplementedException("issue 7");
+                Model.ResourcesUrl = Persistent_.GetResourcesUrl() + "/" + PortalId + "/" + Uri.EscapeDataString(SanitizeFolderName(Name));
         }
 
         public virtual DateTime CreatedAt
@@ -55,9 +55,13 @@ namespace WelviTix
             get { return Model.UpdatedAt; }
         }
 
+        /// <summary>
+        /// Copies the theme's properties over the survey's.
+        /// </summary>
         public virtual void ApplyTheme(ITheme theme)
         {
-            throw new NotImplementedException("issue 7");
+            foreach (IThemeProperty property in theme.Properties)
+                ThemeProperties[property.Name] = property.Value;
         }
 
         public virtual bool CheckAll(out ICollection<ISurveyIntegrityError> errors)
@@ -75,9 +79,12 @@ namespace WelviTix
             throw new NotImplementedException("issue 9");
         }
 
+        /// <summary>
+        /// Whether a resource file of the survey, not deleted, has that location.
+        /// </summary>
         public virtual bool CheckResourceFileLocationAlreadyExist(string resourceFileLocation)
         {
-            throw new NotImplementedException("issue 7");
+            return Model.Media.Any(x => x.BaseType == Module.Library.BaseTypeMedia_.BT_Resource && !x.IsDeleted && x.FileLocation == resourceFileLocation);
         }
 
         public virtual bool CheckRoutings(out ICollection<ISurveyIntegrityError> errors)
@@ -130,14 +137,14 @@ namespace WelviTix
             throw new NotImplementedException("issue 12");
         }
 
-        public virtual IDefaultControlCollection DefaultControls
+        public virtual unsafe IDefaultControlCollection DefaultControls
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return new DefaultControlCollection(questionnaire); }
         }
 
-        public virtual IExtensionPropertyCollection DefaultPageTemplateProperties
+        public virtual unsafe IExtensionPropertyCollection DefaultPageTemplateProperties
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return new ExtensionPropertyCollection(questionnaire, (CDOMElement*)Model.DefaultPageTemplate.Block); }
         }
 
         public virtual ISurveyResult DuplicateSurvey()
@@ -146,13 +153,16 @@ namespace WelviTix
         }
 
         /// <summary>
-        /// A survey without resources has nothing to extract.
+        /// A survey without resources has nothing to extract. Each resource file that is not
+        /// deleted nor external is written to the survey's resources folder, and its path kept.
         /// </summary>
         public virtual unsafe bool ExtractResources()
         {
             if (Module1.rough__questionnaireMediaCount(questionnaire) == 0)
                 return true;
-            throw new NotImplementedException("issue 7");
+            foreach (MediaResourceModel file in Model.ResourceFiles)
+                ATL.AtlString.Set(file.FilePath, file.ExtractFile(ResourcesFolder(Persistent_.GetResourcesPathString())));
+            return true;
         }
 
         public virtual void FillEmptyTranslations(int srcLangId, int tgtLangId)
@@ -249,9 +259,13 @@ namespace WelviTix
                 return ReadExchange(stream, resourcePath);
         }
 
-        public virtual void ResetResourcePath()
+        /// <summary>
+        /// Every file's path goes back to the resources path, as when its data is replaced.
+        /// </summary>
+        public virtual unsafe void ResetResourcePath()
         {
-            throw new NotImplementedException("issue 7");
+            foreach (MediaResourceModel file in Model.Media)
+                Module1.setFilePath((CMediaResource*)file.Block, Persistent_.GetResourcesPathString());
         }
 
         public virtual IRevisionCollection Revisions
@@ -331,9 +345,15 @@ namespace WelviTix
             return result;
         }
 
+        /// <summary>
+        /// The default page template must be one of the survey's page templates.
+        /// </summary>
         public virtual IMethodResult SetDefaultPageTemplate(int id)
         {
-            throw new NotImplementedException("issue 7");
+            if (pageTemplates[id] == null)
+                return new MethodResult { Success = false, Error = new Error { Type = ErrorType.CannotLoadPageTemplate } };
+            Model.DefaultPagesTemplateId = id;
+            return new MethodResult();
         }
 
         public virtual void SetFinalPage(SurveyFinalPageType pageType, string text)
@@ -353,7 +373,7 @@ namespace WelviTix
 
         public virtual IThemePropertyCollection ThemeProperties
         {
-            get { throw new NotImplementedException("issue 7"); }
+            get { return SurveyTheme.Properties; }
         }
 
         public virtual IQuestionsTemplate TransformIntoQuestionsTemplate()
@@ -421,14 +441,14 @@ namespace WelviTix
 
         partial class ControlCollection
         {
-            public virtual IControl Create(string name)
+            public virtual unsafe IControl Create(string name)
             {
-                throw new NotImplementedException("issue 7");
+                return new Control(context, (CMediaResource*)ModelOf(questionnaire).AddMedia(Module.Library.BaseTypeMedia_.BT_Control, name, -1).Block);
             }
 
-            public virtual IControl this[string name]
+            public virtual unsafe IControl this[string name]
             {
-                get { throw new NotImplementedException("issue 7"); }
+                get { return FindMedia(questionnaire, Module.Library.BaseTypeMedia_.BT_Control, x => ATL.AtlString.Get(x.Name) == name, x => new Control(context, (CMediaResource*)x.Block)); }
             }
         }
 
@@ -455,27 +475,27 @@ namespace WelviTix
 
         partial class MediaCollection
         {
-            public virtual IMedia Create()
+            public virtual unsafe IMedia Create()
             {
-                throw new NotImplementedException("issue 7");
+                return new Media(context, questionnaire, (CMedia*)ModelOf(questionnaire).AddOES().Block);
             }
         }
 
         partial class PageTemplateCollection
         {
-            public virtual IPageTemplate Create(string name)
+            public virtual unsafe IPageTemplate Create(string name)
             {
-                throw new NotImplementedException("issue 7");
+                return new PageTemplate(context, (CMediaResource*)ModelOf(questionnaire).AddMedia(Module.Library.BaseTypeMedia_.BT_PageTemplate, name, -1).Block);
             }
 
-            public virtual IPageTemplate this[int id]
+            public virtual unsafe IPageTemplate this[int id]
             {
-                get { throw new NotImplementedException("issue 7"); }
+                get { return FindMedia(questionnaire, Module.Library.BaseTypeMedia_.BT_PageTemplate, x => x.Id == id, x => new PageTemplate(context, (CMediaResource*)x.Block)); }
             }
 
-            public virtual IPageTemplate this[string name]
+            public virtual unsafe IPageTemplate this[string name]
             {
-                get { throw new NotImplementedException("issue 7"); }
+                get { return FindMedia(questionnaire, Module.Library.BaseTypeMedia_.BT_PageTemplate, x => ATL.AtlString.Get(x.Name) == name, x => new PageTemplate(context, (CMediaResource*)x.Block)); }
             }
         }
 
@@ -504,14 +524,22 @@ namespace WelviTix
 
         partial class ResourceCollection
         {
-            public virtual IResource Create(string name)
+            /// <summary>
+            /// A resource whose default file is in the survey's default language.
+            /// </summary>
+            public virtual unsafe IResource Create(string name)
             {
-                throw new NotImplementedException("issue 7");
+                QuestionnaireModel model = ModelOf(questionnaire);
+                return new Resource(context, questionnaire, (CMediaResource*)model.AddMedia(Module.Library.BaseTypeMedia_.BT_Resource, name, model.DefaultLanguageId).Block);
             }
 
-            public virtual IResource this[string name]
+            public virtual unsafe IResource this[string name]
             {
-                get { throw new NotImplementedException("issue 7"); }
+                get
+                {
+                    int defaultLanguageId = ModelOf(questionnaire).DefaultLanguageId;
+                    return FindMedia(questionnaire, Module.Library.BaseTypeMedia_.BT_Resource, x => x.LanguageId == defaultLanguageId && ATL.AtlString.Get(x.Name) == name, x => new Resource(context, questionnaire, (CMediaResource*)x.Block));
+                }
             }
         }
 

@@ -933,8 +933,8 @@ namespace WelviTix
             }
 
             /// <summary>
-            /// Counts resources that are not deleted, are in the default language and are not
-            /// controls. Page templates are still counted here, although the iterator skips them.
+            /// Counts resources that are not deleted and are in the default language; controls and
+            /// page templates are not resources.
             /// </summary>
             public virtual unsafe int Count
             {
@@ -956,7 +956,7 @@ namespace WelviTix
 
                         if (!Module1.rough__resourceIsDeleted(resource) &&
                             Module1.rough__resourceGetLanguageId(resource) == defaultLanguageId &&
-                            Module1.rough__resourceGetBaseType(resource) != Module.Library.BaseTypeMedia_.BT_Control)
+                            Module1.rough__resourceGetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Resource)
                         {
                             Count = Count + 1;
                         }
@@ -968,8 +968,8 @@ namespace WelviTix
 
             /// <summary>
             /// Despite the parameter name, this matches the resource id. Only resources in the
-            /// questionnaire's default language that are not controls are considered. Deleted
-            /// resources are not excluded, and null is returned when nothing matches.
+            /// questionnaire's default language are considered. Deleted resources are not
+            /// excluded, and null is returned when nothing matches.
             /// </summary>
             public virtual unsafe IResource this[int languageId]
             {
@@ -990,7 +990,7 @@ namespace WelviTix
 
                         if (Module1.rough__mediaResourceGetId(resource) == languageId &&
                             Module1.rough__resourceGetLanguageId(resource) == defaultLanguageId &&
-                            Module1.rough__resourceGetBaseType(resource) != Module.Library.BaseTypeMedia_.BT_Control)
+                            Module1.rough__resourceGetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Resource)
                         {
                             return new Resource(context, questionnaire, resource);
                         }
@@ -1091,8 +1091,7 @@ namespace WelviTix
 
                         resource = Module1.rough__questionnaireMedia(questionnaire, index);
                     }
-                    // This filter also skips page templates. The Count property above does not
-                    // skip them, so Count can exceed the number of items this iterator yields.
+                    // This filter skips controls and page templates, as Count does.
                     while (index < mediaCount && (Module1.rough__resourceIsDeleted(resource)
                         || Module1.rough__resourceGetLanguageId(resource) != defaultLanguageId
                         || Module1.rough__resourceGetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Control
