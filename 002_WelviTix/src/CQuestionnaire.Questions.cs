@@ -6,48 +6,6 @@ using System.Reflection;
 using System.Xml.Linq;
 using WelviTix;
 
-/// <summary>
-/// An entity kept inside the survey document, with the audit fields of a record. It is stored
-/// with the survey: saving it stamps it and saves the whole document.
-/// </summary>
-internal abstract class RecordModel : NativeModel
-{
-    internal int Id;
-    internal int CreatedBy = -1;
-    internal int UpdatedBy = -1;
-    internal int DeletedBy = -1;
-    internal bool IsDeleted;
-    internal DateTime CreatedAt;
-    internal DateTime UpdatedAt;
-    internal DateTime DeletedAt;
-
-    /// <summary>
-    /// Stamps the user: on the creation fields the first time, on the update fields every time,
-    /// and on the deletion fields as the deleted flag stands.
-    /// </summary>
-    internal void Stamp(int userId)
-    {
-        DateTime now = DateTime.Now;
-        if (CreatedAt == default(DateTime))
-        {
-            CreatedBy = userId;
-            CreatedAt = now;
-        }
-        UpdatedBy = userId;
-        UpdatedAt = now;
-        if (!IsDeleted)
-        {
-            DeletedBy = -1;
-            DeletedAt = default(DateTime);
-        }
-        else if (DeletedAt == default(DateTime))
-        {
-            DeletedBy = userId;
-            DeletedAt = now;
-        }
-    }
-}
-
 internal unsafe partial class QuestionModel
 {
     /// <summary>

@@ -22,6 +22,32 @@ internal abstract class RecordModel : NativeModel
         Stamp(ref Id, ref CreatedBy, ref CreatedAt, ref UpdatedBy, ref UpdatedAt, userId, nextId);
     }
 
+    /// <summary>
+    /// Stamps the user: on the creation fields the first time, on the update fields every time,
+    /// and on the deletion fields as the deleted flag stands.
+    /// </summary>
+    internal void Stamp(int userId)
+    {
+        DateTime now = DateTime.Now;
+        if (CreatedAt == default(DateTime))
+        {
+            CreatedBy = userId;
+            CreatedAt = now;
+        }
+        UpdatedBy = userId;
+        UpdatedAt = now;
+        if (!IsDeleted)
+        {
+            DeletedBy = -1;
+            DeletedAt = default(DateTime);
+        }
+        else if (DeletedAt == default(DateTime))
+        {
+            DeletedBy = userId;
+            DeletedAt = now;
+        }
+    }
+
     internal void SetDeleted(bool deleted, int userId)
     {
         SetDeleted(ref IsDeleted, ref DeletedBy, ref DeletedAt, deleted, userId);
