@@ -111,7 +111,7 @@ namespace WelviTix.Tests
 			string extracted = Path.Combine(root, "from-bytes");
 			Assert.True(PageTemplatesFactory.CreateFromFileAndExtract(context, template.Data, extracted).Success);
 			Assert.Equal(new[] { "config.json", "page.html", "style.css" }, Directory.GetFiles(extracted).Select(Path.GetFileName).OrderBy(name => name));
-			string package = Path.Combine(root, "Wide.adp");
+			string package = Path.Combine(root, "Wide.zip");
 			File.WriteAllBytes(package, template.Data.ToArray());
 			Assert.Equal("Wide", PageTemplatesFactory.CreateFromFileAndExtract(context, package, Path.Combine(root, "from-file")).PageTemplate.Name);
 
