@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using WelviTix;
@@ -13,10 +14,12 @@ public unsafe struct CFiltre
 /// <summary>
 /// A routing rule of the questionnaire (QuestionnaireModel.Filters).
 /// </summary>
-internal unsafe class FiltreModel : NativeModel
+internal unsafe class FiltreModel : RecordModel
 {
-    internal int Id, CreatedBy, UpdatedBy, DeletedBy, StartQuestionId = -1, Position;
-    internal bool IsDeleted, IsRunIfNotAsked, IsBefore, IsDuring, IsAfter, IsEdits;
+    internal int StartQuestionId = -1, Position;
+    internal bool IsRunIfNotAsked, IsBefore, IsDuring, IsAfter, IsEdits, IsOnError;
+    internal RoutingStartType StartType;
+    internal RoutingConditionType ConditionType;
 
     /// <summary>
     /// The action-type code, 1..24; Routing.ActionParameters and Captions switch on it.
@@ -43,8 +46,28 @@ internal unsafe class FiltreModel : NativeModel
     internal readonly ATL.AtlString* Parameter1 = ATL.AtlString.New("");
     internal readonly ATL.AtlString* Parameter2 = ATL.AtlString.New("");
 
+    /// <summary>
+    /// The targets of the action, each a type and an id.
+    /// </summary>
+    internal readonly List<(RoutingTargetType Type, int Id)> Targets = new List<(RoutingTargetType, int)>();
+
+    /// <summary>
+    /// The captions per language of each caption type that was used: the message of action 2 and
+    /// the mail fields of action 10.
+    /// </summary>
+    internal readonly Dictionary<RoutingCaptionType, Dictionary<int, IntPtr>> Captions = new Dictionary<RoutingCaptionType, Dictionary<int, IntPtr>>();
+
+    internal Dictionary<int, IntPtr> Caption(RoutingCaptionType type)
+    {
+        if (!Captions.TryGetValue(type, out Dictionary<int, IntPtr> texts))
+            Captions[type] = texts = new Dictionary<int, IntPtr>();
+        return texts;
+    }
+
     internal override void Free()
     {
+        foreach (Dictionary<int, IntPtr> texts in Captions.Values)
+            NativeCaptions.Free(texts);
         ATL.AtlString.Free(Name);
         ATL.AtlString.Free(Condition);
         ATL.AtlString.Free(Parameter1);
@@ -63,11 +86,6 @@ internal static unsafe partial class Module1
     internal static bool rough__filterIsDeleted(CFiltre* f)
     {
         return FiltreOf(f).IsDeleted;
-    }
-
-    internal static int rough__filterGetQuestionId(CFiltre* f)
-    {
-        return FiltreOf(f).StartQuestionId;
     }
 
     internal static int eiv(CFiltre* f)

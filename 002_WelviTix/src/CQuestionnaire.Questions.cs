@@ -313,7 +313,7 @@ internal unsafe partial class QuestionnaireModel
 
     /// <summary>
     /// Every caption map of the document, named as the API's Caption names it: the questions' main
-    /// and analyse captions and the responses' captions.
+    /// and analyse captions, the responses' captions and the routings' captions.
     /// </summary>
     internal List<(CaptionEntityType EntityType, int CaptionType, int EntityId, Dictionary<int, IntPtr> Texts)> CaptionMaps()
     {
@@ -325,6 +325,8 @@ internal unsafe partial class QuestionnaireModel
             foreach (ResponseModel response in question.Responses)
                 maps.Add((CaptionEntityType.Response, (int)ResponseCaptionType.Main, response.Id, response.Captions));
         }
+        foreach (FiltreModel routing in Filters)
+            maps.AddRange(routing.Captions.Select(x => (CaptionEntityType.Routing, (int)x.Key, routing.Id, x.Value)));
         return maps;
     }
 

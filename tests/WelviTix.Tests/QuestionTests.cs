@@ -9,33 +9,8 @@ namespace WelviTix.Tests
 	/// J4 questions and responses, J8 captions and translations and J18 scenarios and categories,
 	/// through the 001 factories on a database of their own.
 	/// </summary>
-	public class QuestionTests : IDisposable
+	public class QuestionTests : EngineTests
 	{
-		readonly IContext context;
-
-		public QuestionTests()
-		{
-			Persistent.InitDatabaseConnection(TestDatabase.Create(), DatabaseTypes.ODBC);
-			SurveyFactory.ClearCache();
-			context = ContextFactory.Create();
-			context.UserId = 7;
-			context.LanguageId = 1033;
-		}
-
-		public void Dispose()
-		{
-			Persistent.EndDatabaseConnection();
-		}
-
-		ISurvey NewSurvey()
-		{
-			ISurvey survey = SurveyFactory.Create(context);
-			foreach (ILanguage language in LanguageFactory.GetAllLanguages().Where(language => language.Id == 1033 || language.Id == 1036))
-				survey.Languages.Add(language);
-			survey.SetDefaultLanguage(1033);
-			return survey;
-		}
-
 		ISurvey Reloaded(ISurvey survey)
 		{
 			Assert.True(survey.SaveAll());

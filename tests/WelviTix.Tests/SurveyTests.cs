@@ -9,24 +9,8 @@ namespace WelviTix.Tests
 	/// J2 surveys, J3 languages and J10 XML and exchange format, through the 001 factories on a
 	/// database of their own.
 	/// </summary>
-	public class SurveyTests : IDisposable
+	public class SurveyTests : EngineTests
 	{
-		readonly IContext context;
-
-		public SurveyTests()
-		{
-			Persistent.InitDatabaseConnection(TestDatabase.Create(), DatabaseTypes.ODBC);
-			SurveyFactory.ClearCache();
-			context = ContextFactory.Create();
-			context.UserId = 7;
-			context.LanguageId = 1033;
-		}
-
-		public void Dispose()
-		{
-			Persistent.EndDatabaseConnection();
-		}
-
 		ISurvey NewSurvey(string name, int portalId)
 		{
 			ISurvey survey = SurveyFactory.Create(context);

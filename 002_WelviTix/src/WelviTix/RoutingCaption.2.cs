@@ -5,10 +5,13 @@ namespace WelviTix
 {
     partial class RoutingCaption
     {
-        public virtual string Value
+        /// <summary>
+        /// The text in the context's language.
+        /// </summary>
+        public virtual unsafe string Value
         {
-            get { throw new NotImplementedException("issue 10"); }
-            set { throw new NotImplementedException("issue 10"); }
+            get { return NativeCaptions.Text(NativeModel.Of<FiltreModel>(filtre).Caption(type), context.LanguageId); }
+            set { NativeCaptions.Set(NativeModel.Of<FiltreModel>(filtre).Caption(type), context.LanguageId, value); }
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using Scripts;
 
 namespace WelviTix
 {
@@ -85,14 +87,17 @@ namespace WelviTix
             throw new NotImplementedException("issue 9");
         }
 
+        /// <summary>
+        /// An action's script is statements, a condition is an expression, whatever their type.
+        /// </summary>
         public virtual IMethodResult CompileScript(RoutingActionType routingActionType, string script)
         {
-            throw new NotImplementedException("issue 10");
+            return Routing.Compiled(ScriptInterpreter.CompileStatements(script));
         }
 
         public virtual IMethodResult CompileScript(RoutingConditionType routingConditionType, string script)
         {
-            throw new NotImplementedException("issue 10");
+            return Routing.Compiled(ScriptInterpreter.CompileCondition(script));
         }
 
         public virtual IQuestionsTemplate CopyAsQuestionsTemplate()
@@ -105,9 +110,13 @@ namespace WelviTix
             throw new NotImplementedException("issue 12");
         }
 
+        /// <summary>
+        /// A condition and its script are the same text in the script language: the text, or null
+        /// when it is no valid condition.
+        /// </summary>
         public virtual string CreateConditionFromScript(string script)
         {
-            throw new NotImplementedException("issue 10");
+            return ScriptInterpreter.CompileCondition(script) == null ? script : null;
         }
 
         public virtual IInterview CreateInterview(int seed)
@@ -117,7 +126,7 @@ namespace WelviTix
 
         public virtual string CreateScriptFromCondition(string condition)
         {
-            throw new NotImplementedException("issue 10");
+            return CreateConditionFromScript(condition);
         }
 
         public virtual ISurveyResult CreateSubSurveyForScreen(IElement page)
@@ -184,8 +193,8 @@ namespace WelviTix
         }
 
         /// <summary>
-        /// The captions of the questions and responses, each with its texts per language; the
-        /// reference text is the one in the default language.
+        /// The captions of the questions, responses and routings, each with its texts per
+        /// language; the reference text is the one in the default language.
         /// </summary>
         public virtual IList<Caption> GetCaptions()
         {
@@ -284,9 +293,23 @@ namespace WelviTix
             get { throw new NotImplementedException("issue 12"); }
         }
 
+        /// <summary>
+        /// Runs the statements on the values of the questions their shortcuts name; false, with
+        /// nothing changed, when they do not compile or name a shortcut no question has.
+        /// </summary>
         public virtual bool RunScript(string script)
         {
-            throw new NotImplementedException("issue 10");
+            try
+            {
+                if (ScriptInterpreter.Shortcuts(script).Any(shortcut => Model.Question(shortcut) == null))
+                    return false;
+                ScriptInterpreter.RunStatements(script, shortcut => Model.Question(shortcut).Value, (shortcut, value) => Model.Question(shortcut).Value = Convert.ToString(value, CultureInfo.InvariantCulture));
+                return true;
+            }
+            catch (ScriptException)
+            {
+                return false;
+            }
         }
 
         public virtual IMethodResult SaveMovedQuestionsPositions()
@@ -309,9 +332,14 @@ namespace WelviTix
             return new MethodResult { Success = SaveAll() };
         }
 
+        /// <summary>
+        /// Stamps the routings and saves the document, which holds them, once.
+        /// </summary>
         public virtual IMethodResult SaveRoutings(IEnumerable<IRouting> routings)
         {
-            throw new NotImplementedException("issue 10");
+            foreach (IRouting routing in routings)
+                ((Routing)routing).Model.Stamp(context.UserId);
+            return new MethodResult { Success = SaveAll() };
         }
 
         public virtual bool SaveToExchangeFormat(ref byte[] data)
@@ -384,9 +412,12 @@ namespace WelviTix
             throw new NotImplementedException("issue 9");
         }
 
+        /// <summary>
+        /// Whether every routing's condition and action script compile.
+        /// </summary>
         public virtual bool TestCode()
         {
-            throw new NotImplementedException("issue 10");
+            return routings.All(routing => routing.Compile());
         }
 
         public virtual IThemePropertyCollection ThemeProperties
@@ -547,7 +578,7 @@ namespace WelviTix
             /// </summary>
             public virtual unsafe IQuestion this[string shortcut]
             {
-                get { return Wrap(NativeModel.Of<QuestionnaireModel>(questionnaire).Questions.Find(x => !x.IsDeleted && ATL.AtlString.Get(x.Alias) == shortcut)); }
+                get { return Wrap(NativeModel.Of<QuestionnaireModel>(questionnaire).Question(shortcut)); }
             }
 
             /// <summary>
@@ -581,22 +612,34 @@ namespace WelviTix
         {
             public virtual IRouting Create(string name)
             {
-                throw new NotImplementedException("issue 10");
+                return Create(name, RoutingStartType.Question, -1);
             }
 
             public virtual IRouting Create(string name, RoutingStartType startType, int startQuestionId)
             {
-                throw new NotImplementedException("issue 10");
+                return Create(name, startType, startQuestionId, -1);
             }
 
-            public virtual IRouting Create(string name, RoutingStartType startType, int startQuestionId, int position)
+            /// <summary>
+            /// Creates the routing at position (out of range: the last) among the routings of the
+            /// same start; null, with the survey's error set, when another routing has the name.
+            /// </summary>
+            public virtual unsafe IRouting Create(string name, RoutingStartType startType, int startQuestionId, int position)
             {
-                throw new NotImplementedException("issue 10");
+                return Wrap(NativeModel.Of<QuestionnaireModel>(questionnaire).AddRouting(name, startType, startQuestionId, position));
             }
 
-            public virtual IRouting this[string name]
+            /// <summary>
+            /// The routing of that name that is not deleted, or null.
+            /// </summary>
+            public virtual unsafe IRouting this[string name]
             {
-                get { throw new NotImplementedException("issue 10"); }
+                get { return Wrap(NativeModel.Of<QuestionnaireModel>(questionnaire).Routing(name)); }
+            }
+
+            private unsafe IRouting Wrap(FiltreModel routing)
+            {
+                return routing == null ? null : new Routing(context, questionnaire, (CFiltre*)routing.Block);
             }
         }
 

@@ -1371,10 +1371,9 @@ namespace WelviTix
             }
 
             /// <summary>
-            /// Returns the first routing attached to the given question id, including deleted ones,
-            /// or null if there is none.
+            /// Returns the routing with that id, including deleted ones, or null if there is none.
             /// </summary>
-            public virtual unsafe IRouting this[int questionId]
+            public virtual unsafe IRouting this[int id]
             {
                 get
                 {
@@ -1389,7 +1388,7 @@ namespace WelviTix
                     {
                         filter = Module1.rough__questionnaireFilter(questionnaire, index);
 
-                        if (Module1.rough__filterGetQuestionId(filter) == questionId)
+                        if (Module1.eiv(filter) == id)
                         {
                             return new Routing(context, questionnaire, filter);
                         }

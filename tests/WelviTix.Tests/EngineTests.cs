@@ -1,0 +1,40 @@
+using System;
+using System.Linq;
+
+namespace WelviTix.Tests
+{
+	/// <summary>
+	/// The engine's set-up for a test class: a database of its own, an empty survey cache and the
+	/// context of user 7 in English.
+	/// </summary>
+	public abstract class EngineTests : IDisposable
+	{
+		protected readonly IContext context;
+
+		protected EngineTests()
+		{
+			Persistent.InitDatabaseConnection(TestDatabase.Create(), DatabaseTypes.ODBC);
+			SurveyFactory.ClearCache();
+			context = ContextFactory.Create();
+			context.UserId = 7;
+			context.LanguageId = 1033;
+		}
+
+		public void Dispose()
+		{
+			Persistent.EndDatabaseConnection();
+		}
+
+		/// <summary>
+		/// A new survey in English, its default language, and French.
+		/// </summary>
+		protected ISurvey NewSurvey()
+		{
+			ISurvey survey = SurveyFactory.Create(context);
+			foreach (ILanguage language in LanguageFactory.GetAllLanguages().Where(language => language.Id == 1033 || language.Id == 1036))
+				survey.Languages.Add(language);
+			survey.SetDefaultLanguage(1033);
+			return survey;
+		}
+	}
+}
