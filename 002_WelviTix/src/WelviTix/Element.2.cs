@@ -76,16 +76,6 @@ namespace WelviTix
             get { throw new NotImplementedException("issue 9"); }
         }
 
-        public virtual IControlRender RenderControl(IInterview interview, string outputId = "")
-        {
-            throw new NotImplementedException("issue 9");
-        }
-
-        public virtual IPageRender RenderPage(IInterview interview, string outputId = "", string formTag = "")
-        {
-            throw new NotImplementedException("issue 9");
-        }
-
         public virtual IMethodResult SetExtension(int id)
         {
             throw new NotImplementedException("issue 9");
