@@ -188,9 +188,23 @@ internal unsafe partial class MediaResourceModel
         return null;
     }
 
+    /// <summary>
+    /// A page template's HTML file, from its package.
+    /// </summary>
+    internal string TemplateHtml()
+    {
+        using (ZipArchive zip = new ZipArchive(new MemoryStream(Bytes)))
+            return Text(HtmlFile(zip));
+    }
+
+    private static ZipArchiveEntry HtmlFile(ZipArchive zip)
+    {
+        return zip.Entries.FirstOrDefault(x => x.FullName == x.Name && (x.Name.EndsWith(".html", StringComparison.OrdinalIgnoreCase) || x.Name.EndsWith(".htm", StringComparison.OrdinalIgnoreCase)));
+    }
+
     private static Error CheckPageTemplate(ZipArchive zip)
     {
-        ZipArchiveEntry html = zip.Entries.FirstOrDefault(x => x.FullName == x.Name && (x.Name.EndsWith(".html", StringComparison.OrdinalIgnoreCase) || x.Name.EndsWith(".htm", StringComparison.OrdinalIgnoreCase)));
+        ZipArchiveEntry html = HtmlFile(zip);
         if (html == null)
             return new Error { Type = ErrorType.AdxMissingFile, ExtraDescription = "The page template has no HTML file." };
         string text = Text(html);

@@ -51,6 +51,9 @@ namespace Scripts
             return Parser.IsTrue(condition(valueOf));
         }
 
+        /// <summary>The value of an expression (a condition's syntax), looking up every shortcut it names through <paramref name="valueOf"/>.</summary>
+        public static object Evaluate(string text, Func<string, object> valueOf) => new Parser(text).ParseCondition()(valueOf);
+
         /// <summary>Checks all the statements, then evaluates each in order and passes its value to <paramref name="assign"/>.</summary>
         public static void RunStatements(string text, Func<string, object> valueOf, Action<string, object> assign)
         {

@@ -127,9 +127,13 @@ namespace WelviTix
             return Load(x => x.ExtractPackage(directory));
         }
 
+        /// <summary>
+        /// The question of that shortcut, as the interview renders a control.
+        /// </summary>
         public virtual IControlRender RenderForQuestion(ISurvey survey, IInterview interview, string question, string ouptutId, IDictionary<string, string> properties)
         {
-            throw new NotImplementedException("issue 11");
+            Interview owner = (Interview)interview;
+            return owner.RenderControl(owner.Shown(question), ouptutId);
         }
 
         public virtual int Id

@@ -15,6 +15,8 @@ namespace WelviTix
             this.questionnaire = questionnaire;
             this.masqueSaisie = masqueSaisie;
             this.wasStarted = false;            
+            this.webInformation = new InterviewWebInformation(masqueSaisie);
+            this.InputErrors = (global::CObArray*)new global::ObArrayModel().Block;
         }
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {

@@ -5,22 +5,22 @@ namespace WelviTix
 {
     partial class InterviewWebInformation
     {
-        string IInterviewWebInformation.Capabilities
+        unsafe string IInterviewWebInformation.Capabilities
         {
             get { return Capabilities; }
-            set { throw new NotImplementedException("issue 11"); }
+            set { ATL.AtlString.Set(global::Module1.dsu((global::CMasqueSaisie*)masqueSaisie), value); }
         }
 
-        string IInterviewWebInformation.Identity
+        unsafe string IInterviewWebInformation.Identity
         {
             get { return Identity; }
-            set { throw new NotImplementedException("issue 11"); }
+            set { ATL.AtlString.Set(global::Module1.dsq((global::CMasqueSaisie*)masqueSaisie), value); }
         }
 
-        string IInterviewWebInformation.Resolution
+        unsafe string IInterviewWebInformation.Resolution
         {
             get { return Resolution; }
-            set { throw new NotImplementedException("issue 11"); }
+            set { ATL.AtlString.Set(global::Module1.dss((global::CMasqueSaisie*)masqueSaisie), value); }
         }
     }
 }

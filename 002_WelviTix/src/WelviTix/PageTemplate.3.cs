@@ -112,9 +112,13 @@ namespace WelviTix
             set { ATL.AtlString.Set(Model.Name, value); }
         }
 
+        /// <summary>
+        /// The template filled with the question of that shortcut, as the interview renders a page.
+        /// </summary>
         public virtual IPageRender RenderForQuestion(ISurvey survey, IInterview interview, string question, string ouptutId, IDictionary<string, string> properties)
         {
-            throw new NotImplementedException("issue 11");
+            Interview owner = (Interview)interview;
+            return owner.RenderPage(Model, owner.Shown(question), ouptutId, "");
         }
 
         public virtual DateTime CreatedAt

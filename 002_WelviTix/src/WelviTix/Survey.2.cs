@@ -126,9 +126,9 @@ namespace WelviTix
             return ScriptInterpreter.CompileCondition(script) == null ? script : null;
         }
 
-        public virtual IInterview CreateInterview(int seed)
+        public virtual unsafe IInterview CreateInterview(int seed)
         {
-            throw new NotImplementedException("issue 11");
+            return new Interview(context, questionnaire, seed);
         }
 
         public virtual string CreateScriptFromCondition(string condition)
@@ -252,9 +252,16 @@ namespace WelviTix
             return true;
         }
 
-        public virtual IInterview LoadInterview(int seed)
+        /// <summary>
+        /// The interview saved under that seed, or null.
+        /// </summary>
+        public virtual unsafe IInterview LoadInterview(int seed)
         {
-            throw new NotImplementedException("issue 11");
+            Interview interview = new Interview(context, questionnaire, seed);
+            if (interview.Load())
+                return interview;
+            interview.Dispose();
+            return null;
         }
 
         public virtual IStructureModificationResult MergeQuestionPages(int firstQuestionId, int lastQuestionId)
