@@ -207,6 +207,7 @@ public unsafe struct CMediaDOMElement
 
     public Unit WidthUnit
     {
+        get { return M.WidthUnit; }
         set { M.WidthUnit = value; }
     }
 
@@ -297,9 +298,13 @@ public unsafe partial struct CQuestionnaire
         ATL.AtlString.Set(ErrorSlot(q), "No element with id " + parentId);
     }
 
+    /// <summary>
+    /// Called when an element left the merging page elementId; the pages are fixed as a whole
+    /// (QuestionnaireModel.FixPages).
+    /// </summary>
     public void fixIsConditional(int elementId)
     {
-        throw new NotImplementedException("issue 9");
+        NativeModel.Of<QuestionnaireModel>(Unsafe.AsPointer(ref this)).FixPages();
     }
 
     public ATL.AtlString* Error
@@ -333,15 +338,26 @@ public unsafe partial struct CQuestionnaire
 /// <summary>
 /// A node of the page tree. Every element sits in QuestionnaireModel.Elements, which owns it;
 /// the tree links (Parent, Children) only borrow. An element owns its medias and its extension
-/// properties.
+/// properties, its theme properties and its captions.
 /// </summary>
-internal unsafe class DOMElementModel : NativeModel
+internal unsafe class DOMElementModel : RecordModel
 {
-    internal int Id, CreatedBy, UpdatedBy, DeletedBy;
-    internal bool IsDeleted, IsValidationLink;
+    internal bool IsValidationLink;
     internal int QuestionId = -1, Position, ExtensionId = -1, ShapeExtensionId = -1;
     internal CDOMElement.Type Type;
     internal DOMElementModel Parent;
+
+    /// <summary>
+    /// The markup written around the element (before and after its start and end tags) and the
+    /// attributes of its tag.
+    /// </summary>
+    internal string BeforeStart = "", AfterStart = "", BeforeEnd = "", AfterEnd = "", Classes = "", Attributes = "", Style = "";
+    internal readonly Dictionary<int, IntPtr> Captions = new Dictionary<int, IntPtr>();
+
+    /// <summary>
+    /// The element's theme properties, in a theme block of its own.
+    /// </summary>
+    internal readonly CInternetTheme* Theme = Module1.ConstructTheme((CInternetTheme*)Module1.@new(164u));
 
     /// <summary>
     /// The CDOMElementList block; its handle leads to this model.
@@ -429,6 +445,20 @@ internal unsafe class DOMElementModel : NativeModel
         MediaArray = (CMediaDOMElement**)NativeMemory.AllocZeroed((nuint)(medias.Count + 2), (nuint)sizeof(void*)) + 1;
         for (int i = 0; i < medias.Count; i++)
             MediaArray[i] = (CMediaDOMElement*)medias[i].Block;
+    }
+
+    /// <summary>
+    /// The extension properties, in map order.
+    /// </summary>
+    internal IEnumerable<(string Name, string Value)> Properties
+    {
+        get
+        {
+            List<(string, string)> properties = new List<(string, string)>();
+            for (byte* node = *(byte**)(PropertyMap + 8); node != null; node = *(byte**)node)
+                properties.Add((ATL.AtlString.Get((ATL.AtlString*)(node + 16)), ATL.AtlString.Get((ATL.AtlString*)(node + 20))));
+            return properties;
+        }
     }
 
     private byte* FindProperty(string name)
@@ -527,6 +557,9 @@ internal unsafe class DOMElementModel : NativeModel
         foreach (MediaDOMElementModel media in medias)
             media.Free();
         NativeMemory.Free(MediaArray - 1);
+        NativeCaptions.Free(Captions);
+        Module1.DestructTheme(Theme);
+        Module1.delete(Theme, 164u);
         ClearProperties();
         NativeMemory.Free(PropertyMap);
         GCHandle.FromIntPtr(*(IntPtr*)ChildrenBlock).Free();

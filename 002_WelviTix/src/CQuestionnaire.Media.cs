@@ -113,10 +113,7 @@ internal unsafe partial class QuestionnaireModel
     /// </summary>
     private static List<XElement> PropertiesXml(DOMElementModel element)
     {
-        List<XElement> properties = new List<XElement>();
-        for (byte* node = *(byte**)(element.PropertyMap + 8); node != null; node = *(byte**)node)
-            properties.Add(Property(ATL.AtlString.Get((ATL.AtlString*)(node + 16)), ATL.AtlString.Get((ATL.AtlString*)(node + 20))));
-        return properties;
+        return element.Properties.Select(x => Property(x.Name, x.Value)).ToList();
     }
 
     private static void ReadProperties(DOMElementModel element, XElement properties)

@@ -63,7 +63,7 @@ internal unsafe partial class ResponseModel
 /// A tree kept as a flat list in document order, each entry with its level: an entry's parent is
 /// the nearest entry before it with a lower level, and the top level is level 0.
 /// </summary>
-internal static class FlatTree
+internal static partial class FlatTree
 {
     internal static T Parent<T>(List<T> list, T item, Func<T, int> level) where T : class
     {
@@ -192,12 +192,13 @@ internal unsafe partial class QuestionnaireModel
 
     /// <summary>
     /// Creates a question as the child at position (out of range: the last) of the question
-    /// parentId (none: the top level).
+    /// parentId (none: the top level); its owner, whose page holds it, is its parent's, or itself.
     /// </summary>
     internal QuestionModel InsertQuestion(int parentId, int position)
     {
         QuestionModel parent = Question(parentId);
         QuestionModel question = AddQuestion(NextId(Questions), (short)(parent == null ? 0 : parent.Position + 1));
+        question.OwnerId = parent == null ? question.Id : parent.OwnerId;
         FlatTree.Link(Questions, question, parent, position, QuestionModel.Level);
         question.Stamp(Context.UserId);
         return question;

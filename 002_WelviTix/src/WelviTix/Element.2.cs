@@ -1,136 +1,219 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace WelviTix
 {
+    /// <summary>
+    /// An element is kept in its survey's document: saving it stamps it and saves the document.
+    /// </summary>
     partial class Element
     {
+        private Theme elementTheme;
+
+        private unsafe DOMElementModel Model
+        {
+            get { return NativeModel.Of<DOMElementModel>(domElement); }
+        }
+
+        private unsafe QuestionnaireModel Survey
+        {
+            get { return NativeModel.Of<QuestionnaireModel>(questionnaire); }
+        }
+
         public virtual string AfterEnd
         {
-            get { throw new NotImplementedException("issue 9"); }
-            set { throw new NotImplementedException("issue 9"); }
+            get { return Model.AfterEnd; }
+            set { Model.AfterEnd = value; }
         }
 
         public virtual string AfterStart
         {
-            get { throw new NotImplementedException("issue 9"); }
-            set { throw new NotImplementedException("issue 9"); }
+            get { return Model.AfterStart; }
+            set { Model.AfterStart = value; }
         }
 
+        /// <summary>
+        /// The properties of the survey's default control for the element's question become the
+        /// element's extension properties.
+        /// </summary>
         public virtual void ApplySurveyDefaultControlProperties()
         {
-            throw new NotImplementedException("issue 9");
+            DOMElementModel control = DefaultControl();
+            if (control == null)
+                return;
+            foreach ((string Name, string Value) property in control.Properties)
+                Model.SetProperty(property.Name, property.Value);
         }
 
         public virtual string Attributes
         {
-            get { throw new NotImplementedException("issue 9"); }
-            set { throw new NotImplementedException("issue 9"); }
+            get { return Model.Attributes; }
+            set { Model.Attributes = value; }
         }
 
         public virtual string BeforeEnd
         {
-            get { throw new NotImplementedException("issue 9"); }
-            set { throw new NotImplementedException("issue 9"); }
+            get { return Model.BeforeEnd; }
+            set { Model.BeforeEnd = value; }
         }
 
         public virtual string BeforeStart
         {
-            get { throw new NotImplementedException("issue 9"); }
-            set { throw new NotImplementedException("issue 9"); }
+            get { return Model.BeforeStart; }
+            set { Model.BeforeStart = value; }
         }
 
         public virtual string Classes
         {
-            get { throw new NotImplementedException("issue 9"); }
-            set { throw new NotImplementedException("issue 9"); }
+            get { return Model.Classes; }
+            set { Model.Classes = value; }
         }
 
         public virtual string GetLanguageCaption(int languageId)
         {
-            throw new NotImplementedException("issue 9");
+            return NativeCaptions.Text(Model.Captions, languageId);
         }
 
+        /// <summary>
+        /// The default control of the survey for the element's question (by its type, and whether
+        /// a loop holds it), or null.
+        /// </summary>
+        private DOMElementModel DefaultControl()
+        {
+            QuestionModel question = Survey.Question(QuestionId);
+            if (question == null)
+                return null;
+            bool inLoop = false;
+            for (QuestionModel x = FlatTree.Parent(Survey.Questions, question, QuestionModel.Level); x != null; x = FlatTree.Parent(Survey.Questions, x, QuestionModel.Level))
+                inLoop |= x.Type >= QuestionType.LoopGrid && x.Type <= QuestionType.LoopNumber;
+            DOMElementModel control;
+            Survey.DefaultControls.TryGetValue(Enum.Parse<QuestionTypeForDefaultControl>(question.Type + (inLoop && question.Type <= QuestionType.DateTime ? "InLoop" : "")), out control);
+            return control;
+        }
+
+        /// <summary>
+        /// -1 when the survey has no default control for the element's question.
+        /// </summary>
         public virtual int GetSurveyDefaultControlId()
         {
-            throw new NotImplementedException("issue 9");
+            DOMElementModel control = DefaultControl();
+            return control == null ? -1 : control.ExtensionId;
         }
 
+        /// <summary>
+        /// An element without an extension of its own takes the survey's default.
+        /// </summary>
         public virtual bool IsExtensionInherited
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get { return ExtensionId == -1; }
         }
 
+        /// <summary>
+        /// Whether an interview can show the element: a page holds it and neither it nor an
+        /// element above it is deleted.
+        /// </summary>
         public virtual bool IsReachable()
         {
-            throw new NotImplementedException("issue 9");
+            return QuestionnaireModel.PageAbove(Model) != null;
         }
 
         public virtual int NextSiblingId
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get
+            {
+                IElement sibling = NextSibling;
+                return sibling == null ? -1 : sibling.Id;
+            }
         }
 
         public virtual int PrevSiblingId
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get
+            {
+                IElement sibling = PrevSibling;
+                return sibling == null ? -1 : sibling.Id;
+            }
         }
 
-        public virtual IMethodResult SetExtension(int id)
+        /// <summary>
+        /// Sets the page template of a page or the control of a control element, as ExtensionId
+        /// reads them (-1: inherited); the other types have no extension.
+        /// </summary>
+        public virtual unsafe IMethodResult SetExtension(int id)
         {
-            throw new NotImplementedException("issue 9");
+            MethodResult result = new MethodResult();
+            if (domElement->DomType == CDOMElement.Type.Block || domElement->DomType == CDOMElement.Type.Condition)
+                Model.ExtensionId = id;
+            else if (domElement->DomType == CDOMElement.Type.Shape)
+                Model.ShapeExtensionId = id;
+            else
+            {
+                result.Success = false;
+                result.Error = new Error { Type = ErrorType.Unknown, ExtraDescription = "A " + ((IElement)this).Type + " element has no extension." };
+            }
+            return result;
         }
 
         public virtual void SetLanguageCaption(int languageId, string caption)
         {
-            throw new NotImplementedException("issue 9");
+            NativeCaptions.Set(Model.Captions, languageId, caption);
         }
 
         public virtual string Style
         {
-            get { throw new NotImplementedException("issue 9"); }
-            set { throw new NotImplementedException("issue 9"); }
+            get { return Model.Style; }
+            set { Model.Style = value; }
         }
 
-        public virtual IThemePropertyCollection ThemeProperties
+        /// <summary>
+        /// The element's theme properties, as a theme of its own.
+        /// </summary>
+        public virtual unsafe IThemePropertyCollection ThemeProperties
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get { return (elementTheme ?? (elementTheme = new Theme(context, Model.Theme))).Properties; }
         }
 
-        ElementType IElement.Type
+        /// <summary>
+        /// The native kinds are in the order of 001's ElementType.
+        /// </summary>
+        unsafe ElementType IElement.Type
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get { return (ElementType)domElement->DomType; }
             set { Type = value; }
         }
 
         public virtual DateTime CreatedAt
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get { return Model.CreatedAt; }
         }
 
         public virtual bool Delete()
         {
-            throw new NotImplementedException("issue 9");
+            Model.IsDeleted = true;
+            return Save();
         }
 
         public virtual DateTime DeletedAt
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get { return Model.DeletedAt; }
         }
 
         public virtual bool Restore()
         {
-            throw new NotImplementedException("issue 9");
+            Model.IsDeleted = false;
+            return Save();
         }
 
-        public virtual bool Save()
+        public virtual unsafe bool Save()
         {
-            throw new NotImplementedException("issue 9");
+            Model.Stamp(context.UserId);
+            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
         }
 
         public virtual DateTime UpdatedAt
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get { return Model.UpdatedAt; }
         }
 
         partial class ElementCollection
@@ -143,32 +226,42 @@ namespace WelviTix
                 }
             }
 
-            public virtual int Count
+            public virtual unsafe int Count
             {
-                get { throw new NotImplementedException("issue 9"); }
+                get { return parentDomElement->Children->Count; }
             }
 
-            public virtual IElement Create(int position)
+            /// <summary>
+            /// Creates a child at position (out of range: the last).
+            /// </summary>
+            public virtual unsafe IElement Create(int position)
             {
-                throw new NotImplementedException("issue 9");
+                DOMElementModel element = NativeModel.Of<QuestionnaireModel>(questionnaire).AddElement(NativeModel.Of<DOMElementModel>(parentDomElement), position);
+                return new Element(context, questionnaire, (CDOMElement*)element.Block);
             }
 
             public virtual IElement Create()
             {
-                throw new NotImplementedException("issue 9");
+                return Create(-1);
             }
         }
 
         partial class MediaElementCollection
         {
-            public virtual IMediaElement Create(int mediaId)
+            /// <summary>
+            /// Places the media on the element; a media element's id is unique in the survey.
+            /// </summary>
+            public virtual unsafe IMediaElement Create(int mediaId)
             {
-                throw new NotImplementedException("issue 9");
+                MediaDOMElementModel media = new MediaDOMElementModel { MediaId = mediaId };
+                media.Id = NativeModel.Of<QuestionnaireModel>(questionnaire).Elements.SelectMany(x => x.Medias).Select(x => x.Id).DefaultIfEmpty(0).Max() + 1;
+                NativeModel.Of<DOMElementModel>(domElement).AddMedia(media);
+                return new MediaElement(context, questionnaire, (CMediaDOMElement*)media.Block);
             }
 
             public virtual IMediaElement Create()
             {
-                throw new NotImplementedException("issue 9");
+                return Create(-1);
             }
         }
     }

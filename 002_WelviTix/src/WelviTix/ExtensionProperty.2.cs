@@ -5,9 +5,9 @@ namespace WelviTix
 {
     partial class ExtensionProperty
     {
-        public virtual bool IsInherited
-        {
-            get { throw new NotImplementedException("issue 9"); }
-        }
+        /// <summary>
+        /// Set by GetResolvedCascadingValues for a value that comes from a parent element.
+        /// </summary>
+        public virtual bool IsInherited { get; set; }
     }
 }

@@ -5,44 +5,47 @@ namespace WelviTix
 {
     partial class MediaElement
     {
-        string IMediaElement.CustomProperties
+        unsafe string IMediaElement.CustomProperties
         {
             get { return CustomProperties; }
-            set { throw new NotImplementedException("issue 9"); }
+            set { ATL.AtlString.Set(mediaDomElement->CustomPropertiesString, value); }
         }
 
-        string IMediaElement.MaxHeight
+        unsafe string IMediaElement.MaxHeight
         {
             get { return MaxHeight; }
-            set { throw new NotImplementedException("issue 9"); }
+            set { ATL.AtlString.Set(mediaDomElement->MaxHeight, value); }
         }
 
-        string IMediaElement.MinHeight
+        unsafe string IMediaElement.MinHeight
         {
             get { return MinHeight; }
-            set { throw new NotImplementedException("issue 9"); }
+            set { ATL.AtlString.Set(mediaDomElement->MinHeight, value); }
         }
 
-        string IMediaElement.Overflow
+        unsafe string IMediaElement.Overflow
         {
             get { return Overflow; }
-            set { throw new NotImplementedException("issue 9"); }
+            set { ATL.AtlString.Set(mediaDomElement->Overflow, value); }
         }
 
-        public virtual bool Save()
+        /// <summary>
+        /// The media element is kept in its survey's document, which is saved whole.
+        /// </summary>
+        public virtual unsafe bool Save()
         {
-            throw new NotImplementedException("issue 9");
+            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
         }
 
-        string IMediaElement.Style
+        unsafe string IMediaElement.Style
         {
             get { return Style; }
-            set { throw new NotImplementedException("issue 9"); }
+            set { ATL.AtlString.Set(mediaDomElement->Style, value); }
         }
 
-        MediaElementUnit IMediaElement.WidthUnit
+        unsafe MediaElementUnit IMediaElement.WidthUnit
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get { return mediaDomElement->WidthUnit == CMediaDOMElement.Unit.Pixel ? MediaElementUnit.Pixel : MediaElementUnit.Percentage; }
             set { WidthUnit = value; }
         }
     }

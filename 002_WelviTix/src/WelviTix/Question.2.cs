@@ -40,9 +40,37 @@ namespace WelviTix
             return model == null ? null : new Question(context, questionnaire, (CQuestion*)model.Block);
         }
 
-        public virtual bool SaveMovedResponsesPositions(ref IEnumerable<IResponse> modifiedEntities)
+        private unsafe IElement WrapElement(DOMElementModel element)
         {
-            throw new NotImplementedException("issue 9");
+            return element == null ? null : new Element(context, questionnaire, (CDOMElement*)element.Block);
+        }
+
+        /// <summary>
+        /// Runs a structure edit of the question's responses: false, with nothing changed, when an
+        /// id names none of them or the edit fails.
+        /// </summary>
+        private unsafe bool EditResponses(IEnumerable<int> responseIds, Func<List<ResponseModel>, ErrorType?> edit, out IModifiedEntities modifiedEntities)
+        {
+            Dictionary<NativeModel, object> before = Survey.Shape();
+            List<ResponseModel> responses = responseIds.Select(id => Model.Responses.Find(x => x.Id == id)).ToList();
+            modifiedEntities = new ModifiedEntities();
+            if (responses.Contains(null) || edit(responses) != null)
+                return false;
+            modifiedEntities = ModifiedEntities.Of(context, questionnaire, Survey.Changed(before));
+            return true;
+        }
+
+        /// <summary>
+        /// Stamps the question's responses moved since their positions were last saved, gives them
+        /// back and saves the document.
+        /// </summary>
+        public virtual unsafe bool SaveMovedResponsesPositions(ref IEnumerable<IResponse> modifiedEntities)
+        {
+            List<ResponseModel> moved = Model.Responses.FindAll(x => Survey.MovedResponses.Remove(x.Id));
+            foreach (ResponseModel response in moved)
+                response.Stamp(context.UserId);
+            modifiedEntities = moved.Select(x => (IResponse)new Response(context, questionnaire, (CModalite*)x.Block)).ToList();
+            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
         }
 
         public virtual bool AddToScenario(int scenarioId)
@@ -64,12 +92,12 @@ namespace WelviTix
 
         public virtual IElement ContainerElement
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get { return WrapElement(Survey.ElementOf(Model, CDOMElement.Type.Section)); }
         }
 
         public virtual IElement ControlElement
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get { return WrapElement(Survey.ElementOf(Model, CDOMElement.Type.Shape)); }
         }
 
         public virtual QuestionDateTimeType DateTimeType
@@ -139,22 +167,39 @@ namespace WelviTix
 
         public virtual bool IndentResponses(IEnumerable<int> responseIds, out IModifiedEntities modifiedEntities)
         {
-            throw new NotImplementedException("issue 9");
+            return EditResponses(responseIds, x => FlatTree.Indent(Model.Responses, x, ResponseModel.Level, ResponseModel.SetLevel), out modifiedEntities);
         }
 
         public virtual bool IsFirstInPage
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get
+            {
+                DOMElementModel page = Survey.PageOf(Model);
+                return page != null && Survey.PageQuestions(page).First() == Model;
+            }
         }
 
         public virtual bool IsLastInPage
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get
+            {
+                DOMElementModel page = Survey.PageOf(Model);
+                return page != null && Survey.PageQuestions(page).Last() == Model;
+            }
         }
 
+        /// <summary>
+        /// Whether an interview can ask the question: neither it nor a question above it is
+        /// deleted, and a page holds it when it is one that is asked.
+        /// </summary>
         public virtual bool IsReachable()
         {
-            throw new NotImplementedException("issue 9");
+            for (QuestionModel x = Model; x != null; x = FlatTree.Parent(List, x, QuestionModel.Level))
+            {
+                if (x.IsDeleted)
+                    return false;
+            }
+            return !Model.IsAsked || Survey.PageOf(Model) != null;
         }
 
         public virtual IQuestion LastChild
@@ -192,9 +237,15 @@ namespace WelviTix
             set { Model.MinDateTimeValue = value; }
         }
 
+        /// <summary>
+        /// The responses go, in list order, under the response targetParentId (-1: the top level)
+        /// from targetPosition on, counting the children that stay.
+        /// </summary>
         public virtual bool MoveResponses(IEnumerable<int> responseIds, int targetParentId, int targetPosition, out IModifiedEntities modifiedEntities)
         {
-            throw new NotImplementedException("issue 9");
+            ResponseModel parent = Model.Responses.Find(x => x.Id == targetParentId);
+            return EditResponses(responseIds, x => parent == null && targetParentId != -1 ? ErrorType.InvalidQuestionId
+                : FlatTree.Move(Model.Responses, x, parent, targetPosition, ResponseModel.Level, ResponseModel.SetLevel), out modifiedEntities);
         }
 
         public virtual IQuestion NextSibling
@@ -210,7 +261,7 @@ namespace WelviTix
 
         public virtual IElement PageElement
         {
-            get { throw new NotImplementedException("issue 9"); }
+            get { return WrapElement(Survey.PageOf(Model)); }
         }
 
         public virtual IQuestion Parent
@@ -288,7 +339,7 @@ namespace WelviTix
 
         public virtual bool UnindentResponses(IEnumerable<int> responseIds, out IModifiedEntities modifiedEntities)
         {
-            throw new NotImplementedException("issue 9");
+            return EditResponses(responseIds, x => FlatTree.Unindent(Model.Responses, x, ResponseModel.Level, ResponseModel.SetLevel), out modifiedEntities);
         }
 
         unsafe string IQuestion.UserData

@@ -68,17 +68,17 @@ namespace WelviTix
 
         public virtual bool CheckAll(out ICollection<ISurveyIntegrityError> errors)
         {
-            throw new NotImplementedException("issue 9");
+            return Check(out errors, Model.CheckQuestions, Model.CheckRoutings, Model.CheckElements);
         }
 
         public virtual bool CheckElementsStructure(out ICollection<ISurveyIntegrityError> errors)
         {
-            throw new NotImplementedException("issue 9");
+            return Check(out errors, Model.CheckElements);
         }
 
         public virtual bool CheckQuestionsStructure(out ICollection<ISurveyIntegrityError> errors)
         {
-            throw new NotImplementedException("issue 9");
+            return Check(out errors, Model.CheckQuestions);
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace WelviTix
 
         public virtual bool CheckRoutings(out ICollection<ISurveyIntegrityError> errors)
         {
-            throw new NotImplementedException("issue 9");
+            return Check(out errors, Model.CheckRoutings);
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace WelviTix
 
         public virtual IStructureModificationResult IndentQuestions(IEnumerable<int> questionIds)
         {
-            throw new NotImplementedException("issue 9");
+            return Edit(() => Model.IndentQuestions(questionIds));
         }
 
         public virtual IStructureModificationResult InsertFromQuestionsTemplate(IQuestionsTemplate template, IEnumerable<IDynamicSetting> settings, int targetParentId, int targetPosition)
@@ -266,22 +266,22 @@ namespace WelviTix
 
         public virtual IStructureModificationResult MergeQuestionPages(int firstQuestionId, int lastQuestionId)
         {
-            throw new NotImplementedException("issue 9");
+            return Edit(() => Model.MergeQuestionPages(firstQuestionId, lastQuestionId));
         }
 
         public virtual IStructureModificationResult MoveElement(int elementId, int targetParentId, int targetPosition)
         {
-            throw new NotImplementedException("issue 9");
+            return Edit(() => Model.MoveElement(elementId, targetParentId, targetPosition));
         }
 
         public virtual IStructureModificationResult MoveQuestions(IEnumerable<int> questionIds, int targetParentId, int targetPosition)
         {
-            throw new NotImplementedException("issue 9");
+            return Edit(() => Model.MoveQuestions(questionIds, targetParentId, targetPosition));
         }
 
         public virtual IStructureModificationResult MoveRoutings(IEnumerable<int> routingIds, RoutingStartType routingStartType, int startQuestionId, int targetPosition)
         {
-            throw new NotImplementedException("issue 9");
+            return Edit(() => Model.MoveRoutings(routingIds, routingStartType, startQuestionId, targetPosition));
         }
 
         public virtual bool ReadFromExchangeFormat(byte[] data)
@@ -333,14 +333,21 @@ namespace WelviTix
             }
         }
 
-        public virtual IMethodResult SaveMovedQuestionsPositions()
+        /// <summary>
+        /// Saves the positions of the questions moved since their positions were last saved.
+        /// </summary>
+        public virtual unsafe IMethodResult SaveMovedQuestionsPositions()
         {
-            throw new NotImplementedException("issue 9");
+            return SaveQuestionPositions(Model.Questions.Where(x => Model.MovedQuestions.Contains(x.Id)).Select(x => (IQuestion)new Question(context, questionnaire, (CQuestion*)x.Block)).ToList());
         }
 
+        /// <summary>
+        /// The positions are the questions' place in the document, saved with them.
+        /// </summary>
         public virtual IMethodResult SaveQuestionPositions(IEnumerable<IQuestion> questions)
         {
-            throw new NotImplementedException("issue 9");
+            Model.MovedQuestions.ExceptWith(questions.Select(x => x.Id));
+            return SaveQuestions(questions);
         }
 
         /// <summary>
@@ -436,7 +443,7 @@ namespace WelviTix
 
         public virtual IStructureModificationResult SplitQuestionPages(int firstQuestionId, int lastQuestionId)
         {
-            throw new NotImplementedException("issue 9");
+            return Edit(() => Model.SplitQuestionPages(firstQuestionId, lastQuestionId));
         }
 
         /// <summary>
@@ -464,7 +471,7 @@ namespace WelviTix
 
         public virtual IStructureModificationResult UnindentQuestions(IEnumerable<int> questionIds)
         {
-            throw new NotImplementedException("issue 9");
+            return Edit(() => Model.UnindentQuestions(questionIds));
         }
 
         /// <summary>
@@ -537,14 +544,18 @@ namespace WelviTix
 
         partial class ElementCollection
         {
-            public virtual IElement Create(int position)
+            /// <summary>
+            /// Creates an element of no parent at position among the survey's elements (out of
+            /// range: the last).
+            /// </summary>
+            public virtual unsafe IElement Create(int position)
             {
-                throw new NotImplementedException("issue 9");
+                return new Element(context, questionnaire, (CDOMElement*)NativeModel.Of<QuestionnaireModel>(questionnaire).AddElement(null, position).Block);
             }
 
             public virtual IElement Create()
             {
-                throw new NotImplementedException("issue 9");
+                return Create(-1);
             }
         }
 

@@ -8,13 +8,13 @@ namespace WelviTix
         ScriptErrorType ISurveyIntegrityError.ScriptError
         {
             get { return ScriptError; }
-            set { throw new NotImplementedException("issue 9"); }
+            set { ScriptError = value; }
         }
 
         SurveyIntegrityErrorSeverity ISurveyIntegrityError.Severity
         {
             get { return Severity; }
-            set { throw new NotImplementedException("issue 9"); }
+            set { Severity = value; }
         }
     }
 }

@@ -14,14 +14,11 @@ namespace WelviTix
             this.ObjectParentName = null;
         }
         public virtual SurveyIntegrityErrorType Type { get; set; }
-        /// <summary>
-        /// Get-only with no setter, so after construction only the constructor can change it.
-        /// </summary>
-        public virtual SurveyIntegrityErrorSeverity Severity { get; } 
+        public virtual SurveyIntegrityErrorSeverity Severity { get; private set; }
         public virtual int ObjectId { get; set; }
         public virtual string ObjectName { get; set; }
         public virtual int ObjectParentId { get; set; }
         public virtual string ObjectParentName { get; set; }
-        public virtual ScriptErrorType ScriptError { get; } 
+        public virtual ScriptErrorType ScriptError { get; private set; }
     }
 }
