@@ -21,6 +21,8 @@ internal unsafe partial class QuestionnaireModel
     partial void ReadScreens(XElement survey);
     partial void WriteResources(XElement survey);
     partial void ReadResources(XElement survey);
+    partial void WriteRevisions(XElement survey);
+    partial void ReadRevisions(XElement survey);
 
     internal XElement ToXml()
     {
@@ -45,6 +47,7 @@ internal unsafe partial class QuestionnaireModel
         WriteRoutings(survey);
         WriteScreens(survey);
         WriteResources(survey);
+        WriteRevisions(survey);
         return survey;
     }
 
@@ -73,6 +76,7 @@ internal unsafe partial class QuestionnaireModel
             ReadScreens(survey);
         if (resources)
             ReadResources(survey);
+        ReadRevisions(survey);
     }
 
     internal static XElement ParseXml(string data)

@@ -566,6 +566,7 @@ internal unsafe partial class QuestionnaireModel : NativeModel
         FreeAll(Filters);
         FreeAll(Elements);
         FreeAll(OES);
+        FreeAll(Revisions);
         FreeMedia();
         NotHistorised.Clear();
         ATL.AtlString.Free(Error);

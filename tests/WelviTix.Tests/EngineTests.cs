@@ -26,6 +26,26 @@ namespace WelviTix.Tests
 		}
 
 		/// <summary>
+		/// An asked question with its caption on a page of its own (a page bound to it): the page
+		/// holds its container, which holds its question element.
+		/// </summary>
+		protected static IQuestion Asked(ISurvey survey, string shortcut)
+		{
+			IQuestion question = survey.Questions.Create(shortcut);
+			question.Type = QuestionType.Numeric;
+			question.MainCaption = shortcut + "?";
+			IElement page = survey.Elements.Create();
+			page.QuestionId = question.Id;
+			IElement container = page.Children.Create();
+			container.Type = ElementType.Container;
+			container.QuestionId = question.Id;
+			IElement element = container.Children.Create();
+			element.Type = ElementType.Question;
+			element.QuestionId = question.Id;
+			return question;
+		}
+
+		/// <summary>
 		/// A new survey in English, its default language, and French.
 		/// </summary>
 		protected ISurvey NewSurvey()

@@ -107,14 +107,17 @@ namespace WelviTix
             return Routing.Compiled(ScriptInterpreter.CompileCondition(script));
         }
 
+        /// <summary>
+        /// A stored copy of the survey, as a template of its own.
+        /// </summary>
         public virtual IQuestionsTemplate CopyAsQuestionsTemplate()
         {
-            throw new NotImplementedException("issue 12");
+            return (IQuestionsTemplate)Saved(Derive(2, false));
         }
 
         public virtual ISurveyTemplate CopyAsSurveyTemplate()
         {
-            throw new NotImplementedException("issue 12");
+            return (ISurveyTemplate)Saved(Derive(1, false));
         }
 
         /// <summary>
@@ -136,14 +139,23 @@ namespace WelviTix
             return CreateConditionFromScript(condition);
         }
 
+        /// <summary>
+        /// A copy, not stored, of the page with its elements, its questions and their routings.
+        /// </summary>
         public virtual ISurveyResult CreateSubSurveyForScreen(IElement page)
         {
-            throw new NotImplementedException("issue 12");
+            Survey survey = Derive(0, false);
+            survey.Model.KeepScreen(page.Id);
+            return new SurveyResult { Survey = survey };
         }
 
+        /// <summary>
+        /// A copy of the survey (of a template: a survey made from it, placeholders and all) that is
+        /// not stored.
+        /// </summary>
         public virtual ISurveyResult CreateSurveyForTesting()
         {
-            throw new NotImplementedException("issue 12");
+            return new SurveyResult { Survey = Derive(0, false) };
         }
 
         public virtual unsafe IDefaultControlCollection DefaultControls
@@ -156,9 +168,13 @@ namespace WelviTix
             get { return new ExtensionPropertyCollection(questionnaire, (CDOMElement*)Model.DefaultPageTemplate.Block); }
         }
 
+        /// <summary>
+        /// A stored copy of the survey, of its kind, with an id of its own.
+        /// </summary>
         public virtual ISurveyResult DuplicateSurvey()
         {
-            throw new NotImplementedException("issue 12");
+            Survey survey = Derive(Model.Kind, false);
+            return new SurveyResult { Survey = survey, Success = survey.SaveAll() };
         }
 
         /// <summary>
@@ -241,9 +257,17 @@ namespace WelviTix
             return Edit(() => Model.IndentQuestions(questionIds));
         }
 
+        /// <summary>
+        /// Inserts a copy of the template, with the settings applied, as QuestionnaireModel.Insert
+        /// says; the template is left as it was.
+        /// </summary>
         public virtual IStructureModificationResult InsertFromQuestionsTemplate(IQuestionsTemplate template, IEnumerable<IDynamicSetting> settings, int targetParentId, int targetPosition)
         {
-            throw new NotImplementedException("issue 12");
+            using (Survey copy = ((Survey)template).Derive(2, false))
+            {
+                copy.Merge(settings);
+                return Edit(() => Model.Insert(copy.Model, targetParentId, targetPosition));
+            }
         }
 
         public virtual bool LoadFromXML(string data)
@@ -311,7 +335,7 @@ namespace WelviTix
 
         public virtual IRevisionCollection Revisions
         {
-            get { throw new NotImplementedException("issue 12"); }
+            get { return new RevisionCollection(context, this); }
         }
 
         /// <summary>
@@ -459,14 +483,17 @@ namespace WelviTix
             get { return SurveyTheme.Properties; }
         }
 
+        /// <summary>
+        /// The survey, stored, becomes a template.
+        /// </summary>
         public virtual IQuestionsTemplate TransformIntoQuestionsTemplate()
         {
-            throw new NotImplementedException("issue 12");
+            return (IQuestionsTemplate)Transform(2);
         }
 
         public virtual ISurveyTemplate TransformIntoSurveyTemplate()
         {
-            throw new NotImplementedException("issue 12");
+            return (ISurveyTemplate)Transform(1);
         }
 
         public virtual IStructureModificationResult UnindentQuestions(IEnumerable<int> questionIds)

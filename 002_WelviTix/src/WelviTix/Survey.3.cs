@@ -155,7 +155,7 @@ namespace WelviTix
         /// <summary>
         /// One entry per requested id, keyed by it.
         /// </summary>
-        private static IDictionary<int, T> Map<T>(IEnumerable<int> ids, Func<int, T> get)
+        internal static IDictionary<int, T> Map<T>(IEnumerable<int> ids, Func<int, T> get)
         {
             Dictionary<int, T> map = new Dictionary<int, T>();
             foreach (int id in ids)

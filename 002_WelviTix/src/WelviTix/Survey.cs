@@ -43,7 +43,7 @@ namespace WelviTix
         private bool isLoaded = false;
 
         /// <summary>
-        /// The history lists are declared here, but this file never reads or writes them.
+        /// The history of the survey's saves (Survey.Templates.cs), which its revisions read.
         /// </summary>
         private List<Action> history;
 
@@ -215,6 +215,7 @@ namespace WelviTix
 
         public virtual unsafe bool SaveAll()
         {
+            RecordSave();
             return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
         }
 

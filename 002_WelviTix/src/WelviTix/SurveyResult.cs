@@ -1,0 +1,7 @@
+namespace WelviTix
+{
+    internal class SurveyResult : MethodResult, ISurveyResult
+    {
+        public virtual ISurvey Survey { get; set; }
+    }
+}
