@@ -24,6 +24,27 @@ internal unsafe partial class QuestionnaireModel
     partial void WriteRevisions(XElement survey);
     partial void ReadRevisions(XElement survey);
 
+    /// <summary>
+    /// The XML of each question, response and routing as last loaded or saved; Save stamps those
+    /// whose XML has changed since.
+    /// </summary>
+    private Dictionary<RecordModel, string> saved = new Dictionary<RecordModel, string>();
+
+    /// <summary>
+    /// The XML of each question (without its responses), response and routing.
+    /// </summary>
+    private Dictionary<RecordModel, string> RecordsXml()
+    {
+        XElement survey = new XElement("Survey");
+        WriteQuestions(survey);
+        WriteRoutings(survey);
+        List<XElement> questions = survey.Element("Questions").Elements().ToList();
+        List<XElement> responses = questions.SelectMany(x => x.Element("Responses").Elements()).ToList();
+        questions.ForEach(x => x.Element("Responses").RemoveNodes());
+        return Questions.Concat<RecordModel>(Questions.SelectMany(x => x.Responses)).Concat(Filters)
+            .Zip(questions.Concat(responses).Concat(survey.Element("Routings").Elements())).ToDictionary(x => x.First, x => x.Second.ToString());
+    }
+
     internal XElement ToXml()
     {
         XElement survey = new XElement("Survey",
@@ -77,6 +98,7 @@ internal unsafe partial class QuestionnaireModel
         if (resources)
             ReadResources(survey);
         ReadRevisions(survey);
+        saved = RecordsXml();
     }
 
     internal static XElement ParseXml(string data)
@@ -111,6 +133,9 @@ internal unsafe partial class QuestionnaireModel
     /// </summary>
     internal bool Save(OdbcConnection db)
     {
+        foreach (KeyValuePair<RecordModel, string> record in RecordsXml().Where(x => !saved.TryGetValue(x.Key, out string xml) || xml != x.Value))
+            record.Key.Stamp(Context.UserId);
+        saved = RecordsXml();
         DateTime now = DateTime.Now;
         if (Id < 0)
         {

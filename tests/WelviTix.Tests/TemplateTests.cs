@@ -61,6 +61,46 @@ namespace WelviTix.Tests
 			Assert.NotEqual(first.Id, brand.Id);
 		}
 
+		/// <summary>
+		/// SaveAll stamps what changed since the load, then since the last save: Brand's response,
+		/// not Brand itself.
+		/// </summary>
+		[Fact]
+		public void ARevisionListsWhatChangedBeforeASaveAll()
+		{
+			ISurvey survey = Source();
+			survey.Routings.Create("R", RoutingStartType.Question, Asked(survey, "Other").Id);
+			Assert.True(survey.SaveAll() && survey.Reload());
+			DateTime stamp = DateTime.Now;
+			survey.Questions["Other"].MainCaption = "Another?";
+			IResponse response = survey.Questions["Brand"].Responses.Single();
+			response.SetMainCaption("B");
+			Assert.True(survey.SaveAll());
+			IRevision revision = survey.Revisions.Create();
+			Assert.True(revision.Update(stamp).Success);
+			Assert.Equal(("Other", response.Id.ToString(), ""), (revision.Questions, revision.Responses, revision.Routings));
+			stamp = DateTime.Now;
+			survey.Routings["R"].SetCondition("Other = 1");
+			Assert.True(survey.SaveAll() && revision.Update(stamp).Success);
+			Assert.Equal(("", "", "R"), (revision.Questions, revision.Responses, revision.Routings));
+		}
+
+		/// <summary>
+		/// The authors are the users who saved the survey since it was (re)loaded.
+		/// </summary>
+		[Fact]
+		public void ARevisionsAuthorsAreThoseWhoSavedSinceTheReload()
+		{
+			ISurvey survey = Source();
+			context.UserId = 9;
+			Assert.True(survey.SaveAll() && survey.Reload());
+			context.UserId = 7;
+			Assert.True(survey.SaveAll());
+			IRevision revision = survey.Revisions.Create();
+			Assert.True(revision.Update(DateTime.MinValue).Success);
+			Assert.Equal("7", revision.Author);
+		}
+
 		[Fact]
 		public void AGeneratedSurveyDoesNotChangeItsTemplate()
 		{

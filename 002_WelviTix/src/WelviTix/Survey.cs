@@ -145,6 +145,8 @@ namespace WelviTix
                 return false;
 
             isLoaded = true;
+            history = null;
+            usersSessionsHistory = null;
             // The resource URLs depend on the portal, so they are rebuilt before resources are
             // extracted. The method's result is the result of the extraction, not of the reload.
             ReloadResourceUrl();
