@@ -40,7 +40,7 @@ internal unsafe partial class QuestionnaireModel
             new XElement("Description", Description),
             new XElement("Languages", Languages.Select(x => new XElement("Language", new XAttribute("Id", x.Id), new XAttribute("LocaleName", ATL.AtlString.Get(x.LocaleName))))),
             new XElement("FinalPages", FinalPages.Select(x => new XElement("FinalPage", new XAttribute("Type", x.Key), x.Value))),
-            new XElement("Messages", Messages.Select(x => new XElement("Message", new XAttribute("LanguageId", x.Key.LanguageId), new XAttribute("Type", x.Key.Message), x.Value))));
+            new XElement("Messages", Messages.SelectMany(m => NativeCaptions.ToDictionary(m.Value).Select(x => new XElement("Message", new XAttribute("LanguageId", x.Key), new XAttribute("Type", m.Key), x.Value)))));
         if (IsDeleted)
             survey.Add(new XAttribute("DeletedBy", DeletedBy), new XAttribute("DeletedAt", DeletedAt));
         WriteQuestions(survey);
@@ -66,9 +66,10 @@ internal unsafe partial class QuestionnaireModel
         FinalPages.Clear();
         foreach (XElement page in survey.Element("FinalPages").Elements())
             FinalPages[Enum.Parse<SurveyFinalPageType>((string)page.Attribute("Type"))] = page.Value;
-        Messages.Clear();
+        foreach (Dictionary<int, IntPtr> texts in Messages.Values)
+            NativeCaptions.Free(texts);
         foreach (XElement message in survey.Element("Messages").Elements())
-            Messages[((int)message.Attribute("LanguageId"), Enum.Parse<SurveyMessage>((string)message.Attribute("Type")))] = message.Value;
+            NativeCaptions.Set(Messages[Enum.Parse<SurveyMessage>((string)message.Attribute("Type"))], (int)message.Attribute("LanguageId"), message.Value);
         ReadQuestions(survey, responses);
         if (routings)
             ReadRoutings(survey);

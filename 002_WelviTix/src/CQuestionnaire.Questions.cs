@@ -213,8 +213,17 @@ internal unsafe partial class QuestionnaireModel
         return response;
     }
 
+    /// <summary>
+    /// Null, with the error set, when another scenario has the name.
+    /// </summary>
     internal VersionModel AddScenario(string name, string description)
     {
+        if (name.Length > 0 && Scenario(name) != null)
+        {
+            ErrorType = ErrorType.NonUniqueScenarioName;
+            ATL.AtlString.Set(Error, "A scenario named " + name + " exists already.");
+            return null;
+        }
         VersionModel scenario = new VersionModel(NextId(Versions)) { Name = name, Description = description };
         scenario.Stamp(Context.UserId);
         Versions.Add(scenario);
@@ -272,7 +281,8 @@ internal unsafe partial class QuestionnaireModel
 
     /// <summary>
     /// Every caption map of the document, named as the API's Caption names it: the questions' main
-    /// and analyse captions, the responses' captions and the routings' captions.
+    /// and analyse captions, the responses' captions, the routings' captions, the elements'
+    /// captions and the survey's messages.
     /// </summary>
     internal List<(CaptionEntityType EntityType, int CaptionType, int EntityId, Dictionary<int, IntPtr> Texts)> CaptionMaps()
     {
@@ -286,6 +296,9 @@ internal unsafe partial class QuestionnaireModel
         }
         foreach (FiltreModel routing in Filters)
             maps.AddRange(routing.Captions.Select(x => (CaptionEntityType.Routing, (int)x.Key, routing.Id, x.Value)));
+        foreach (DOMElementModel element in Elements)
+            maps.Add((CaptionEntityType.Element, (int)ElementCaptionType.Content, element.Id, element.Captions));
+        maps.AddRange(Messages.Select(x => (CaptionEntityType.SurveyErrorMessage, (int)x.Key, Id, x.Value)));
         return maps;
     }
 

@@ -315,7 +315,7 @@ internal unsafe partial class QuestionnaireModel
             QuestionModel start = Question(routing.StartQuestionId);
             if (routing.StartType == RoutingStartType.Question && (start == null || start.IsDeleted))
                 errors.Add(Fault(SurveyIntegrityErrorType.RoutingStartQuestionUndefined, SurveyIntegrityErrorSeverity.High, routing.Id, name, routing.StartQuestionId));
-            foreach ((RoutingTargetType Type, int Id) target in routing.Targets.Where(x => x.Type == RoutingTargetType.Question && Question(x.Id) == null))
+            foreach ((RoutingTargetType Type, int Id) target in routing.Targets.Where(x => x.Type == RoutingTargetType.Question && (Question(x.Id) == null || Question(x.Id).IsDeleted)))
                 errors.Add(Fault(SurveyIntegrityErrorType.RoutingTargetQuestionUndefined, SurveyIntegrityErrorSeverity.High, routing.Id, name, target.Id));
             if (routing.ConditionType == RoutingConditionType.Undefined)
                 errors.Add(Fault(SurveyIntegrityErrorType.RoutingConditionHasNoType, SurveyIntegrityErrorSeverity.Medium, routing.Id, name));

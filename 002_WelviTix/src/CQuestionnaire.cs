@@ -495,7 +495,7 @@ internal unsafe partial class QuestionnaireModel : NativeModel
     internal DateTime UpdatedAt;
     internal DateTime DeletedAt;
     internal readonly Dictionary<SurveyFinalPageType, string> FinalPages = new Dictionary<SurveyFinalPageType, string>();
-    internal readonly Dictionary<(int LanguageId, SurveyMessage Message), string> Messages = new Dictionary<(int, SurveyMessage), string>();
+    internal readonly Dictionary<SurveyMessage, Dictionary<int, IntPtr>> Messages = Enum.GetValues<SurveyMessage>().ToDictionary(x => x, x => new Dictionary<int, IntPtr>());
 
     /// <summary>
     /// The session that holds the survey: its user is stamped on the audit fields when it is saved.
@@ -568,6 +568,8 @@ internal unsafe partial class QuestionnaireModel : NativeModel
         FreeAll(OES);
         FreeAll(Revisions);
         FreeMedia();
+        foreach (Dictionary<int, IntPtr> texts in Messages.Values)
+            NativeCaptions.Free(texts);
         NotHistorised.Clear();
         ATL.AtlString.Free(Error);
         base.Free();

@@ -90,7 +90,27 @@ namespace WelviTix.Tests
 			Assert.Equal("Votre nom ?", readQuestion.GetMainCaptions()[1036]);
 			Assert.Equal("Name", readQuestion.AnalyseCaption);
 			Assert.Equal("Inconnu", readQuestion.Responses[response.Id].GetMainCaptions()[1036]);
-			Assert.Equal(new[] { "Your name?", "Name", "Unknown" }, read.GetCaptions().Select(x => x.ReferenceText));
+			Assert.Equal(new[] { "Your name?", "Name", "Unknown" }, read.GetCaptions().Where(x => x.EntityType != CaptionEntityType.SurveyErrorMessage).Select(x => x.ReferenceText));
+		}
+
+		[Fact]
+		public void ElementCaptionsAndMessagesAreListedSetFilledAndSaved()
+		{
+			ISurvey survey = NewSurvey();
+			IElement page = survey.Elements.Create();
+			Assert.Empty(survey.GetMessages());
+			Caption caption = survey.GetCaptions().Single(x => x.EntityType == CaptionEntityType.Element && x.EntityId == page.Id);
+			Caption message = survey.GetCaptions().Single(x => x.EntityType == CaptionEntityType.SurveyErrorMessage && x.CaptionType == (int)SurveyMessage.ResponseExpected);
+			caption.Translations[1033] = "About you";
+			message.Translations[1033] = "Please answer.";
+			survey.SetCaptions(new[] { caption, message });
+			Assert.Equal(new[] { CaptionEntityType.Element, CaptionEntityType.SurveyErrorMessage }, survey.FindCaptionsWithMissingTranslation(1036).Select(x => x.EntityType));
+			survey.FillEmptyTranslations(1033, 1036);
+
+			ISurvey read = Reloaded(survey);
+			Assert.Equal("About you", read.Elements[page.Id].GetLanguageCaption(1036));
+			context.LanguageId = 1036;
+			Assert.Equal(new Dictionary<SurveyMessage, string> { { SurveyMessage.ResponseExpected, "Please answer." } }, read.GetMessages());
 		}
 
 		[Fact]
@@ -173,6 +193,37 @@ namespace WelviTix.Tests
 			Assert.Equal(new[] { "First" }, survey.Scenarios.Select(scenario => scenario.Name));
 			Assert.True(survey.Scenarios[second.Id].IsDeleted());
 			Assert.False(first.IsDeleted());
+		}
+
+		[Fact]
+		public void ScenarioNameThatIsEmptyOrHeldIsRefused()
+		{
+			ISurvey survey = NewSurvey();
+			IScenario first = survey.Scenarios.Create("First");
+			IScenario second = survey.Scenarios.Create("Second");
+			Assert.Null(survey.Scenarios.Create("First"));
+			Assert.Equal(ErrorType.NonUniqueScenarioName, survey.LastError.Type);
+			Assert.Equal(ErrorType.NonUniqueScenarioName, second.SetName("First").Error.Type);
+			Assert.Equal(ErrorType.InvalidScenarioName, second.SetName("").Error.Type);
+			Assert.True(first.SetName("First").Success);
+			Assert.True(survey.Scenarios.Remove(first.Id));
+			Assert.True(second.SetName("First").Success);
+			Assert.Equal(second.Id, survey.Scenarios["First"].Id);
+		}
+
+		[Fact]
+		public void CategoryRemovedFromTheSurveyIsLeftOutOfItsQuestions()
+		{
+			ISurvey survey = NewSurvey();
+			IQuestion question = survey.Questions.Create("Q1");
+			survey.Categories.Create("Old");
+			survey.Categories.Create("New");
+			question.Categories.Add("Old");
+			question.Categories.Add("New");
+			Assert.True(survey.Categories.Remove("Old"));
+			Assert.Equal(new[] { "New" }, question.Categories.Select(x => x.Name));
+			Assert.Equal(1, question.Categories.Count);
+			Assert.Equal(new[] { "New" }, Reloaded(survey).Questions["Q1"].Categories.Select(x => x.Name));
 		}
 	}
 }

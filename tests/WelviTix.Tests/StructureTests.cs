@@ -142,6 +142,22 @@ namespace WelviTix.Tests
 		}
 
 		[Fact]
+		public void RoutingToARemovedQuestionIsReportedByTheCheck()
+		{
+			ISurvey survey = NewSurvey();
+			IQuestion age = Asked(survey, "AGE"), gone = Asked(survey, "GONE");
+			IRouting routing = survey.Routings.Create("Skip", RoutingStartType.Question, age.Id);
+			routing.SetCondition("AGE < 18");
+			routing.IsAfter = true;
+			routing.ActionType = RoutingActionType.Goto;
+			routing.Targets.Create(RoutingTargetType.Question, gone.Id);
+			Assert.True(survey.Questions.Remove(gone.Id));
+			ICollection<ISurveyIntegrityError> errors;
+			Assert.False(survey.CheckRoutings(out errors));
+			Assert.Equal((SurveyIntegrityErrorType.RoutingTargetQuestionUndefined, routing.Id, gone.Id), (errors.Single().Type, errors.Single().ObjectId, errors.Single().ObjectParentId));
+		}
+
+		[Fact]
 		public void MoveToAnInvalidPositionFailsWithItsErrorAndChangesNothing()
 		{
 			ISurvey survey = NewSurvey();

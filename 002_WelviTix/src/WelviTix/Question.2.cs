@@ -457,7 +457,8 @@ namespace WelviTix
         }
 
         /// <summary>
-        /// The question's references to the survey's categories, kept by id.
+        /// The question's references to the survey's categories, kept by id; it counts and lists
+        /// only those whose category is there and not deleted.
         /// </summary>
         partial class CategoryCollection : ICategoryRefCollection
         {
@@ -471,6 +472,12 @@ namespace WelviTix
                 get { return NativeModel.Of<QuestionModel>(question).Categories; }
             }
 
+            private static unsafe List<int> Listed(CQuestionnaire* questionnaire, CQuestion* question)
+            {
+                QuestionnaireModel survey = NativeModel.Of<QuestionnaireModel>(questionnaire);
+                return NativeModel.Of<QuestionModel>(question).Categories.FindAll(id => survey.Category(id) != null && !survey.Category(id).IsDeleted);
+            }
+
             private static unsafe ICategory Wrap(IContext context, CQuestionnaire* questionnaire, QuestionClassModel category)
             {
                 return category == null ? null : new Category(context, questionnaire, (CQuestionClass*)category.Block);
@@ -480,19 +487,19 @@ namespace WelviTix
             {
                 public unsafe ICategory Current
                 {
-                    get { return Wrap(context, questionnaire, NativeModel.Of<QuestionnaireModel>(questionnaire).Category(NativeModel.Of<QuestionModel>(question).Categories[index])); }
+                    get { return Wrap(context, questionnaire, NativeModel.Of<QuestionnaireModel>(questionnaire).Category(Listed(questionnaire, question)[index])); }
                 }
 
                 public unsafe bool MoveNext()
                 {
                     index = index + 1;
-                    return index < NativeModel.Of<QuestionModel>(question).Categories.Count;
+                    return index < Listed(questionnaire, question).Count;
                 }
             }
 
-            public virtual int Count
+            public virtual unsafe int Count
             {
-                get { return Ids.Count; }
+                get { return Listed(questionnaire, question).Count; }
             }
 
             /// <summary>

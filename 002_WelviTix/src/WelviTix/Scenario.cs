@@ -33,10 +33,21 @@ namespace WelviTix
             set { Model.Description = value; }
         }
 
+        /// <summary>
+        /// An empty name, or one that another scenario not deleted has, is refused.
+        /// </summary>
         public virtual IMethodResult SetName(string name)
         {
+            MethodResult result = new MethodResult();
+            VersionModel other = Survey.Scenario(name);
+            if (name.Length == 0 || other != null && other != Model)
+            {
+                result.Success = false;
+                result.Error = new Error { Type = name.Length == 0 ? ErrorType.InvalidScenarioName : ErrorType.NonUniqueScenarioName };
+                return result;
+            }
             Model.Name = name;
-            return new MethodResult();
+            return result;
         }
 
         public virtual bool AddEntity(ScenarioEntityType type, int id)

@@ -219,8 +219,9 @@ namespace WelviTix
         }
 
         /// <summary>
-        /// The captions of the questions, responses and routings, each with its texts per
-        /// language; the reference text is the one in the default language.
+        /// The captions of the questions, responses, routings and elements and the survey's
+        /// messages, each with its texts per language; the reference text is the one in the
+        /// default language.
         /// </summary>
         public virtual IList<Caption> GetCaptions()
         {
@@ -245,11 +246,11 @@ namespace WelviTix
         }
 
         /// <summary>
-        /// The survey's messages in the context's language.
+        /// The survey's messages that have a text in the context's language.
         /// </summary>
         public virtual IDictionary<SurveyMessage, string> GetMessages()
         {
-            return Model.Messages.Where(x => x.Key.LanguageId == context.LanguageId).ToDictionary(x => x.Key.Message, x => x.Value);
+            return Model.Messages.Where(x => x.Value.ContainsKey(context.LanguageId) && NativeCaptions.Text(x.Value, context.LanguageId).Length > 0).ToDictionary(x => x.Key, x => NativeCaptions.Text(x.Value, context.LanguageId));
         }
 
         public virtual IStructureModificationResult IndentQuestions(IEnumerable<int> questionIds)
@@ -421,7 +422,7 @@ namespace WelviTix
         }
 
         /// <summary>
-        /// Sets the texts of each caption; a caption of no question or response is left out.
+        /// Sets the texts of each caption; a caption that GetCaptions does not list is left out.
         /// </summary>
         public virtual void SetCaptions(IList<Caption> captions)
         {
@@ -728,9 +729,13 @@ namespace WelviTix
                 return Create(name, "");
             }
 
+            /// <summary>
+            /// Null, with the survey's error set, when another scenario has the name.
+            /// </summary>
             public virtual unsafe IScenario Create(string name, string description)
             {
-                return new Scenario(context, questionnaire, (CVersion*)NativeModel.Of<QuestionnaireModel>(questionnaire).AddScenario(name, description).Block);
+                VersionModel scenario = NativeModel.Of<QuestionnaireModel>(questionnaire).AddScenario(name, description);
+                return scenario == null ? null : new Scenario(context, questionnaire, (CVersion*)scenario.Block);
             }
 
             /// <summary>
