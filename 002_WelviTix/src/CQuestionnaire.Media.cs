@@ -19,9 +19,13 @@ internal unsafe partial class QuestionnaireModel
     internal readonly Dictionary<QuestionTypeForDefaultControl, DOMElementModel> DefaultControls = new Dictionary<QuestionTypeForDefaultControl, DOMElementModel>();
 
     /// <summary>
-    /// The address of the survey's resources folder, rebuilt with the portal (ReloadResourceUrl).
+    /// The address of the survey's resources folder, "portal id/survey name" under
+    /// Persistent.ResourcesUrl.
     /// </summary>
-    internal string ResourcesUrl = "";
+    internal string ResourcesUrl
+    {
+        get { return Persistent_.GetResourcesUrl() + "/" + PortalId + "/" + Uri.EscapeDataString(Survey.SanitizeFolderName(Name)); }
+    }
 
     /// <summary>
     /// The resource files that are extracted: not deleted, and not external.

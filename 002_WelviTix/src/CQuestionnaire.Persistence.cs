@@ -58,7 +58,6 @@ internal unsafe partial class QuestionnaireModel
         DefaultLanguageId = (int)survey.Attribute("DefaultLanguageId");
         DefaultPagesTemplateId = (int)survey.Attribute("DefaultPageTemplateId");
         Version = (string)survey.Attribute("Version");
-        RecordModel.ReadAudit(survey, ref Id, ref CreatedBy, ref CreatedAt, ref UpdatedBy, ref UpdatedAt, ref IsDeleted, ref DeletedBy, ref DeletedAt);
         Description = (string)survey.Element("Description");
         FreeAll(Languages);
         foreach (XElement language in survey.Element("Languages").Elements())
@@ -100,7 +99,9 @@ internal unsafe partial class QuestionnaireModel
                 return false;
             }
             Kind = Convert.ToInt32(reader[0]);
-            FromXml(ParseXml((string)reader[1]), responses, routings, screens, resources);
+            XElement body = ParseXml((string)reader[1]);
+            FromXml(body, responses, routings, screens, resources);
+            RecordModel.ReadAudit(body, ref Id, ref CreatedBy, ref CreatedAt, ref UpdatedBy, ref UpdatedAt, ref IsDeleted, ref DeletedBy, ref DeletedAt);
         }
         ATL.AtlString.Set(Error, "");
         return true;
@@ -149,8 +150,8 @@ internal static unsafe partial class Module1
     {
         List<LanguageModel> languages = QuestionnaireOf(q).Languages;
         LanguageModel language = languages.Find(x => x.Id == languageId);
-        languages.Remove(language);
-        language.Free();
+        if (languages.Remove(language))
+            language.Free();
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 namespace WelviTix.Tests
@@ -22,6 +23,19 @@ namespace WelviTix.Tests
 			survey.SetFinalPage(SurveyFinalPageType.Final, "<p>Thank you</p>");
 			Assert.True(survey.SaveAll());
 			return survey;
+		}
+
+		/// <summary>
+		/// The survey's XML without its id and audit fields.
+		/// </summary>
+		static string Content(ISurvey survey)
+		{
+			string xml = null;
+			survey.SaveToXML(ref xml);
+			XElement root = XElement.Parse(xml, LoadOptions.PreserveWhitespace);
+			foreach (string name in new[] { "Id", "CreatedBy", "CreatedAt", "UpdatedBy", "UpdatedAt", "DeletedBy", "DeletedAt" })
+				root.SetAttributeValue(name, null);
+			return root.ToString();
 		}
 
 		[Fact]
@@ -61,6 +75,7 @@ namespace WelviTix.Tests
 			foreach (ILanguage language in all.Take(3))
 				survey.Languages.Add(language);
 			survey.Languages.Remove(1031);
+			survey.Languages.Remove(1031);
 			Assert.Equal(2, survey.Languages.Count);
 			Assert.True(survey.SaveAll());
 
@@ -71,7 +86,7 @@ namespace WelviTix.Tests
 		}
 
 		[Fact]
-		public void ExchangeFormatCarriesTheSurvey()
+		public void ExchangeFormatCarriesTheSurveyIntoANewOne()
 		{
 			ISurvey survey = NewSurvey("Exchanged", 3);
 			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".zip");
@@ -86,28 +101,37 @@ namespace WelviTix.Tests
 			File.Delete(path);
 			foreach (ISurvey read in new[] { fromFile, fromBytes })
 			{
-				Assert.Equal(new object[] { survey.Id, "Exchanged", 3, "en-US" },
+				Assert.Equal(new object[] { -1, "Exchanged", 3, "en-US" },
 					new object[] { read.Id, read.Name, read.PortalId, read.Languages.Single().LocaleName });
 			}
+			Assert.True(fromFile.SaveAll());
+			Assert.Equal(new[] { survey.Id, fromFile.Id }, SurveyFactory.GetAllSurveysInformation(context).Keys);
 		}
 
 		[Fact]
-		public void XmlRoundTripGivesAnEqualSurvey()
+		public void XmlRoundTripGivesAnEqualSurveyThatKeepsItsOwnIdAndAudit()
 		{
-			ISurvey survey = NewSurvey("Round trip", 5);
+			ISurvey survey = NewSurvey("Round trip", 5), loaded = NewSurvey("Loaded", 6);
 			survey.Delete();
+			object[] own = { loaded.Id, loaded.CreatedAt, loaded.UpdatedAt, false };
 			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
 			Assert.True(survey.SaveToXMLFile(path));
 
-			ISurvey loaded = SurveyFactory.Create(context);
 			Assert.True(loaded.LoadFromXMLFile(path));
 			File.Delete(path);
-			string first = null, second = null;
-			survey.SaveToXML(ref first);
-			loaded.SaveToXML(ref second);
-			Assert.Equal(first, second);
-			Assert.Equal(survey.DeletedAt, loaded.DeletedAt);
-			Assert.True(loaded.IsDeleted());
+			Assert.Equal(Content(survey), Content(loaded));
+			Assert.Equal(own, new object[] { loaded.Id, loaded.CreatedAt, loaded.UpdatedAt, loaded.IsDeleted() });
+		}
+
+		[Fact]
+		public void ResourcesUrlFollowsThePortalIdAndTheName()
+		{
+			Persistent.ResourcesUrl = "http://localhost/resources";
+			ISurvey survey = NewSurvey("Satisfaction", 8);
+			IInterview interview = survey.CreateInterview();
+			Assert.Equal("http://localhost/resources/8/Satisfaction", interview.ResourcesFolderUrl);
+			survey.SetName("Call back");
+			Assert.Equal("http://localhost/resources/8/Call%20back", interview.ResourcesFolderUrl);
 		}
 
 		[Fact]

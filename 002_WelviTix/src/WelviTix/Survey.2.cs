@@ -9,15 +9,6 @@ namespace WelviTix
 {
     partial class Survey
     {
-        /// <summary>
-        /// A survey without resources has no URL to rebuild.
-        /// </summary>
-        private unsafe void ReloadResourceUrl()
-        {
-            if (Module1.rough__questionnaireMediaCount(questionnaire) > 0)
-                Model.ResourcesUrl = Persistent_.GetResourcesUrl() + "/" + PortalId + "/" + Uri.EscapeDataString(SanitizeFolderName(Name));
-        }
-
         public virtual DateTime CreatedAt
         {
             get { return Model.CreatedAt; }

@@ -53,8 +53,8 @@ namespace WelviTix
             string xml = "";
             SaveToXML(ref xml);
             survey.LoadFromXML(xml);
-            if (!keepId)
-                survey.Model.Id = -1;
+            if (keepId)
+                survey.Model.Id = Id;
             return survey;
         }
 

@@ -145,10 +145,7 @@ namespace WelviTix
                 return false;
 
             isLoaded = true;
-            // The resource URLs depend on the portal, so they are rebuilt before resources are
-            // extracted. The method's result is the result of the extraction, not of the reload.
-            ReloadResourceUrl();
-
+            // The method's result is the result of the extraction, not of the reload.
             return ExtractResources();
         }
 
@@ -159,12 +156,9 @@ namespace WelviTix
             {
                 return Module1.rough__questionnaireGetPortalId(questionnaire);
             }
-            // Changing the portal moves where resources are served from, so their URLs are rebuilt
-            // straight away.
             set
             {
                 Module1.rough__questionnaireSetPortalId(questionnaire, value);
-                ReloadResourceUrl();
             }
         }
 
@@ -193,7 +187,7 @@ namespace WelviTix
         /// </summary>
         /// <param name="folderName">technicalName </param>
         /// <returns></returns>
-        private static string SanitizeFolderName(string folderName)
+        internal static string SanitizeFolderName(string folderName)
         {
             char[] invalidFileNameChars = Path.GetInvalidFileNameChars();
             string legalName = "";
