@@ -147,10 +147,7 @@ namespace WelviTix
             isLoaded = true;
             history = null;
             usersSessionsHistory = null;
-            // The resource URLs depend on the portal, so they are rebuilt before resources are
-            // extracted. The method's result is the result of the extraction, not of the reload.
-            ReloadResourceUrl();
-
+            // The method's result is the result of the extraction, not of the reload.
             return ExtractResources();
         }
 
@@ -161,12 +158,9 @@ namespace WelviTix
             {
                 return Module1.rough__questionnaireGetPortalId(questionnaire);
             }
-            // Changing the portal moves where resources are served from, so their URLs are rebuilt
-            // straight away.
             set
             {
                 Module1.rough__questionnaireSetPortalId(questionnaire, value);
-                ReloadResourceUrl();
             }
         }
 
@@ -195,7 +189,7 @@ namespace WelviTix
         /// </summary>
         /// <param name="folderName">technicalName </param>
         /// <returns></returns>
-        private static string SanitizeFolderName(string folderName)
+        internal static string SanitizeFolderName(string folderName)
         {
             char[] invalidFileNameChars = Path.GetInvalidFileNameChars();
             string legalName = "";
