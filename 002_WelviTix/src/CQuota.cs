@@ -506,9 +506,13 @@ internal unsafe class QuotaModel : QuotaLineModel
     /// Reports every line whose targets cannot all be met, with the amount by which one target
     /// passes the other as the details: its minimum above its maximum or above the maximum of the
     /// line above it, an allocation record's minimum above its maximum, the allocations' minimums
-    /// or maximums adding up past the line's own.
+    /// or maximums adding up past the line's own. Per question, it reports the minimums of its
+    /// lines adding up past the maximum of the line above, and, against the survey when there is
+    /// one, with the id (or the type) at issue as the details: a question the survey does not hold
+    /// or that is neither closed nor numeric, a line whose response the question does not hold or
+    /// that repeats another line's response, and a response of the question without a line.
     /// </summary>
-    internal void Verify(Action<int, QuotaIssueType, int> report)
+    internal void Verify(ISurvey survey, Action<int, QuotaIssueType, int> report)
     {
         foreach (QuotaLineModel line in Nodes().OfType<QuotaLineModel>())
         {
@@ -526,6 +530,42 @@ internal unsafe class QuotaModel : QuotaLineModel
             if (max && maximums > line.MaximumTargetCount)
                 report(line.Token, QuotaIssueType.CapiCawiMaxAllocationGreaterThanMainTarget, maximums - line.MaximumTargetCount);
         }
+        foreach (QuotaQuestionModel q in Nodes().OfType<QuotaQuestionModel>())
+        {
+            QuotaLineModel parent = (QuotaLineModel)Find(q.ParentToken);
+            int minimums = q.Responses.Sum(r => r.MinimumTargetCount);
+            if (parent.MaximumTargetType != QuotaTargetType.Empty && minimums > parent.MaximumTargetCount)
+                report(q.Token, QuotaIssueType.MinQuestion1GreaterThanMaxQuestion2, minimums - parent.MaximumTargetCount);
+            IQuestion question = survey == null ? null : survey.Questions[q.QuestionId];
+            if (survey != null && question == null)
+                report(q.Token, QuotaIssueType.InvalidQuestion, q.QuestionId);
+            else if (question != null && question.Type != QuestionType.Single && question.Type != QuestionType.Multiple && question.Type != QuestionType.Numeric)
+                report(q.Token, QuotaIssueType.QuestionTypeIncorrect, (int)question.Type);
+            else if (question != null)
+                VerifyResponses(q, question, report);
+        }
+    }
+
+    /// <summary>
+    /// The response lines of a question, those in its groups included (not the range lines), each
+    /// against a response of the question and once only; then the responses that have no line.
+    /// </summary>
+    private static void VerifyResponses(QuotaQuestionModel q, IQuestion question, Action<int, QuotaIssueType, int> report)
+    {
+        HashSet<int> lined = new HashSet<int>();
+        foreach (QuotaResponseModel line in ResponseLines(q))
+            if (question.Responses[line.ResponseId] == null)
+                report(line.Token, QuotaIssueType.InvalidResponse, line.ResponseId);
+            else if (!lined.Add(line.ResponseId))
+                report(line.Token, QuotaIssueType.DuplicateResponse, line.ResponseId);
+        foreach (IResponse response in question.Responses)
+            if (!lined.Contains(response.Id))
+                report(q.Token, QuotaIssueType.MissingResponse, response.Id);
+    }
+
+    private static IEnumerable<QuotaResponseModel> ResponseLines(QuotaNodeModel set)
+    {
+        return set.Responses.SelectMany(r => r.Kind == QuotaNodeKind.ResponseGroup ? ResponseLines(r) : new[] { r }).Where(r => r.Kind == QuotaNodeKind.Response);
     }
 
     private static void VerifyAllocations(int token, IEnumerable<QuotaAllocationModel> records, QuotaIssueType minGreaterThanMax, ref int minimums, ref int maximums, Action<int, QuotaIssueType, int> report)
@@ -825,12 +865,12 @@ internal unsafe class QuotaQuestionModel : QuotaNodeModel
     internal readonly ATL.AtlString* Shortcut = ATL.AtlString.New("");
     internal readonly ATL.AtlString* Import = ATL.AtlString.New("");
     /// <summary>
-    /// 0..7 = None, SequenceNumber, InterviewToken, RecruiterCode, SamplePoint, CATIDialingCode,
-    /// Import, Closed.
+    /// The QuestionImportationType value: 0..7 = None, ListField, ODBC, Panel, GeoCati,
+    /// InternetParameter, PlatformOne, Fulcrum.
     /// </summary>
     internal int ImportationType;
     /// <summary>
-    /// 0..2 = None, Text, Boolean.
+    /// The QuestionImportationClosedMatchingType value: 0..2 = Caption, Order, EntryCode.
     /// </summary>
     internal int ClosedImportationType;
 

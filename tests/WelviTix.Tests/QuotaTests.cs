@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using Xunit;
 
@@ -6,9 +7,9 @@ namespace WelviTix.Tests
 {
 	/// <summary>
 	/// J13: quota trees, targets, counts, updates and availability, through QuotaFactory and
-	/// QuotaAvailabilityFactory.
+	/// QuotaAvailabilityFactory, with surveys on a database of their own.
 	/// </summary>
-	public class QuotaTests
+	public class QuotaTests : EngineTests
 	{
 		/// <summary>
 		/// A quota of 200 interviews over two levels: the age ranges 18-34 and 35-99, and under the
@@ -166,11 +167,93 @@ namespace WelviTix.Tests
 			IDictionary<int, ICollection<IQuotaIssue>> issues = null;
 			Assert.False(quota.QuotaVerify(ref issues));
 
-			KeyValuePair<int, ICollection<IQuotaIssue>> line = Assert.Single(issues);
-			Assert.Equal(young.Token, line.Key);
-			IQuotaIssue issue = Assert.Single(line.Value);
+			IQuotaIssue issue = Assert.Single(issues[young.Token]);
 			Assert.Equal(QuotaIssueType.MinGreaterThanParentMax, issue.Type);
 			Assert.Equal(20, issue.Details);
+		}
+
+		[Fact]
+		public void QuestionMadeFromTheSurveyTakesItsImportationSettings()
+		{
+			ISurvey survey = NewSurvey();
+			IQuestion region = survey.Questions.Create("REGION");
+			region.Type = QuestionType.Single;
+			region.ImportationSettings.Type = QuestionImportationType.ODBC;
+			region.ImportationSettings.FieldName = "Region";
+			region.ImportationSettings.ClosedMatchingType = QuestionImportationClosedMatchingType.EntryCode;
+			IQuota quota = QuotaFactory.Create();
+			quota.Survey = survey;
+			IQuotaQuestion question = quota.Questions.Create(region.Id);
+			Assert.Equal(("Region", QuestionImportationType.ODBC, QuestionImportationClosedMatchingType.EntryCode),
+				(question.QuestionImport, question.QuestionImportationType, question.QuestionClosedImportationType));
+			// A question the survey does not hold makes none.
+			Assert.Null(quota.Questions.Create(987654));
+		}
+
+		[Fact]
+		public void VerifyReportsQuestionsAndLinesAgainstTheSurvey()
+		{
+			ISurvey survey = NewSurvey();
+			IQuestion gender = survey.Questions.Create("GENDER");
+			gender.Type = QuestionType.Single;
+			IResponse male = gender.Responses.Create("1");
+			IResponse female = gender.Responses.Create("2");
+			IQuestion comment = survey.Questions.Create("COMMENT");
+			comment.Type = QuestionType.Open;
+			// An update tree of two questions, types Single and texts empty: GENDER (token 1) with
+			// two lines for male and one for a response it does not hold (tokens 2 to 4), and a
+			// question the survey does not hold (token 5).
+			MemoryStream stream = new MemoryStream();
+			BinaryWriter writer = new BinaryWriter(stream);
+			writer.Write(0);
+			writer.Write(2);
+			foreach ((int token, int id, int[] responses) in new[] { (1, gender.Id, new[] { male.Id, male.Id, 987 }), (5, 987654, new int[0]) })
+			{
+				writer.Write(token);
+				writer.Write(id);
+				writer.Write(new byte[14]);
+				writer.Write(responses.Length);
+				for (int n = 0; n < responses.Length; n++)
+				{
+					writer.Write(3);
+					writer.Write(token + 1 + n);
+					writer.Write(responses[n]);
+					writer.Write(new byte[5]);
+				}
+			}
+			IQuota quota = QuotaFactory.Create();
+			Assert.True(quota.Update(QuotaUpdateType.Tree, stream.ToArray(), null));
+			quota.Survey = survey;
+			quota.MaximumTargetCount = 150;
+			((IQuotaResponse)quota.FindNode(2, true)).MinimumTargetCount = 100;
+			((IQuotaResponse)quota.FindNode(3, true)).MinimumTargetCount = 70;
+			int open = quota.Questions.Create(comment.Id).Token;
+			IDictionary<int, ICollection<IQuotaIssue>> issues = null;
+			Assert.False(quota.QuotaVerify(ref issues));
+
+			Assert.Equal(new[] { (1, QuotaIssueType.MinQuestion1GreaterThanMaxQuestion2, 20), (1, QuotaIssueType.MissingResponse, female.Id),
+				(3, QuotaIssueType.DuplicateResponse, male.Id), (4, QuotaIssueType.InvalidResponse, 987), (5, QuotaIssueType.InvalidQuestion, 987654),
+				(open, QuotaIssueType.QuestionTypeIncorrect, (int)QuestionType.Open) },
+				issues.SelectMany(line => line.Value.Select(issue => (line.Key, issue.Type, issue.Details))).OrderBy(issue => issue.Key));
+		}
+
+		[Fact]
+		public void AllocationChangesMarkTheirLine()
+		{
+			IQuota source = TwoLevelQuota(out IQuotaQuestion age, out IQuotaResponse young, out IQuotaResponse old, out IQuotaResponseGroup north);
+			IQuotaAllocation face = young.AllocatedForFace.Create(11);
+			face.MaximumTargetCount = 40;
+			IQuota target = (IQuota)source.Clone();
+			source.TrackChanges = true;
+			face.MaximumTargetCount = 45;
+			old.AllocatedForWeb.Create(3);
+			QuotaUpdateType type = QuotaUpdateType.Lines;
+			byte[] data = null;
+			Assert.True(source.GetUpdate(ref type, ref data, true));
+			List<int> changed = new List<int>();
+			Assert.True(target.Update(type, data, changed));
+			Assert.Equal(new[] { 0, young.Token, old.Token }, changed);
+			Assert.Equal(45, ((IQuotaResponse)target.FindNode(young.Token, true)).AllocatedForFace[11].MaximumTargetCount);
 		}
 	}
 }

@@ -130,14 +130,15 @@ namespace WelviTix
         }
 
         /// <summary>
-        /// Adds to TokenIssues (made when null), under each line's token, the issues of the lines
-        /// whose targets cannot all be met; true when there is none.
+        /// Adds to TokenIssues (made when null), under each node's token, the issues of the lines
+        /// whose targets cannot all be met and of the questions and lines that do not match the
+        /// survey; true when there is none.
         /// </summary>
         public virtual unsafe bool QuotaVerify(ref IDictionary<int, ICollection<IQuotaIssue>> TokenIssues)
         {
             IDictionary<int, ICollection<IQuotaIssue>> issues = TokenIssues ?? new Dictionary<int, ICollection<IQuotaIssue>>();
             bool valid = true;
-            Model.Verify(delegate (int token, QuotaIssueType type, int details)
+            Model.Verify(_Survey, delegate (int token, QuotaIssueType type, int details)
             {
                 QuotaIssue issue = new QuotaIssue(FindNode(token, true));
                 issue.RawPointer->type = (int)type;

@@ -12,6 +12,15 @@ namespace WelviTix
         public unsafe QuotaAllocation(IQuotaNode node) : this(node, (CQuotaAllocation*)new QuotaAllocationModel().Block)
         {
         }
+
+        /// <summary>
+        /// Marks the node owning the record (the root is token 0) as modified when the quota
+        /// tracks changes.
+        /// </summary>
+        private unsafe void SetModified()
+        {
+            Module1.ecj(((Quota)_pNode.Root).RawPointer, _pNode.Token);
+        }
     }
 
     partial class QuotaAllocationCollection

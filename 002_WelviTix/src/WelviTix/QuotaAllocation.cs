@@ -116,9 +116,10 @@ namespace WelviTix
                     }
 
                     Module1.ecp(pAllocation, value);
-                    // Calls cwc on the node after each write; all four target setters follow the
-                    // same reset, write, cwc order.
+                    // Calls cwc on the node after each write, then marks the node modified; all
+                    // four target setters follow the same reset, write, cwc, mark order.
                     Module1.cwc(this._pNode);
+                    this.SetModified();
                 }
             }
         }
@@ -152,6 +153,7 @@ namespace WelviTix
 
                     Module1.ecr(pAllocation, value);
                     Module1.cwc(this._pNode);
+                    this.SetModified();
                 }
             }
         }
@@ -199,6 +201,7 @@ namespace WelviTix
 
                     Module1.ecu(pAllocation, value);
                     Module1.cwc(this._pNode);
+                    this.SetModified();
                 }
             }
         }
@@ -232,6 +235,7 @@ namespace WelviTix
 
                     Module1.ecw(pAllocation, value);
                     Module1.cwc(this._pNode);
+                    this.SetModified();
                 }
             }
         }
@@ -451,6 +455,7 @@ namespace WelviTix
                     throw new NotSupportedException("The QuotaAllocationCollection for QuotaQuestion is read-only.");
                 }
 
+                (this._pNode as QuotaResponse)?.SetModified();
                 return this.CreateInternal(idAgent);
             }
         }
