@@ -189,6 +189,18 @@ namespace WelviTix.Tests
 			Assert.True(imported.ReadFromExchangeFormat(exchange, elsewhere));
 			Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(elsewhere, "4", "Logos", "logo.png")));
 			Assert.Equal(new byte[] { 1, 2, 3 }, imported.Resources["logo.png"].TranslatedFiles[1033].Data);
+
+			IResourceFileCollection files = imported.Resources["logo.png"].TranslatedFiles;
+			Assert.True(files.Remove(1036));
+			Assert.Equal(1, files.Count);
+			Assert.Null(files[1036]);
+			string xml = null;
+			Assert.True(reloaded.SaveToXML(ref xml));
+			ISurvey translated = SurveyFactory.Create(context);
+			Assert.True(translated.LoadFromXML(xml.Replace("LanguageId=\"1036\" IsTranslated=\"false\"", "LanguageId=\"1036\" IsTranslated=\"true\"")));
+			files = translated.Resources["logo.png"].TranslatedFiles;
+			Assert.Equal(new[] { 1033 }, files.Select(file => file.LanguageId));
+			Assert.Equal(1, files.Count);
 		}
 
 		[Fact]

@@ -108,6 +108,9 @@ namespace WelviTix.Tests
 			Assert.True(read.Elements.Remove(page.Id));
 			Assert.False(readControl.IsReachable() || readAge.IsReachable());
 			Assert.Equal(3, read.Elements.Count);
+			IElement loose = read.Elements.Create();
+			loose.Position = 0;
+			Assert.Equal(loose.Id, read.Elements.First().Id);
 		}
 
 		[Fact]

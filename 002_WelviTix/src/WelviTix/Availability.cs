@@ -296,14 +296,13 @@ namespace WelviTix
 		}
 
 		/// <summary>
-		/// Needs at least Count free slots from arrayIndex onward; with an empty array every index
-		/// is out of range, even when the collection is empty.
+		/// Needs at least Count free slots from arrayIndex onward.
 		/// </summary>
 		public virtual void CopyTo(KeyValuePair<Int32, IQuotaAvailabilityDetails>[] array, Int32 arrayIndex)
 		{
 			if (array == null)
 				throw new ArgumentNullException();
-			if (arrayIndex < 0 || arrayIndex >= array.Length)
+			if (arrayIndex < 0 || arrayIndex > array.Length)
 				throw new ArgumentOutOfRangeException();
 			if ((array.Length - arrayIndex) < this._dicAvailability.Count)
 				throw new ArgumentException();

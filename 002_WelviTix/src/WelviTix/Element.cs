@@ -158,12 +158,16 @@ namespace WelviTix
 				return domElement->Position;
 			}
 			set {
-				// The setter dereferences the parent without a null check, so it needs an element
-				// that is linked to a parent.
 				CDOMElement* parentdom = domElement->Parent;
+				// An element with no parent is moved among the survey's elements, where
+				// Elements.Create(position) places one (out of range: the last).
+				if (parentdom == null) {
+					Survey.Elements.Remove(Model);
+					Survey.Elements.Insert((uint)value <= (uint)Survey.Elements.Count ? value : Survey.Elements.Count, Model);
+				}
 				// Non-section children of a validation link are repositioned by moving the link
 				// itself inside the grandparent, so the element stays with its link.
-				if (parentdom->IsValidationLink && domElement->DomType != CDOMElement.Type.Section)
+				else if (parentdom->IsValidationLink && domElement->DomType != CDOMElement.Type.Section)
 					parentdom->Parent->linkPositionFromDom(value, parentdom);
 				else
 					parentdom->linkPositionFromDom(value, domElement);

@@ -426,9 +426,7 @@ namespace WelviTix
                     throw new ArgumentNullException();
                 }
 
-                // An empty destination array always throws ArgumentOutOfRangeException, even when
-                // the collection is empty, because index 0 is not below length 0.
-                if (arrayIndex >= 0 && arrayIndex < array.Length)
+                if (arrayIndex >= 0 && arrayIndex <= array.Length)
                 {
                     if (array.Length - arrayIndex < this._sdicAllocation.Count)
                     {

@@ -90,9 +90,7 @@ namespace WelviTix
 			{
 				throw new ArgumentNullException();
 			}
-			// An empty array throws even when there is nothing to copy, because arrayIndex must be
-			// below array.Length.
-			if (arrayIndex < 0 || arrayIndex >= array.Length)
+			if (arrayIndex < 0 || arrayIndex > array.Length)
 			{
 				throw new ArgumentOutOfRangeException();
 			}

@@ -772,8 +772,7 @@ namespace WelviTix
                 throw new ArgumentNullException();
             }
 
-            // An empty destination array always throws here, even when the collection is empty.
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            if (arrayIndex < 0 || arrayIndex > array.Length)
             {
                 throw new ArgumentOutOfRangeException();
             }

@@ -188,8 +188,8 @@ namespace WelviTix
 			#region IResourceFileCollection Members
 
 			/// <summary>
-			/// Counts untranslated resources with the same Id; every call rescans the whole
-			/// questionnaire list.
+			/// Counts untranslated, not deleted resources with the same Id; every call rescans the
+			/// whole questionnaire list.
 			/// </summary>
 			public unsafe virtual int Count
 			{
@@ -206,7 +206,7 @@ namespace WelviTix
 					{
 						CMediaResource* r = Module1.getResource(questionnaire, i);
 
-						if (Module1.isTranslated(r) || Module1.getId(r) != id)
+						if (Module1.isTranslated(r) || Module1.isDeleted(r) || Module1.getId(r) != id)
 							continue;
 
 						count++; 
@@ -230,7 +230,7 @@ namespace WelviTix
 					for(; i < resourceCount; i++)
 					{
 						CMediaResource* r = Module1.getResource(questionnaire, i);
-						if (Module1.isTranslated(r) || Module1.getId(r) != id || Module1.getLanguageId(r) != languageId)
+						if (Module1.isTranslated(r) || Module1.isDeleted(r) || Module1.getId(r) != id || Module1.getLanguageId(r) != languageId)
 							continue;
 						return new ResourceFile(questionnaire, r);
 					}
@@ -313,9 +313,9 @@ namespace WelviTix
 				}
 
 				/// <summary>
-				/// The filter here skips deleted entries and other Ids but not translated ones, so
-				/// it may yield entries Count and the indexer leave out. Current must only be read
-				/// after MoveNext returned true, or the index is out of range.
+				/// The filter here skips deleted and translated entries and other Ids, as Count and
+				/// the indexer do. Current must only be read after MoveNext returned true, or the
+				/// index is out of range.
 				/// </summary>
 				[return : MarshalAs(UnmanagedType.U1)]
 				public unsafe virtual Boolean MoveNext()
@@ -333,7 +333,7 @@ namespace WelviTix
 							resource = Module1.getResource(questionnaire, i);
 					} while (index < count 
 						&& 
-						( Module1.isDeleted(resource) || Module1.getId(resource) != id));
+						( Module1.isDeleted(resource) || Module1.isTranslated(resource) || Module1.getId(resource) != id));
 
 					return index < count;
 				}

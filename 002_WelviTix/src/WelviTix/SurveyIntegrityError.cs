@@ -1,7 +1,7 @@
 namespace WelviTix
 {
     using System;
-    internal partial class SurveyIntegrityError : ISurveyIntegrityError
+    internal class SurveyIntegrityError : ISurveyIntegrityError
     {
         public SurveyIntegrityError()
         {
@@ -14,11 +14,11 @@ namespace WelviTix
             this.ObjectParentName = null;
         }
         public virtual SurveyIntegrityErrorType Type { get; set; }
-        public virtual SurveyIntegrityErrorSeverity Severity { get; private set; }
+        public virtual SurveyIntegrityErrorSeverity Severity { get; set; }
         public virtual int ObjectId { get; set; }
         public virtual string ObjectName { get; set; }
         public virtual int ObjectParentId { get; set; }
         public virtual string ObjectParentName { get; set; }
-        public virtual ScriptErrorType ScriptError { get; private set; }
+        public virtual ScriptErrorType ScriptError { get; set; }
     }
 }

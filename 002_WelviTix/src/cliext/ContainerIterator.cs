@@ -82,8 +82,7 @@ namespace cliext
         public ref object get_ref()
         {
             Sequence mycont = _Mycont;
-            _Myval = mycont[_Myoffset];
-            return ref _Myval;
+            return ref mycont.at_bias(_Myoffset);
         }
         public void MovePrevious()
         {

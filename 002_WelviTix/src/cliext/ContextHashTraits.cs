@@ -48,15 +48,16 @@ namespace impl
 
 		public int get_hash(Context _Key)
 			{	// get hash value from key
-			// Park-Miller style scrambling of the raw hash, with the formula as written here; a
+			// Park-Miller scrambling of the raw hash in Schrage's form, which cannot overflow; a
 			// negative result is shifted up by int.MaxValue so that it becomes non-negative.
 			const int _Mulfactor = 16807;
 			const int _Inc = int.MaxValue;
 			const int _Divisor = 127773;
+			const int _Remainder = 2836;	// _Inc % _Mulfactor
 
 			int _Value = hash_fun(_Key);	// compute hashed value
 
-			if ((_Value = (_Mulfactor * _Value) - (_Inc * (_Value / _Divisor))) < 0)
+			if ((_Value = (_Mulfactor * (_Value % _Divisor)) - (_Remainder * (_Value / _Divisor))) < 0)
 				_Value += _Inc;
 
 			return (_Value);

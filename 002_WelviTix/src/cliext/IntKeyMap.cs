@@ -159,11 +159,10 @@ namespace impl
 		bool IDictionary<int, CloneableTable>.TryGetValue(int _Keyval, out CloneableTable _Mappedval)
 			{
 			MapIterator _Where;
-			// Takes the first node not ordered before the key and treats any node other than end
-			// as a hit.
+			// Takes the first node not ordered before the key; a hit only when it holds the key.
 			_Where._Mynode = lower_bound_node(_Keyval);
 			MapIterator _End = end();
-			if (_Where.equal_to(ref _End))
+			if (_Where.equal_to(ref _End) || _Where._Mynode._Value.first != _Keyval)
 				{
 				_Mappedval = default(CloneableTable);
 				return (false);

@@ -770,13 +770,13 @@ namespace cliext.impl
         void System.Collections.Generic.ICollection<ILanguage>.Clear() { erase_n(0, _Mysize); }
 
         /// <summary>
-        /// Calls Equals on _Val, so a null argument throws instead of matching null entries;
-        /// IndexOf compares references and does handle null.
+        /// Compares with Equals, so a null argument matches null entries; IndexOf compares
+        /// references.
         /// </summary>
         bool System.Collections.Generic.ICollection<ILanguage>.Contains(ILanguage _Val)
         {	// determine if sequence contains _Val
             for (int _Idx = 0; _Idx != _Mysize; ++_Idx)
-                if (_Val.Equals(at(_Idx)))
+                if (Equals(_Val, at(_Idx)))
                     return true;
             return false;
         }
@@ -784,7 +784,7 @@ namespace cliext.impl
         bool System.Collections.Generic.ICollection<ILanguage>.Remove(ILanguage _Val)
         {	// erase first _Val
             for (int _Idx = 0; _Idx != _Mysize; ++_Idx)
-                if (_Val.Equals(at(_Idx)))
+                if (Equals(_Val, at(_Idx)))
                 {	// erase and return
                     erase_n(_Idx, _Idx + 1);
                     return true;
