@@ -6,7 +6,7 @@ using Xunit;
 namespace WelviTix.Tests
 {
 	/// <summary>
-	/// J1: the engine set up through the 001 factories.
+	/// The engine set up through the API's factories.
 	/// </summary>
 	public class EngineSetupTests
 	{

@@ -6,7 +6,7 @@ using Xunit;
 namespace WelviTix.Tests
 {
 	/// <summary>
-	/// J12 interviews and rendering, through the 001 factories on a database and an interviews
+	/// Interviews and rendering, through the API's factories on a database and an interviews
 	/// folder of their own.
 	/// </summary>
 	public class InterviewTests : EngineTests, IDisposable

@@ -6,7 +6,7 @@ using Xunit;
 namespace WelviTix.Tests
 {
 	/// <summary>
-	/// J14 themes, J15 page templates, J16 controls and J17 resources and media, through the 001
+	/// Themes, page templates, controls and resources and media, through the API's
 	/// factories on a database and resource folders of their own.
 	/// </summary>
 	public class MediaTests : IDisposable

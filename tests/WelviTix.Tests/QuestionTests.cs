@@ -6,8 +6,8 @@ using Xunit;
 namespace WelviTix.Tests
 {
 	/// <summary>
-	/// J4 questions and responses, J8 captions and translations and J18 scenarios and categories,
-	/// through the 001 factories on a database of their own.
+	/// Questions and responses, captions and translations and scenarios and categories,
+	/// through the API's factories on a database of their own.
 	/// </summary>
 	public class QuestionTests : EngineTests
 	{

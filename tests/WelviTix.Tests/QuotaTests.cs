@@ -6,7 +6,7 @@ using Xunit;
 namespace WelviTix.Tests
 {
 	/// <summary>
-	/// J13: quota trees, targets, counts, updates and availability, through QuotaFactory and
+	/// Quota trees, targets, counts, updates and availability, through QuotaFactory and
 	/// QuotaAvailabilityFactory, with surveys on a database of their own.
 	/// </summary>
 	public class QuotaTests : EngineTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace WelviTix.Tests
 {
 	/// <summary>
-	/// J7 routings and scripts, through the 001 factories on a database of their own.
+	/// Routings and scripts, through the API's factories on a database of their own.
 	/// </summary>
 	public class RoutingTests : EngineTests
 	{

@@ -6,7 +6,7 @@ using Xunit;
 namespace WelviTix.Tests
 {
 	/// <summary>
-	/// J5 structure editing, J6 screens and J9 integrity checks, through the 001 factories on a
+	/// Structure editing, screens and integrity checks, through the API's factories on a
 	/// database of their own.
 	/// </summary>
 	public class StructureTests : EngineTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace WelviTix.Tests
 {
 	/// <summary>
-	/// J2 surveys, J3 languages and J10 XML and exchange format, through the 001 factories on a
+	/// Surveys, languages and the XML and exchange format, through the API's factories on a
 	/// database of their own.
 	/// </summary>
 	public class SurveyTests : EngineTests

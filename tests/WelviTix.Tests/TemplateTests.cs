@@ -5,7 +5,7 @@ using Xunit;
 namespace WelviTix.Tests
 {
 	/// <summary>
-	/// J11 templates, derived surveys and revisions, through the 001 factories on a database of
+	/// Templates, derived surveys and revisions, through the API's factories on a database of
 	/// their own.
 	/// </summary>
 	public class TemplateTests : EngineTests
