@@ -175,7 +175,7 @@ namespace WelviTix
         }
 
         /// <summary>
-        /// The native kinds are in the order of 001's ElementType.
+        /// The native kinds are in the order of the API's ElementType.
         /// </summary>
         unsafe ElementType IElement.Type
         {

@@ -108,7 +108,7 @@ public unsafe struct CDOMElement
 
     /// <summary>
     /// The element kinds. The DET_ names come from another version of the engine and name the
-    /// same kinds, in the order that 001's ElementType maps them.
+    /// same kinds, in the order that the API's ElementType maps them.
     /// </summary>
     public enum Type
     {

@@ -5,7 +5,7 @@ namespace WelviTix
 {
     /// <summary>
     /// The engine's process-wide settings and database connections, reached by name from
-    /// 001's Persistent. Only ODBC connections can be opened here.
+    /// the API's Persistent. Only ODBC connections can be opened here.
     /// </summary>
     internal static class Persistent_
     {
