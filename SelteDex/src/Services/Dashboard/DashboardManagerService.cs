@@ -14,7 +14,7 @@ using SelteDex.TalvavanAPIReference;
 namespace SelteDex.Services.Dashboard
 {
   /// <summary>
-  /// Provides stastical information for the dashboard 
+  /// Provides statistical information for the dashboard 
   /// </summary>
   public class DashboardManagerService : DashboardServiceBase
   {
@@ -98,13 +98,13 @@ namespace SelteDex.Services.Dashboard
       //
       int activeCalls  =  0;
 
-      // Passing 0 as the fourth argument selects the active-item count rather than the default
-      // total, so these three sum to ActiveCalls; for example 3 calls, 1 e-mail and 2 chats give
-      // 6.
-      int inboundPhone = GetInboundCallStatistics(employeeID, crmUserId, queueFilterId, 0);
+      // Passing StatisticsMode.Active as the fourth argument selects the active-item count rather
+      // than the default total, so these three sum to ActiveCalls; for example 3 calls, 1 e-mail
+      // and 2 chats give 6.
+      int inboundPhone = GetInboundCallStatistics(employeeID, crmUserId, queueFilterId, StatisticsMode.Active);
 
-      int inboundEmail = GetInboundEmailStatistics(employeeID, crmUserId, queueFilterId, 0);
-      int inboundChat  = GetInboundVCCStatistics(employeeID, crmUserId, queueFilterId, 0);
+      int inboundEmail = GetInboundEmailStatistics(employeeID, crmUserId, queueFilterId, StatisticsMode.Active);
+      int inboundChat  = GetInboundVCCStatistics(employeeID, crmUserId, queueFilterId, StatisticsMode.Active);
 
       // ActiveCalls mixes phone, e-mail and chat, while every other figure below counts calls
       // only.
