@@ -50,7 +50,7 @@ namespace WelviTix
             public unsafe void Reset()
             {
                 if (it != null)
-                    Module1.delete((void*)it, 4u);
+                    Module1.delete(it, 4u);
                 it = null;
             }
 
@@ -71,7 +71,7 @@ namespace WelviTix
                 if ( disposing )
                 {
                     if (it != null)
-                        Module1.delete((void*)it, 4u);
+                        Module1.delete(it, 4u);
                     it = null;
                 }
             }

@@ -199,14 +199,14 @@ namespace WelviTix
                 }
                 return null;
             }
-            // Otherwise takes the first element with type 0 whose owner id is the question's owner
+            // Otherwise takes the first element of type Block whose owner id is the question's owner
             // id.
             int count = global::Module1.dru(this.questionnaire);
             int ownerId = global::Module1.dsb(question);
             for (int index = 0; index < count; ++index)
             {
                 global::CDOMElement* element = global::Module1.drt(this.questionnaire, index);
-                if ((int)global::Module1.dpu(element) == 0 && global::Module1.dpp(element) == ownerId)
+                if (global::Module1.dpu(element) == global::CDOMElement.Type.Block && global::Module1.dpp(element) == ownerId)
                 {
                     return element;
                 }

@@ -73,7 +73,7 @@ namespace WelviTix
             get {
 				// Returns a copy of the native bytes, so changes to the returned collection do not
 				// reach the resource until they are assigned back through the setter.
-				int len = (int)this.resource->DataLength;
+				int len = this.resource->DataLength;
 				CLocList data = new CLocList(len);
 				byte* dataPtr = this.resource->DataArray;
 				for (int i=0; i<len; i++)

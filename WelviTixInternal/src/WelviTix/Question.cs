@@ -148,7 +148,7 @@ namespace WelviTix
 			{
 				// Each read copies the native string into a new managed string, so later native
 				// changes are not seen by earlier results.
-				return new string(ATL.AtlString.GetString((ATL.AtlString*)CQuestion.getAlias(question)));
+				return new string(ATL.AtlString.GetString(CQuestion.getAlias(question)));
 			}
 		}
 
@@ -158,7 +158,7 @@ namespace WelviTix
 			{
 				// The caption is picked by the context's current language, so the same question
 				// can return different text per context.
-				return new string(ATL.AtlString.GetString((ATL.AtlString*)CQuestion.getCaption(question, context.LanguageId)));
+				return new string(ATL.AtlString.GetString(CQuestion.getCaption(question, context.LanguageId)));
 			}
 		}
 
@@ -166,7 +166,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return new string(ATL.AtlString.GetString((ATL.AtlString*)CQuestion.getExpCaption(question, context.LanguageId)));
+				return new string(ATL.AtlString.GetString(CQuestion.getExpCaption(question, context.LanguageId)));
 			}
 		}
 
@@ -250,7 +250,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return new string(ATL.AtlString.GetString((ATL.AtlString*)CQuestion.getObsLibRep(question)));
+				return new string(ATL.AtlString.GetString(CQuestion.getObsLibRep(question)));
 			}
 		}
 
@@ -258,7 +258,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return (int)CQuestion.getQnbDec(question);
+				return CQuestion.getQnbDec(question);
 			}
 			set
 			{
@@ -272,7 +272,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return new string(ATL.AtlString.GetString((ATL.AtlString*)CQuestion.getLiForm(question)));
+				return new string(ATL.AtlString.GetString(CQuestion.getLiForm(question)));
 			}
 		}
 
@@ -317,7 +317,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return (int)CQuestion.getQMinRep(question);
+				return CQuestion.getQMinRep(question);
 			}
 			set
 			{
@@ -330,7 +330,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return (int)CQuestion.getQnbMax(question);
+				return CQuestion.getQnbMax(question);
 			}
 			set
 			{
@@ -453,7 +453,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return (int)CQuestion.getTypLiaVal(question);
+				return CQuestion.getTypLiaVal(question);
 			}
 			set
 			{
@@ -513,7 +513,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return (int)CQuestion.getTypRotRand(question);
+				return CQuestion.getTypRotRand(question);
 			}
 			set
 			{
@@ -525,7 +525,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return (int)CQuestion.getIdeBlocFus(question);
+				return CQuestion.getIdeBlocFus(question);
 			}
 			internal set
 			{
@@ -675,7 +675,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return new string(ATL.AtlString.GetString((ATL.AtlString*)CQuestion.getIVR(question)));
+				return new string(ATL.AtlString.GetString(CQuestion.getIVR(question)));
 			}
 		}
 
@@ -683,7 +683,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return new string(ATL.AtlString.GetString((ATL.AtlString*)CQuestion.getUserData(question)));
+				return new string(ATL.AtlString.GetString(CQuestion.getUserData(question)));
 			}
 		}
 
@@ -739,7 +739,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return new string(ATL.AtlString.GetString((ATL.AtlString*)CQuestion.getLiImport(question)));
+				return new string(ATL.AtlString.GetString(CQuestion.getLiImport(question)));
 			}
 		}
 
@@ -747,7 +747,7 @@ namespace WelviTix
 		{
 			get
 			{
-				return new string(ATL.AtlString.GetString((ATL.AtlString*)CQuestion.getBase(question)));
+				return new string(ATL.AtlString.GetString(CQuestion.getBase(question)));
 			}
 		}
 
@@ -863,7 +863,7 @@ namespace WelviTix
 
             IEnumerator IEnumerable.GetEnumerator()
             {
-                return (IEnumerator) this.GetEnumerator();
+                return this.GetEnumerator();
             }
 
 			// <summary> Categories iterator </summary>
@@ -948,7 +948,7 @@ namespace WelviTix
 
 					// System responses are not counted, so Count can be less than the native
 					// modality count; the count is re-read on every loop step.
-					for (int i = 0; i < (int)CQuestion.getQNbrModa(question); i++)
+					for (int i = 0; i < CQuestion.getQNbrModa(question); i++)
 					{
 						if (!CModalite.isSyst(CQuestion.getModality(question, i)))
 						{
@@ -966,7 +966,7 @@ namespace WelviTix
 				{
 					// Unlike Count and the iterator, this lookup also finds system responses.
 					// Returns null when no modality has the identifier.
-					for (int i = 0; i < (int)CQuestion.getQNbrModa(question); i++)
+					for (int i = 0; i < CQuestion.getQNbrModa(question); i++)
 					{
 						CModalite* modality = CQuestion.getModality(question, i);
 
@@ -1019,7 +1019,7 @@ namespace WelviTix
 
 		    IEnumerator IEnumerable.GetEnumerator()
 		    {
-		        return (IEnumerator) this.GetEnumerator();
+		        return this.GetEnumerator();
 		    }
 
 			// <summary> Responses iterator </summary>
@@ -1066,7 +1066,7 @@ namespace WelviTix
 			    // <summary> Moves to the next response, skipping system responses and their children. </summary>
 			    public virtual unsafe bool MoveNext()
 			    {
-			        int nModCount = (int) CQuestion.getQNbrModa(this.question);
+			        int nModCount = CQuestion.getQNbrModa(this.question);
 			        // Moving past the last item returns false and leaves the index past the end;
 			        // Reset is needed to iterate again.
 			        this.index = this.index + 1;
@@ -1174,7 +1174,7 @@ namespace WelviTix
 
             IEnumerator IEnumerable.GetEnumerator()
 		    {
-		        return (IEnumerator) this.GetEnumerator();
+		        return this.GetEnumerator();
 		    }
 
 			// <summary> LinkedResponse iterator </summary>
@@ -1216,7 +1216,7 @@ namespace WelviTix
 			        {
 			            // The native iterator memory is released here; the pointer is cleared
 			            // right after so it is never freed twice.
-			            Module1.delete((void*) it, 4u);
+			            Module1.delete(it, 4u);
 			        }
 
 			        this.it = null;

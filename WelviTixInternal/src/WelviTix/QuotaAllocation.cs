@@ -309,7 +309,7 @@ namespace WelviTix
                 this._eCollectionType = allocationCollection._eCollectionType;
                 // Makes a shallow copy: the new dictionary shares the same allocation objects as
                 // the source.
-                this._sdicAllocation = new System.Collections.Generic.SortedDictionary<int, IQuotaAllocation>((System.Collections.Generic.IDictionary<int, IQuotaAllocation>)allocationCollection._sdicAllocation);
+                this._sdicAllocation = new System.Collections.Generic.SortedDictionary<int, IQuotaAllocation>(allocationCollection._sdicAllocation);
                 Module1.cwc(this._pNode);
             }
         }
@@ -512,7 +512,7 @@ namespace WelviTix
         {
             checked
             {
-                return (System.Collections.Generic.IEnumerator<System.Collections.Generic.KeyValuePair<int, IQuotaAllocation>>)this._sdicAllocation.GetEnumerator();
+                return this._sdicAllocation.GetEnumerator();
             }
         }
 

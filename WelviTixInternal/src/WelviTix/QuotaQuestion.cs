@@ -208,7 +208,7 @@ namespace WelviTix
 						while (enumerator.MoveNext())
 						{
 							IQuotaResponse current = enumerator.Current;
-							IEnumerator<KeyValuePair<int, IQuotaAllocation>> enumerator2 = ((IEnumerable<KeyValuePair<int, IQuotaAllocation>>)current.AllocatedForWeb).GetEnumerator();
+							IEnumerator<KeyValuePair<int, IQuotaAllocation>> enumerator2 = current.AllocatedForWeb.GetEnumerator();
 							try
 							{
 								while (enumerator2.MoveNext())
@@ -277,7 +277,7 @@ namespace WelviTix
 						while (enumerator.MoveNext())
 						{
 							IQuotaResponse current = enumerator.Current;
-							IEnumerator<KeyValuePair<int, IQuotaAllocation>> enumerator2 = ((IEnumerable<KeyValuePair<int, IQuotaAllocation>>)current.AllocatedForFace).GetEnumerator();
+							IEnumerator<KeyValuePair<int, IQuotaAllocation>> enumerator2 = current.AllocatedForFace.GetEnumerator();
 							try
 							{
 								while (enumerator2.MoveNext())
@@ -372,7 +372,7 @@ namespace WelviTix
 				{
 					throw new NullReferenceException();
 				}
-				return new string(Module1.XString__GetXLPChar((ATL.AtlString*)Module1.CQuotaQuestion__GetQuestionShortcut(_pQuotaQuestion)));
+				return new string(Module1.XString__GetXLPChar(Module1.CQuotaQuestion__GetQuestionShortcut(_pQuotaQuestion)));
 			}
 		}
 		public virtual unsafe string QuestionImport
@@ -384,7 +384,7 @@ namespace WelviTix
 				{
 					throw new NullReferenceException();
 				}
-				return new string(Module1.XString__GetXLPChar((ATL.AtlString*)Module1.CQuotaQuestion__GetQuestionImport(_pQuotaQuestion)));
+				return new string(Module1.XString__GetXLPChar(Module1.CQuotaQuestion__GetQuestionImport(_pQuotaQuestion)));
 			}
 		}
 		public virtual unsafe QuestionImportationType QuestionImportationType

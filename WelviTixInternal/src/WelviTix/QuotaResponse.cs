@@ -225,14 +225,14 @@ namespace WelviTix
                         while (enumerator.MoveNext())
                         {
                             IQuotaQuestion current = enumerator.Current;
-                            if (((IQuotaNode)current).Token == token)
+                            if (current.Token == token)
                             {
                                 return current;
                             }
 
                             if (bRecursive)
                             {
-                                IQuotaNode pNode = ((IQuotaNode)current).FindNode(token, bRecursive);
+                                IQuotaNode pNode = current.FindNode(token, bRecursive);
                                 if (pNode != null)
                                 {
                                     return pNode;
@@ -299,7 +299,7 @@ namespace WelviTix
 
                     // Copies the native string into a managed string, so the result stays valid
                     // after the native string changes.
-                    return new string(Module1.dns((AtlString*)Module1.efe(pQuotaResponse)));
+                    return new string(Module1.dns(Module1.efe(pQuotaResponse)));
                 }
             }
         }

@@ -68,7 +68,7 @@ namespace WelviTix
 			// match before any recursion into subgroups.
 			foreach(IQuotaResponse response in responses)
 			{
-				if (((IQuotaNode)response).Token == token)
+				if (response.Token == token)
 					return response; // We found it
 			}
 			

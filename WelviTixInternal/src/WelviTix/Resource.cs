@@ -49,7 +49,7 @@ namespace WelviTix
 				Byte* _buf = Module1.getData(resource);
 				for( Int32 _i = 0; _i < len; _i++ )
 				{
-					_tmp = (Byte)_buf[ _i ];
+					_tmp = _buf[ _i ];
 					data[ _i ] = _tmp;
 				}
 				

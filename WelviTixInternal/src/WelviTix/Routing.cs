@@ -102,7 +102,7 @@ namespace WelviTix
             get
             {
                 // Name and Condition copy the native text into a new managed string on each read.
-                return new string(Module1.dns((AtlString*)Module1.eki(this.filtre)));
+                return new string(Module1.dns(Module1.eki(this.filtre)));
             }
         }
 
@@ -134,7 +134,7 @@ namespace WelviTix
         {
             get
             {
-                return new string(Module1.dns((AtlString*)Module1.ejc(this.filtre)));
+                return new string(Module1.dns(Module1.ejc(this.filtre)));
             }
         }
 
@@ -350,19 +350,19 @@ namespace WelviTix
                 // Like ActionParameters, this map is rebuilt on every read.
                 CaptionMap dictionary = new CaptionMap();
                 // Captions switch on the raw one-based action type, unlike ActionParameters: type
-                // 2 gets caption 0, type 10 gets captions 1 to 5, every other type an empty map.
+                // 2 gets the Message caption, type 10 the five mail captions, every other type an empty map.
                 int actionType = Module1.eiw(this.filtre);
                 if (actionType == 2)
                 {
-                    dictionary[(RoutingCaptionType)0] = new RoutingCaption(this.context, this.filtre, (RoutingCaptionType)0);
+                    dictionary[RoutingCaptionType.Message] = new RoutingCaption(this.context, this.filtre, RoutingCaptionType.Message);
                 }
                 else if (actionType == 10)
                 {
-                    dictionary[(RoutingCaptionType)1] = new RoutingCaption(this.context, this.filtre, (RoutingCaptionType)1);
-                    dictionary[(RoutingCaptionType)2] = new RoutingCaption(this.context, this.filtre, (RoutingCaptionType)2);
-                    dictionary[(RoutingCaptionType)3] = new RoutingCaption(this.context, this.filtre, (RoutingCaptionType)3);
-                    dictionary[(RoutingCaptionType)4] = new RoutingCaption(this.context, this.filtre, (RoutingCaptionType)4);
-                    dictionary[(RoutingCaptionType)5] = new RoutingCaption(this.context, this.filtre, (RoutingCaptionType)5);
+                    dictionary[RoutingCaptionType.MailFrom] = new RoutingCaption(this.context, this.filtre, RoutingCaptionType.MailFrom);
+                    dictionary[RoutingCaptionType.MailTo] = new RoutingCaption(this.context, this.filtre, RoutingCaptionType.MailTo);
+                    dictionary[RoutingCaptionType.MailBcc] = new RoutingCaption(this.context, this.filtre, RoutingCaptionType.MailBcc);
+                    dictionary[RoutingCaptionType.MailSubject] = new RoutingCaption(this.context, this.filtre, RoutingCaptionType.MailSubject);
+                    dictionary[RoutingCaptionType.MailMessage] = new RoutingCaption(this.context, this.filtre, RoutingCaptionType.MailMessage);
                 }
                 return dictionary;
             }
@@ -394,14 +394,14 @@ namespace WelviTix
                 private int index;
 
                 /// <summary>
-                /// The iterator starts before the first target: type 0 and index -1, so the first
+                /// The iterator starts before the first target: type Question and index -1, so the first
                 /// advance moves onto a real element.
                 /// </summary>
                 public unsafe RoutingTargetIterator(CQuestionnaire* questionnaire, CFiltre* filtre)
                 {
                     this.questionnaire = questionnaire;
                     this.filtre = filtre;
-                    this.currentType = (RoutingTargetType)0;
+                    this.currentType = RoutingTargetType.Question;
                     this.index = -1;
                 }
                 private void ReleaseResources()
@@ -418,7 +418,7 @@ namespace WelviTix
                 {
                     // Reset returns to the same state as the constructor so an enumeration can be
                     // replayed.
-                    this.currentType = (RoutingTargetType)0;
+                    this.currentType = RoutingTargetType.Question;
                     this.index = -1;
                 }
                 protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -52,9 +52,9 @@ namespace WelviTix
                     break;
                 case 3:
                     if (this.name == "ResultCode") {
-                        returnValue = new string(Module1.dns((AtlString*) Module1.ejk(filtre)));
+                        returnValue = new string(Module1.dns(Module1.ejk(filtre)));
                     } else if (this.name == "SubResultCode") {
-                        returnValue = new string(Module1.dns((AtlString*) Module1.ejm(filtre)));
+                        returnValue = new string(Module1.dns(Module1.ejm(filtre)));
                     }
 
                     break;
@@ -63,7 +63,7 @@ namespace WelviTix
                     if (this.name == "Mode") {
                         returnValue = modeGui ? "Gui" : "Script";
                     } else if (!modeGui && this.name == "Script") {
-                        returnValue = new string(Module1.dns((AtlString*) Module1.ejk(filtre)));
+                        returnValue = new string(Module1.dns(Module1.ejk(filtre)));
                     }
 
                     break;
@@ -73,25 +73,25 @@ namespace WelviTix
                     if (this.name == "SkipQuestion") {
                         returnValue = "false";
                     } else if (this.name == "Value") {
-                        returnValue = new string(Module1.dns((AtlString*) Module1.ejk(filtre)));
+                        returnValue = new string(Module1.dns(Module1.ejk(filtre)));
                     } else if (this.name == "ElseValue") {
-                        returnValue = new string(Module1.dns((AtlString*) Module1.ejm(filtre)));
+                        returnValue = new string(Module1.dns(Module1.ejm(filtre)));
                     }
 
                     break;
                 case 6:
                     if (this.name == "Database") {
-                        returnValue = new string(Module1.dns((AtlString*) Module1.ejk(filtre)));
+                        returnValue = new string(Module1.dns(Module1.ejk(filtre)));
                     } else if (this.name == "Query") {
-                        returnValue = new string(Module1.dns((AtlString*) Module1.ejm(filtre)));
+                        returnValue = new string(Module1.dns(Module1.ejm(filtre)));
                     }
 
                     break;
                 case 7:
                     if (this.name == "Path") {
-                        returnValue = new string(Module1.dns((AtlString*) Module1.ejk(filtre)));
+                        returnValue = new string(Module1.dns(Module1.ejk(filtre)));
                     } else if (this.name == "Parameters") {
-                        returnValue = new string(Module1.dns((AtlString*) Module1.ejm(filtre)));
+                        returnValue = new string(Module1.dns(Module1.ejm(filtre)));
                     }
 
                     break;
@@ -103,7 +103,7 @@ namespace WelviTix
                     break;
                 case 11:
                     // Single-text kinds return the same stored text whatever the parameter name.
-                    returnValue = new string(Module1.dns((AtlString*) Module1.ejk(filtre)));
+                    returnValue = new string(Module1.dns(Module1.ejk(filtre)));
 
                     break;
                 case 12:
@@ -126,14 +126,14 @@ namespace WelviTix
                     if (this.name == "SkipQuestion") {
                         returnValue = "true";
                     } else if (this.name == "Value") {
-                        returnValue = new string(Module1.dns((AtlString*) Module1.ejk(filtre)));
+                        returnValue = new string(Module1.dns(Module1.ejk(filtre)));
                     } else if (this.name == "ElseValue") {
-                        returnValue = new string(Module1.dns((AtlString*) Module1.ejm(filtre)));
+                        returnValue = new string(Module1.dns(Module1.ejm(filtre)));
                     }
 
                     break;
                 case 19:
-                    returnValue = new string(Module1.dns((AtlString*) Module1.ejk(filtre)));
+                    returnValue = new string(Module1.dns(Module1.ejk(filtre)));
 
                     break;
                 case 20:
@@ -143,11 +143,11 @@ namespace WelviTix
                 case 22:
                     break;
                 case 23:
-                    returnValue = new string(Module1.dns((AtlString*) Module1.ejk(filtre)));
+                    returnValue = new string(Module1.dns(Module1.ejk(filtre)));
 
                     break;
                 case 24:
-                    returnValue = new string(Module1.dns((AtlString*) Module1.ejk(filtre)));
+                    returnValue = new string(Module1.dns(Module1.ejk(filtre)));
 
                     break;
                 }

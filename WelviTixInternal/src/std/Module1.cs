@@ -380,7 +380,7 @@ namespace cliext
             {
                b = 0;
             }
-            return (byte)b != 0;
+            return b != 0;
          }
          throw new ArgumentException();
       }
@@ -540,7 +540,7 @@ namespace cliext
             {
                b = 0;
             }
-            return (byte)b != 0;
+            return b != 0;
          }
          throw new ArgumentException();
       }
