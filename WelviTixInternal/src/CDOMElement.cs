@@ -269,12 +269,12 @@ public unsafe partial struct CQuestionnaire
 
     public int Count
     {
-        get { return Module1.rough__questionnaireElementCount((CQuestionnaire*)Unsafe.AsPointer(ref this)); }
+        get { return Module1.CQuestionnaire__GetElementCount((CQuestionnaire*)Unsafe.AsPointer(ref this)); }
     }
 
     public CDOMElement* getAt(int index)
     {
-        return Module1.rough__questionnaireElement((CQuestionnaire*)Unsafe.AsPointer(ref this), index);
+        return Module1.CQuestionnaire__GetElement((CQuestionnaire*)Unsafe.AsPointer(ref this), index);
     }
 
     /// <summary>
@@ -284,10 +284,10 @@ public unsafe partial struct CQuestionnaire
     public void linkFromDom(int parentId, int position, CDOMElement* element)
     {
         CQuestionnaire* q = (CQuestionnaire*)Unsafe.AsPointer(ref this);
-        int count = Module1.rough__questionnaireElementCount(q);
+        int count = Module1.CQuestionnaire__GetElementCount(q);
         for (int i = 0; i < count; i++)
         {
-            CDOMElement* parent = Module1.rough__questionnaireElement(q, i);
+            CDOMElement* parent = Module1.CQuestionnaire__GetElement(q, i);
             if (parent->Id == parentId)
             {
                 NativeModel.Of<DOMElementModel>(parent).Link(NativeModel.Of<DOMElementModel>(element), position);
@@ -365,7 +365,7 @@ internal unsafe class DOMElementModel : RecordModel
     internal readonly void* ChildrenBlock;
 
     /// <summary>
-    /// The extension-property map that drx returns: int count at +4, first node at +8. A node is
+    /// The extension-property map that CDOMElement__GetPropertyMap returns: int count at +4, first node at +8. A node is
     /// 24 bytes: next at +0, previous at +8, then the name and value AtlString slots at +16 and
     /// +20 (the layout ExtensionPropertyCollection reads).
     /// </summary>
@@ -597,22 +597,22 @@ internal unsafe class MediaDOMElementModel : NativeModel
 
 internal static unsafe partial class Module1
 {
-    internal static bool rough__dOMElementIsDeleted(CDOMElement* e)
+    internal static bool CDOMElement__IsDeleted(CDOMElement* e)
     {
         return e->IsDeleted;
     }
 
-    internal static int rough__dOMElementGetOdtiId(CDOMElement* e)
+    internal static int CDOMElement__GetOdtiId(CDOMElement* e)
     {
         return e->Id;
     }
 
-    internal static CDOMElement.Type rough__dOMElementGetType(CDOMElement* e)
+    internal static CDOMElement.Type CDOMElement__GetType(CDOMElement* e)
     {
         return e->DomType;
     }
 
-    internal static int dpo(CDOMElement* e)
+    internal static int CDOMElement__GetIdForPage(CDOMElement* e)
     {
         return e->Id;
     }
@@ -620,22 +620,22 @@ internal static unsafe partial class Module1
     /// <summary>
     /// The owner of the element: the question (or section) it belongs to.
     /// </summary>
-    internal static int dpp(CDOMElement* e)
+    internal static int CDOMElement__GetOwnerId(CDOMElement* e)
     {
         return e->QuestionId;
     }
 
-    internal static CDOMElement.Type dpu(CDOMElement* e)
+    internal static CDOMElement.Type CDOMElement__GetTypeForPage(CDOMElement* e)
     {
         return e->DomType;
     }
 
-    internal static void* drx(CDOMElement* e)
+    internal static void* CDOMElement__GetPropertyMap(CDOMElement* e)
     {
         return NativeModel.Of<DOMElementModel>(e).PropertyMap;
     }
 
-    internal static void dry(CDOMElement* e)
+    internal static void CDOMElement__ClearProperties(CDOMElement* e)
     {
         NativeModel.Of<DOMElementModel>(e).ClearProperties();
     }

@@ -83,137 +83,137 @@ internal static unsafe partial class Module1
         return NativeModel.Of<FiltreModel>(f);
     }
 
-    internal static bool rough__filterIsDeleted(CFiltre* f)
+    internal static bool CFiltre__IsDeletedForRoutings(CFiltre* f)
     {
         return FiltreOf(f).IsDeleted;
     }
 
-    internal static int eiv(CFiltre* f)
+    internal static int CFiltre__GetId(CFiltre* f)
     {
         return FiltreOf(f).Id;
     }
 
-    internal static int ejw(CFiltre* f)
+    internal static int CFiltre__GetCreatedBy(CFiltre* f)
     {
         return FiltreOf(f).CreatedBy;
     }
 
-    internal static int ejy(CFiltre* f)
+    internal static int CFiltre__GetUpdatedBy(CFiltre* f)
     {
         return FiltreOf(f).UpdatedBy;
     }
 
-    internal static int ekc(CFiltre* f)
+    internal static int CFiltre__GetDeletedBy(CFiltre* f)
     {
         return FiltreOf(f).DeletedBy;
     }
 
-    internal static bool eka(CFiltre* f)
+    internal static bool CFiltre__IsDeleted(CFiltre* f)
     {
         return FiltreOf(f).IsDeleted;
     }
 
-    internal static ATL.AtlString* eki(CFiltre* f)
+    internal static ATL.AtlString* CFiltre__GetName(CFiltre* f)
     {
         return FiltreOf(f).Name;
     }
 
-    internal static int eiy(CFiltre* f)
+    internal static int CFiltre__GetStartQuestionId(CFiltre* f)
     {
         return FiltreOf(f).StartQuestionId;
     }
 
-    internal static void eiz(CFiltre* f, int questionId)
+    internal static void CFiltre__SetStartQuestionId(CFiltre* f, int questionId)
     {
         FiltreOf(f).StartQuestionId = questionId;
     }
 
-    internal static int eko(CFiltre* f)
+    internal static int CFiltre__GetPosition(CFiltre* f)
     {
         return FiltreOf(f).Position;
     }
 
-    internal static void ekp(CFiltre* f, int position)
+    internal static void CFiltre__SetPosition(CFiltre* f, int position)
     {
         FiltreOf(f).Position = position;
     }
 
-    internal static ATL.AtlString* ejc(CFiltre* f)
+    internal static ATL.AtlString* CFiltre__GetCondition(CFiltre* f)
     {
         return FiltreOf(f).Condition;
     }
 
-    internal static bool ekk(CFiltre* f)
+    internal static bool CFiltre__IsRunIfNotAsked(CFiltre* f)
     {
         return FiltreOf(f).IsRunIfNotAsked;
     }
 
-    internal static void ekl(CFiltre* f, bool value)
+    internal static void CFiltre__SetRunIfNotAsked(CFiltre* f, bool value)
     {
         FiltreOf(f).IsRunIfNotAsked = value;
     }
 
-    internal static bool ejo(CFiltre* f)
+    internal static bool CFiltre__IsBefore(CFiltre* f)
     {
         return FiltreOf(f).IsBefore;
     }
 
-    internal static void ejp(CFiltre* f, bool value)
+    internal static void CFiltre__SetBefore(CFiltre* f, bool value)
     {
         FiltreOf(f).IsBefore = value;
     }
 
-    internal static bool ejq(CFiltre* f)
+    internal static bool CFiltre__IsDuring(CFiltre* f)
     {
         return FiltreOf(f).IsDuring;
     }
 
-    internal static void ejr(CFiltre* f, bool value)
+    internal static void CFiltre__SetDuring(CFiltre* f, bool value)
     {
         FiltreOf(f).IsDuring = value;
     }
 
-    internal static bool ejs(CFiltre* f)
+    internal static bool CFiltre__IsAfter(CFiltre* f)
     {
         return FiltreOf(f).IsAfter;
     }
 
-    internal static void ejt(CFiltre* f, bool value)
+    internal static void CFiltre__SetAfter(CFiltre* f, bool value)
     {
         FiltreOf(f).IsAfter = value;
     }
 
-    internal static bool eke(CFiltre* f)
+    internal static bool CFiltre__IsEdits(CFiltre* f)
     {
         return FiltreOf(f).IsEdits;
     }
 
-    internal static void ekf(CFiltre* f, bool value)
+    internal static void CFiltre__SetEdits(CFiltre* f, bool value)
     {
         FiltreOf(f).IsEdits = value;
     }
 
-    internal static int eiw(CFiltre* f)
+    internal static int CFiltre__GetActionType(CFiltre* f)
     {
         return FiltreOf(f).ActionType;
     }
 
-    internal static bool ekm(CFiltre* f)
+    internal static bool CFiltre__IsGuiMode(CFiltre* f)
     {
         return FiltreOf(f).IsGuiMode;
     }
 
-    internal static bool eje(CFiltre* f)
+    internal static bool CFiltre__IsBlocking(CFiltre* f)
     {
         return FiltreOf(f).IsBlocking;
     }
 
-    internal static ATL.AtlString* ejk(CFiltre* f)
+    internal static ATL.AtlString* CFiltre__GetActionParameter1(CFiltre* f)
     {
         return FiltreOf(f).Parameter1;
     }
 
-    internal static ATL.AtlString* ejm(CFiltre* f)
+    internal static ATL.AtlString* CFiltre__GetActionParameter2(CFiltre* f)
     {
         return FiltreOf(f).Parameter2;
     }

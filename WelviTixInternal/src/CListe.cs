@@ -11,12 +11,12 @@ internal struct CListeTriee
 {
     public static unsafe void CopyFrom(CListeTriee* target, CListeTriee* source)
     {
-        Module1.dth(target, source);
+        Module1.CListeTriee__CopyFrom(target, source);
     }
 
     public static unsafe void Destroy(CListeTriee* list)
     {
-        Module1.dtm(list);
+        Module1.CListeTriee__Destroy(list);
     }
 }
 
@@ -26,11 +26,11 @@ internal struct CListe
 {
     public static unsafe void CopyFrom(CListe* target, CListe* source)
     {
-        Module1.dtg(target, source);
+        Module1.CListe__CopyFrom(target, source);
     }
 
     public static unsafe void Destroy(CListe* list)
     {
-        Module1.dtj(list);
+        Module1.CListe__Destroy(list);
     }
 }

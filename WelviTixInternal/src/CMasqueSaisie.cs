@@ -74,11 +74,11 @@ internal unsafe class MasqueSaisieModel : NativeModel
     internal void Build()
     {
         FreePositions();
-        int count = Module1.rough__questionnaireQuestionCount(Questionnaire);
+        int count = Module1.CQuestionnaire__GetQuestionCount(Questionnaire);
         for (int index = 0; index < count; index++)
         {
-            CQuestion* question = Module1.rough__questionnaireQuestion(Questionnaire, index);
-            bool askable = Module1.rough__questionnaireQuestionIsQuestion(Questionnaire, index) && !CQuestion.isNetAut(question);
+            CQuestion* question = Module1.CQuestionnaire__GetQuestion(Questionnaire, index);
+            bool askable = Module1.CQuestionnaire__IsQuestionAt(Questionnaire, index) && !CQuestion.isNetAut(question);
             Positions.Add(new ReponseModel(CQuestion.getId(question), askable));
         }
         Current = -1;
@@ -329,48 +329,48 @@ internal static unsafe partial class Module1
         return NativeModel.Of<ReponseModel>(r);
     }
 
-    internal static int dpm(CMasqueSaisie* m)
+    internal static int CMasqueSaisie__GetCurrentPosition(CMasqueSaisie* m)
     {
         return MaskOf(m).Current;
     }
 
-    internal static int dtb(CMasqueSaisie* m)
+    internal static int CMasqueSaisie__GetPositionCount(CMasqueSaisie* m)
     {
         return MaskOf(m).Positions.Count;
     }
 
-    internal static CReponse* dsj(CMasqueSaisie* m, int position)
+    internal static CReponse* CMasqueSaisie__GetResponseAt(CMasqueSaisie* m, int position)
     {
         ReponseModel response = MaskOf(m).At(position);
         return response == null ? null : (CReponse*)response.Block;
     }
 
-    internal static CReponse* dsi(CMasqueSaisie* m, int position)
+    internal static CReponse* CMasqueSaisie__GetResponseAtForPage(CMasqueSaisie* m, int position)
     {
-        return dsj(m, position);
+        return CMasqueSaisie__GetResponseAt(m, position);
     }
 
-    internal static int dsd(CReponse* r)
+    internal static int CReponse__GetQuestionId(CReponse* r)
     {
         return ReponseOf(r).QuestionId;
     }
 
-    internal static bool dsh(CReponse* r)
+    internal static bool CReponse__IsAskable(CReponse* r)
     {
         return ReponseOf(r).Askable;
     }
 
-    internal static int dse(CReponse* r)
+    internal static int CReponse__GetSourceType(CReponse* r)
     {
         return ReponseOf(r).SourceType;
     }
 
-    internal static bool dsg(CReponse* r)
+    internal static bool CReponse__MayGoBack(CReponse* r)
     {
         return ReponseOf(r).MayGoBack;
     }
 
-    internal static bool dsk(CMasqueSaisie* m)
+    internal static bool CMasqueSaisie__IsBuilt(CMasqueSaisie* m)
     {
         return MaskOf(m).Built;
     }
@@ -379,22 +379,22 @@ internal static unsafe partial class Module1
     /// Builds the mask. Its one caller passes (-1, -1, true): every position, from the start of
     /// the flat list to its end; no caller asks for a narrower range.
     /// </summary>
-    internal static void dtf(CMasqueSaisie* m, int a, int b, bool c)
+    internal static void CMasqueSaisie__Build(CMasqueSaisie* m, int a, int b, bool c)
     {
         MaskOf(m).Build();
     }
 
-    internal static ATL.AtlString* dsq(CMasqueSaisie* m)
+    internal static ATL.AtlString* CMasqueSaisie__GetIdentity(CMasqueSaisie* m)
     {
         return MaskOf(m).Identity;
     }
 
-    internal static ATL.AtlString* dss(CMasqueSaisie* m)
+    internal static ATL.AtlString* CMasqueSaisie__GetResolution(CMasqueSaisie* m)
     {
         return MaskOf(m).Resolution;
     }
 
-    internal static ATL.AtlString* dsu(CMasqueSaisie* m)
+    internal static ATL.AtlString* CMasqueSaisie__GetCapabilities(CMasqueSaisie* m)
     {
         return MaskOf(m).Capabilities;
     }
@@ -404,7 +404,7 @@ internal static unsafe partial class Module1
     /// script errors go to errors; an abandon or a goto among them moves the current position. No
     /// caller passes an ajax impact.
     /// </summary>
-    internal static void dsy(CMasqueSaisie* m, CDOMElement* page, CMasqueAjaxImpact* ajax, CObArray* errors)
+    internal static void CMasqueSaisie__PreparePage(CMasqueSaisie* m, CDOMElement* page, CMasqueAjaxImpact* ajax, CObArray* errors)
     {
         MasqueSaisieModel mask = MaskOf(m);
         int? jump = mask.Route(mask.Shown(NativeModel.Of<DOMElementModel>(page)), true, NativeModel.Of<ObArrayModel>(errors));

@@ -161,27 +161,27 @@ internal static unsafe partial class Module1
         return NativeModel.Of<MediaResourceModel>(r);
     }
 
-    internal static bool rough__resourceIsDeleted(CMediaResource* r)
+    internal static bool CMediaResource__IsDeleted(CMediaResource* r)
     {
         return ResourceOf(r).IsDeleted;
     }
 
-    internal static int rough__resourceGetLanguageId(CMediaResource* r)
+    internal static int CMediaResource__GetLanguageId(CMediaResource* r)
     {
         return ResourceOf(r).LanguageId;
     }
 
-    internal static Module.Library.BaseTypeMedia_ rough__resourceGetBaseType(CMediaResource* r)
+    internal static Module.Library.BaseTypeMedia_ CMediaResource__GetBaseType(CMediaResource* r)
     {
         return ResourceOf(r).BaseType;
     }
 
-    internal static int rough__mediaResourceGetId(CMediaResource* r)
+    internal static int CMediaResource__GetIdForResources(CMediaResource* r)
     {
         return ResourceOf(r).Id;
     }
 
-    internal static int rough__resourceGetId(CMediaResource* r)
+    internal static int CMediaResource__GetIdForControls(CMediaResource* r)
     {
         return ResourceOf(r).Id;
     }
@@ -271,12 +271,12 @@ internal static unsafe partial class Module1
         ResourceOf(r).DataLength = length;
     }
 
-    internal static bool rough__oDElementIsDeleted(CMedia* m)
+    internal static bool CMedia__IsDeleted(CMedia* m)
     {
         return NativeModel.Of<MediaModel>(m).IsDeleted;
     }
 
-    internal static int rough__oDElementGetOdtiId(CMedia* m)
+    internal static int CMedia__GetOdtiId(CMedia* m)
     {
         return NativeModel.Of<MediaModel>(m).Id;
     }

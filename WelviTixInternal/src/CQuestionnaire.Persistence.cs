@@ -172,7 +172,7 @@ internal unsafe partial class QuestionnaireModel
 
 internal static unsafe partial class Module1
 {
-    internal static void rough__questionnaireRemoveLanguage(CQuestionnaire* q, int languageId)
+    internal static void CQuestionnaire__RemoveLanguage(CQuestionnaire* q, int languageId)
     {
         List<LanguageModel> languages = QuestionnaireOf(q).Languages;
         LanguageModel language = languages.Find(x => x.Id == languageId);
@@ -184,7 +184,7 @@ internal static unsafe partial class Module1
     /// The stored questionnaires of that kind, id to portal id, in id order; with a column, only
     /// those whose column holds value.
     /// </summary>
-    internal static Dictionary<int, int> rough__questionnaireFind(OdbcConnection db, int kind, string column = null, int value = 0)
+    internal static Dictionary<int, int> CQuestionnaire__FindStored(OdbcConnection db, int kind, string column = null, int value = 0)
     {
         Dictionary<int, int> found = new Dictionary<int, int>();
         string sql = "SELECT Id, PortalId FROM Questionnaires WHERE Kind = ?" + (column == null ? "" : " AND " + column + " = ?") + " ORDER BY Id";

@@ -597,7 +597,7 @@ internal unsafe partial class QuestionModel : RecordModel
     internal bool IsValidated;
 
     /// <summary>
-    /// Id of the enclosing block or page (dsb), matched against the elements' owner id.
+    /// Id of the enclosing block or page (CQuestion__GetOwnerId), matched against the elements' owner id.
     /// </summary>
     internal int OwnerId = -1;
 
@@ -623,7 +623,7 @@ internal unsafe partial class QuestionModel : RecordModel
     internal int TypRotRand;
 
     /// <summary>
-    /// Element explicitly attached to the question (MergingPageElementId, dsc); -1 = none.
+    /// Element explicitly attached to the question (MergingPageElementId, CQuestion__GetMergingPageElementId); -1 = none.
     /// </summary>
     internal int IdeBlocFus = -1;
     internal short TypVisi = 1;
@@ -780,27 +780,27 @@ internal static unsafe partial class Module1
         return NativeModel.Of<QuestionnaireModel>(q);
     }
 
-    internal static int rough__questionnaireGetId(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetId(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).Id;
     }
 
-    internal static int rough__questionnaireGetCreatedBy(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetCreatedBy(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).CreatedBy;
     }
 
-    internal static int rough__questionnaireGetUpdatedBy(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetUpdatedBy(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).UpdatedBy;
     }
 
-    internal static int rough__questionnaireGetDeletedBy(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetDeletedBy(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).DeletedBy;
     }
 
-    internal static bool rough__questionnaireIsDeleted(CQuestionnaire* q)
+    internal static bool CQuestionnaire__IsDeleted(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).IsDeleted;
     }
@@ -809,47 +809,47 @@ internal static unsafe partial class Module1
     /// Reloads the stored document, with the components the four flags name (the questions are
     /// always read). What a5 and a8 select is not known; Survey.Reload passes false and true.
     /// </summary>
-    internal static bool rough__questionnaireReload(CQuestionnaire* q, bool responses, bool routings, bool screens, bool resources, bool a5, System.Data.Odbc.OdbcConnection db, WelviTix.Persistent_.LoadModeFlags_ mode, bool a8)
+    internal static bool CQuestionnaire__Reload(CQuestionnaire* q, bool responses, bool routings, bool screens, bool resources, bool a5, System.Data.Odbc.OdbcConnection db, WelviTix.Persistent_.LoadModeFlags_ mode, bool a8)
     {
         return QuestionnaireOf(q).Load(db, responses, routings, screens, resources);
     }
 
-    internal static bool rough__questionnaireSave(CQuestionnaire* q, System.Data.Odbc.OdbcConnection db)
+    internal static bool CQuestionnaire__Save(CQuestionnaire* q, System.Data.Odbc.OdbcConnection db)
     {
         return QuestionnaireOf(q).Save(db);
     }
 
-    internal static int rough__questionnaireGetPortalId(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetPortalId(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).PortalId;
     }
 
-    internal static void rough__questionnaireSetPortalId(CQuestionnaire* q, int portalId)
+    internal static void CQuestionnaire__SetPortalId(CQuestionnaire* q, int portalId)
     {
         QuestionnaireOf(q).PortalId = portalId;
     }
 
-    internal static int rough__questionnaireGetDefaultLanguageId(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetDefaultLanguageId(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).DefaultLanguageId;
     }
 
-    internal static void rough__questionnaireSetDefaultLanguageId(CQuestionnaire* q, int languageId)
+    internal static void CQuestionnaire__SetDefaultLanguageId(CQuestionnaire* q, int languageId)
     {
         QuestionnaireOf(q).DefaultLanguageId = languageId;
     }
 
-    internal static int rough__questionnaireGetDefaultPagesTemplateId(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetDefaultPagesTemplateId(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).DefaultPagesTemplateId;
     }
 
-    internal static int rough__questionnaireQuestionCount(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetQuestionCount(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).Questions.Count;
     }
 
-    internal static CQuestion* rough__questionnaireQuestion(CQuestionnaire* q, int index)
+    internal static CQuestion* CQuestionnaire__GetQuestion(CQuestionnaire* q, int index)
     {
         return (CQuestion*)QuestionnaireModel.At(QuestionnaireOf(q).Questions, index);
     }
@@ -857,18 +857,18 @@ internal static unsafe partial class Module1
     /// <summary>
     /// A real question, as opposed to a validated (container) entry of the flat list.
     /// </summary>
-    internal static bool rough__questionnaireQuestionIsQuestion(CQuestionnaire* q, int index)
+    internal static bool CQuestionnaire__IsQuestionAt(CQuestionnaire* q, int index)
     {
         List<QuestionModel> questions = QuestionnaireOf(q).Questions;
         return (uint)index < (uint)questions.Count && !questions[index].IsValidated;
     }
 
-    internal static int rough__questionnaireLanguageCount(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetLanguageCount(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).Languages.Count;
     }
 
-    internal static CLanguage* rough__questionnaireLanguage(CQuestionnaire* q, int index)
+    internal static CLanguage* CQuestionnaire__GetLanguage(CQuestionnaire* q, int index)
     {
         return (CLanguage*)QuestionnaireModel.At(QuestionnaireOf(q).Languages, index);
     }
@@ -877,58 +877,58 @@ internal static unsafe partial class Module1
     /// Adds the language to the survey. The survey keeps a copy of its own, so the caller's record
     /// stays the caller's (an owning Language wrapper may still free it).
     /// </summary>
-    internal static void rough__questionnaireInsertLanguage(CQuestionnaire* q, CLanguage* lang)
+    internal static void CQuestionnaire__InsertLanguage(CQuestionnaire* q, CLanguage* lang)
     {
         LanguageModel language = NativeModel.Of<LanguageModel>(lang);
         QuestionnaireOf(q).AddLanguage(language.Id, ATL.AtlString.Get(language.LocaleName));
     }
 
-    internal static int rough__questionnaireScenarioCount(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetVersionCount(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).Versions.Count;
     }
 
-    internal static CVersion* rough__questionnaireVersion(CQuestionnaire* q, int index)
+    internal static CVersion* CQuestionnaire__GetVersion(CQuestionnaire* q, int index)
     {
         return (CVersion*)QuestionnaireModel.At(QuestionnaireOf(q).Versions, index);
     }
 
-    internal static int rough__questionnaireCategoryCount(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetCategoryCount(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).Categories.Count;
     }
 
-    internal static CQuestionClass* rough__questionnaireCategory(CQuestionnaire* q, int index)
+    internal static CQuestionClass* CQuestionnaire__GetCategory(CQuestionnaire* q, int index)
     {
         return (CQuestionClass*)QuestionnaireModel.At(QuestionnaireOf(q).Categories, index);
     }
 
-    internal static int rough__questionnaireMediaCount(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetMediaCount(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).Media.Count;
     }
 
-    internal static CMediaResource* rough__questionnaireMedia(CQuestionnaire* q, int index)
+    internal static CMediaResource* CQuestionnaire__GetMedia(CQuestionnaire* q, int index)
     {
         return (CMediaResource*)QuestionnaireModel.At(QuestionnaireOf(q).Media, index);
     }
 
-    internal static int rough__questionnaireFilterCount(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetFilterCount(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).Filters.Count;
     }
 
-    internal static CFiltre* rough__questionnaireFilter(CQuestionnaire* q, int index)
+    internal static CFiltre* CQuestionnaire__GetFilter(CQuestionnaire* q, int index)
     {
         return (CFiltre*)QuestionnaireModel.At(QuestionnaireOf(q).Filters, index);
     }
 
-    internal static int rough__questionnaireElementCount(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetElementCount(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).Elements.Count;
     }
 
-    internal static CDOMElement* rough__questionnaireElement(CQuestionnaire* q, int index)
+    internal static CDOMElement* CQuestionnaire__GetElement(CQuestionnaire* q, int index)
     {
         return (CDOMElement*)QuestionnaireModel.At(QuestionnaireOf(q).Elements, index);
     }
@@ -938,18 +938,18 @@ internal static unsafe partial class Module1
     /// not deleted elements are enumerated by Survey.Elements. Elements are unless marked
     /// otherwise.
     /// </summary>
-    internal static bool rough__questionnaireIsHistorised(CQuestionnaire* q, int index)
+    internal static bool CQuestionnaire__IsHistorised(CQuestionnaire* q, int index)
     {
         QuestionnaireModel model = QuestionnaireOf(q);
         return (uint)index < (uint)model.Elements.Count && !model.NotHistorised.Contains(model.Elements[index]);
     }
 
-    internal static int rough__questionnaireOESCount(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetOESCount(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).OES.Count;
     }
 
-    internal static CMedia* rough__questionnaireOES(CQuestionnaire* q, int index)
+    internal static CMedia* CQuestionnaire__GetOES(CQuestionnaire* q, int index)
     {
         return (CMedia*)QuestionnaireModel.At(QuestionnaireOf(q).OES, index);
     }
@@ -964,12 +964,12 @@ internal static unsafe partial class Module1
         return (CMediaResource*)QuestionnaireModel.At(QuestionnaireOf(q).Media, index);
     }
 
-    internal static int dru(CQuestionnaire* q)
+    internal static int CQuestionnaire__GetElementCountForPage(CQuestionnaire* q)
     {
         return QuestionnaireOf(q).Elements.Count;
     }
 
-    internal static CDOMElement* drt(CQuestionnaire* q, int index)
+    internal static CDOMElement* CQuestionnaire__GetElementForPage(CQuestionnaire* q, int index)
     {
         return (CDOMElement*)QuestionnaireModel.At(QuestionnaireOf(q).Elements, index);
     }
@@ -977,7 +977,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// The question with that id, or null.
     /// </summary>
-    internal static CQuestion* dsx(CQuestionnaire* q, int questionId)
+    internal static CQuestion* CQuestionnaire__FindQuestionById(CQuestionnaire* q, int questionId)
     {
         QuestionModel question = QuestionnaireOf(q).Question(questionId);
         return question == null ? null : (CQuestion*)question.Block;
@@ -991,72 +991,72 @@ internal static unsafe partial class Module1
         QuestionnaireOf(q).Free();
     }
 
-    internal static bool rough__questionIsValidated(CQuestion* q)
+    internal static bool CQuestion__IsValidated(CQuestion* q)
     {
         return NativeModel.Of<QuestionModel>(q).IsValidated;
     }
 
-    internal static short rough__questionGetPosition(CQuestion* q)
+    internal static short CQuestion__GetPosition(CQuestion* q)
     {
         return NativeModel.Of<QuestionModel>(q).Position;
     }
 
-    internal static int rough__questionResponseCount(CQuestion* q)
+    internal static int CQuestion__GetResponseCount(CQuestion* q)
     {
         return NativeModel.Of<QuestionModel>(q).Responses.Count;
     }
 
-    internal static CModalite* rough__questionResponse(CQuestion* q, int index)
+    internal static CModalite* CQuestion__GetResponse(CQuestion* q, int index)
     {
         return (CModalite*)QuestionnaireModel.At(NativeModel.Of<QuestionModel>(q).Responses, index);
     }
 
-    internal static int dsb(CQuestion* q)
+    internal static int CQuestion__GetOwnerId(CQuestion* q)
     {
         return NativeModel.Of<QuestionModel>(q).OwnerId;
     }
 
-    internal static int dsc(CQuestion* q)
+    internal static int CQuestion__GetMergingPageElementId(CQuestion* q)
     {
         return NativeModel.Of<QuestionModel>(q).IdeBlocFus;
     }
 
-    internal static int rough__responseGetId(CModalite* r)
+    internal static int CModalite__GetId(CModalite* r)
     {
         return NativeModel.Of<ResponseModel>(r).Id;
     }
 
-    internal static int rough__languageGetId(CLanguage* l)
+    internal static int CLanguage__GetId(CLanguage* l)
     {
         return NativeModel.Of<LanguageModel>(l).Id;
     }
 
-    internal static int dtw(CLanguage* l)
+    internal static int CLanguage__GetIdForWrapper(CLanguage* l)
     {
         return NativeModel.Of<LanguageModel>(l).Id;
     }
 
-    internal static ATL.AtlString* dtx(CLanguage* l)
+    internal static ATL.AtlString* CLanguage__GetLocaleName(CLanguage* l)
     {
         return NativeModel.Of<LanguageModel>(l).LocaleName;
     }
 
-    internal static bool rough__versionIsDeleted(CVersion* v)
+    internal static bool CVersion__IsDeleted(CVersion* v)
     {
         return NativeModel.Of<VersionModel>(v).IsDeleted;
     }
 
-    internal static int rough__versionGetId(CVersion* v)
+    internal static int CVersion__GetId(CVersion* v)
     {
         return NativeModel.Of<VersionModel>(v).Id;
     }
 
-    internal static bool rough__questionClassIsDeleted(CQuestionClass* c)
+    internal static bool CQuestionClass__IsDeleted(CQuestionClass* c)
     {
         return NativeModel.Of<QuestionClassModel>(c).IsDeleted;
     }
 
-    internal static int rough__questionClassGetId(CQuestionClass* c)
+    internal static int CQuestionClass__GetId(CQuestionClass* c)
     {
         return NativeModel.Of<QuestionClassModel>(c).Id;
     }

@@ -1105,7 +1105,7 @@ internal static unsafe partial class Module1
         QuotaOf(q).Changes.Clear();
     }
 
-    internal static void ecj(CQuota* q, int token)
+    internal static void CQuota__MarkModified(CQuota* q, int token)
     {
         QuotaModel m = QuotaOf(q);
         if (m.TrackChanges)
@@ -1223,12 +1223,12 @@ internal static unsafe partial class Module1
         m.RemoveResponse(token);
     }
 
-    internal static CQuotaAllocation* ecy(CQuota* q, int agentId, bool create)
+    internal static CQuotaAllocation* CQuota__GetFaceAllocation(CQuota* q, int agentId, bool create)
     {
         return QuotaAllocationFor(QuotaOf(q).Face, agentId, create);
     }
 
-    internal static CQuotaAllocation* ecz(CQuota* q, int agentId, bool create)
+    internal static CQuotaAllocation* CQuota__GetWebAllocation(CQuota* q, int agentId, bool create)
     {
         return QuotaAllocationFor(QuotaOf(q).Web, agentId, create);
     }
@@ -1294,7 +1294,7 @@ internal static unsafe partial class Module1
         NativeModel.Of<QuotaLineModel>(s).ClearQuestions();
     }
 
-    internal static int egp(CQuotaResponseSet* s)
+    internal static int CQuotaResponseSet__GetTotalMinimumCount(CQuotaResponseSet* s)
     {
         int n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1302,7 +1302,7 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static double ego(CQuotaResponseSet* s)
+    internal static double CQuotaResponseSet__GetTotalMinimumPercentage(CQuotaResponseSet* s)
     {
         double n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1310,7 +1310,7 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static int egn(CQuotaResponseSet* s)
+    internal static int CQuotaResponseSet__GetTotalMaximumCount(CQuotaResponseSet* s)
     {
         int n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1318,7 +1318,7 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static double egm(CQuotaResponseSet* s)
+    internal static double CQuotaResponseSet__GetTotalMaximumPercentage(CQuotaResponseSet* s)
     {
         double n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1326,7 +1326,7 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static int egl(CQuotaResponseSet* s)
+    internal static int CQuotaResponseSet__GetInterviewsCompletedCount(CQuotaResponseSet* s)
     {
         int n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1334,7 +1334,7 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static int egk(CQuotaResponseSet* s)
+    internal static int CQuotaResponseSet__GetInterviewsIncompletedCount(CQuotaResponseSet* s)
     {
         int n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1342,7 +1342,7 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static int egj(CQuotaResponseSet* s)
+    internal static int CQuotaResponseSet__GetAppointmentsInQuotaCount(CQuotaResponseSet* s)
     {
         int n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1350,7 +1350,7 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static int egi(CQuotaResponseSet* s)
+    internal static int CQuotaResponseSet__GetAppointmentsCount(CQuotaResponseSet* s)
     {
         int n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1358,7 +1358,7 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static int egh(CQuotaResponseSet* s)
+    internal static int CQuotaResponseSet__GetInterviewsRunningCount(CQuotaResponseSet* s)
     {
         int n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1366,7 +1366,7 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static int egg(CQuotaResponseSet* s, bool includeRunning)
+    internal static int CQuotaResponseSet__GetInterviewsObservedCount(CQuotaResponseSet* s, bool includeRunning)
     {
         int n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1374,7 +1374,7 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static int egf(CQuotaResponseSet* s)
+    internal static int CQuotaResponseSet__GetAvailableContactsCount(CQuotaResponseSet* s)
     {
         int n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1382,7 +1382,7 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static int ege(CQuotaResponseSet* s)
+    internal static int CQuotaResponseSet__GetAvailableContactsForTelephonyCount(CQuotaResponseSet* s)
     {
         int n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1390,7 +1390,7 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static int egd(CQuotaResponseSet* s)
+    internal static int CQuotaResponseSet__GetAvailableContactsForWebCount(CQuotaResponseSet* s)
     {
         int n = 0;
         foreach (QuotaResponseModel r in QuotaResponseSetOf(s))
@@ -1398,42 +1398,42 @@ internal static unsafe partial class Module1
         return n;
     }
 
-    internal static int egc(CQuotaResponseSet* s, bool includeRunning, bool flag)
+    internal static int CQuotaResponseSet__GetMinimumToDoCount(CQuotaResponseSet* s, bool includeRunning, bool flag)
     {
         return QuotaResponseSetOf(s).Sum(r => r.MinimumToDo(includeRunning));
     }
 
-    internal static int egb(CQuotaResponseSet* s, bool includeRunning, bool flag)
+    internal static int CQuotaResponseSet__GetMaximumToDoCount(CQuotaResponseSet* s, bool includeRunning, bool flag)
     {
         return QuotaResponseSetOf(s).Sum(r => r.MaximumToDo(includeRunning));
     }
 
-    internal static int ega(CQuotaResponseSet* s, bool includeRunning, bool flag)
+    internal static int CQuotaResponseSet__GetMissingContacts(CQuotaResponseSet* s, bool includeRunning, bool flag)
     {
         return QuotaResponseSetOf(s).Sum(r => r.MissingContacts(includeRunning));
     }
 
-    internal static int eer(CQuotaResponse* r)
+    internal static int CQuotaResponse__GetToken(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).Token;
     }
 
-    internal static int eeq(CQuotaResponse* r)
+    internal static int CQuotaResponse__GetParentToken(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).ParentToken;
     }
 
-    internal static int efv(CQuotaResponse* r)
+    internal static int CQuotaResponse__GetLineState(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).LineState();
     }
 
-    internal static int efd(CQuotaResponse* r)
+    internal static int CQuotaResponse__GetResponseId(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).ResponseId;
     }
 
-    internal static ATL.AtlString* efe(CQuotaResponse* r)
+    internal static ATL.AtlString* CQuotaResponse__GetResponseShortCaption(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).ShortCaption;
     }
@@ -1443,12 +1443,12 @@ internal static unsafe partial class Module1
         return QuotaResponseOf(r).MinimumTargetCount;
     }
 
-    internal static double ees(CQuotaResponse* r)
+    internal static double CQuotaResponse__GetMinimumTargetPercentage(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).MinimumTargetPercentage;
     }
 
-    internal static QuotaTargetType eev(CQuotaResponse* r)
+    internal static QuotaTargetType CQuotaResponse__GetMinimumTargetType(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).MinimumTargetType;
     }
@@ -1458,97 +1458,97 @@ internal static unsafe partial class Module1
         return QuotaResponseOf(r).MaximumTargetCount;
     }
 
-    internal static double eew(CQuotaResponse* r)
+    internal static double CQuotaResponse__GetMaximumTargetPercentage(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).MaximumTargetPercentage;
     }
 
-    internal static QuotaTargetType eey(CQuotaResponse* r)
+    internal static QuotaTargetType CQuotaResponse__GetMaximumTargetType(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).MaximumTargetType;
     }
 
-    internal static short efa(CQuotaResponse* r)
+    internal static short CQuotaResponse__GetPriority(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).Priority;
     }
 
-    internal static AllowOverQuotaType efc(CQuotaResponse* r)
+    internal static AllowOverQuotaType CQuotaResponse__GetAllowOverQuotaType(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).AllowOverQuotaType;
     }
 
-    internal static void edv(CQuotaResponse* r, AllowOverQuotaType value)
+    internal static void CQuotaResponse__SetAllowOverQuotaType(CQuotaResponse* r, AllowOverQuotaType value)
     {
         QuotaResponseOf(r).AllowOverQuotaType = value;
     }
 
-    internal static int eff(CQuotaResponse* r)
+    internal static int CQuotaResponse__GetInterviewsCompletedCount(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).InterviewsCompletedCount;
     }
 
-    internal static int efh(CQuotaResponse* r)
+    internal static int CQuotaResponse__GetInterviewsIncompletedCount(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).InterviewsIncompletedCount;
     }
 
-    internal static int efl(CQuotaResponse* r)
+    internal static int CQuotaResponse__GetAppointmentsInQuotaCount(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).AppointmentsInQuotaCount;
     }
 
-    internal static int efj(CQuotaResponse* r)
+    internal static int CQuotaResponse__GetAppointmentsCount(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).AppointmentsCount;
     }
 
-    internal static int efn(CQuotaResponse* r)
+    internal static int CQuotaResponse__GetInterviewsRunningCount(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).InterviewsRunningCount;
     }
 
-    internal static int efw(CQuotaResponse* r, bool includeRunning)
+    internal static int CQuotaResponse__GetInterviewsObservedCount(CQuotaResponse* r, bool includeRunning)
     {
         return QuotaResponseOf(r).ObservedCount(includeRunning);
     }
 
-    internal static int eft(CQuotaResponse* r)
+    internal static int CQuotaResponse__GetAvailableContactsCount(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).AvailableContactsCount;
     }
 
-    internal static int efp(CQuotaResponse* r)
+    internal static int CQuotaResponse__GetAvailableContactsForTelephonyCount(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).AvailableContactsForTelephonyCount;
     }
 
-    internal static int efr(CQuotaResponse* r)
+    internal static int CQuotaResponse__GetAvailableContactsForWebCount(CQuotaResponse* r)
     {
         return QuotaResponseOf(r).AvailableContactsForWebCount;
     }
 
-    internal static int efx(CQuotaResponse* r, bool includeRunning, bool flag)
+    internal static int CQuotaResponse__GetMinimumToDoCount(CQuotaResponse* r, bool includeRunning, bool flag)
     {
         return QuotaResponseOf(r).MinimumToDo(includeRunning);
     }
 
-    internal static int efy(CQuotaResponse* r, bool includeRunning, bool flag)
+    internal static int CQuotaResponse__GetMaximumToDoCount(CQuotaResponse* r, bool includeRunning, bool flag)
     {
         return QuotaResponseOf(r).MaximumToDo(includeRunning);
     }
 
-    internal static int efz(CQuotaResponse* r, bool includeRunning, bool flag)
+    internal static int CQuotaResponse__GetMissingContacts(CQuotaResponse* r, bool includeRunning, bool flag)
     {
         return QuotaResponseOf(r).MissingContacts(includeRunning);
     }
 
-    internal static CQuotaAllocation* eda(CQuotaResponse* r, int agentId, bool create)
+    internal static CQuotaAllocation* CQuotaResponse__GetFaceAllocation(CQuotaResponse* r, int agentId, bool create)
     {
         return QuotaAllocationFor(QuotaResponseOf(r).Face, agentId, create);
     }
 
-    internal static CQuotaAllocation* edb(CQuotaResponse* r, int agentId, bool create)
+    internal static CQuotaAllocation* CQuotaResponse__GetWebAllocation(CQuotaResponse* r, int agentId, bool create)
     {
         return QuotaAllocationFor(QuotaResponseOf(r).Web, agentId, create);
     }
@@ -1573,72 +1573,72 @@ internal static unsafe partial class Module1
         NativeModel.Of<QuotaResponseNumericModel>(r).RangeMax = v;
     }
 
-    internal static int eco(CQuotaAllocation* a)
+    internal static int CQuotaAllocation__GetMinimumTargetCount(CQuotaAllocation* a)
     {
         return QuotaAllocationOf(a).MinimumTargetCount;
     }
 
-    internal static void ecp(CQuotaAllocation* a, int v)
+    internal static void CQuotaAllocation__SetMinimumTargetCount(CQuotaAllocation* a, int v)
     {
         QuotaAllocationModel m = QuotaAllocationOf(a);
         m.MinimumTargetCount = v;
         m.IsMinimumTargetPercentage = false;
     }
 
-    internal static double ecq(CQuotaAllocation* a)
+    internal static double CQuotaAllocation__GetMinimumTargetPercentage(CQuotaAllocation* a)
     {
         return QuotaAllocationOf(a).MinimumTargetPercentage;
     }
 
-    internal static void ecr(CQuotaAllocation* a, double v)
+    internal static void CQuotaAllocation__SetMinimumTargetPercentage(CQuotaAllocation* a, double v)
     {
         QuotaAllocationModel m = QuotaAllocationOf(a);
         m.MinimumTargetPercentage = v;
         m.IsMinimumTargetPercentage = true;
     }
 
-    internal static bool ecs(CQuotaAllocation* a)
+    internal static bool CQuotaAllocation__IsMinimumTargetPercentage(CQuotaAllocation* a)
     {
         return QuotaAllocationOf(a).IsMinimumTargetPercentage;
     }
 
-    internal static int ect(CQuotaAllocation* a)
+    internal static int CQuotaAllocation__GetMaximumTargetCount(CQuotaAllocation* a)
     {
         return QuotaAllocationOf(a).MaximumTargetCount;
     }
 
-    internal static void ecu(CQuotaAllocation* a, int v)
+    internal static void CQuotaAllocation__SetMaximumTargetCount(CQuotaAllocation* a, int v)
     {
         QuotaAllocationModel m = QuotaAllocationOf(a);
         m.MaximumTargetCount = v;
         m.IsMaximumTargetPercentage = false;
     }
 
-    internal static double ecv(CQuotaAllocation* a)
+    internal static double CQuotaAllocation__GetMaximumTargetPercentage(CQuotaAllocation* a)
     {
         return QuotaAllocationOf(a).MaximumTargetPercentage;
     }
 
-    internal static void ecw(CQuotaAllocation* a, double v)
+    internal static void CQuotaAllocation__SetMaximumTargetPercentage(CQuotaAllocation* a, double v)
     {
         QuotaAllocationModel m = QuotaAllocationOf(a);
         m.MaximumTargetPercentage = v;
         m.IsMaximumTargetPercentage = true;
     }
 
-    internal static bool ecx(CQuotaAllocation* a)
+    internal static bool CQuotaAllocation__IsMaximumTargetPercentage(CQuotaAllocation* a)
     {
         return QuotaAllocationOf(a).IsMaximumTargetPercentage;
     }
 
-    internal static CQuotaIssue* eam(CQuotaIssue* p)
+    internal static CQuotaIssue* CQuotaIssue__Construct(CQuotaIssue* p)
     {
         p->type = 0;
         p->details = 0;
         return p;
     }
 
-    internal static void cwc(IQuotaNode node)
+    internal static void KeepQuotaNodeAlive(IQuotaNode node)
     {
         GC.KeepAlive(node);
     }

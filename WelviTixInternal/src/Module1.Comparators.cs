@@ -6,7 +6,7 @@ using WelviTix;
 internal static unsafe partial class Module1
 {
    /// <summary> Orders routing action parameter names: ordinal less-than. </summary>
-   internal static bool cyr(string left, string right)
+   internal static bool StringOrdinalLess(string left, string right)
    {
       return string.CompareOrdinal(left, right) < 0;
    }

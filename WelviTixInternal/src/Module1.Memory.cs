@@ -29,7 +29,7 @@ internal static unsafe partial class Module1
         return (byte*)@new(size);
     }
 
-    internal static char* dns(ATL.AtlString* s)
+    internal static char* AtlString__GetString(ATL.AtlString* s)
     {
         return ATL.AtlString.GetString(s);
     }

@@ -6,12 +6,12 @@ using System.Runtime.InteropServices;
 /// </summary>
 internal static unsafe partial class Module1
 {
-    internal static void cnj(std.NativeBuffer* destination, std.NativeBuffer* source)
+    internal static void NativeBuffer__CopyFrom(std.NativeBuffer* destination, std.NativeBuffer* source)
     {
         Buffer.MemoryCopy(source, destination, sizeof(std.NativeBuffer), sizeof(std.NativeBuffer));
     }
 
-    internal static void col(std.NativeBuffer* target)
+    internal static void NativeBuffer__Destroy(std.NativeBuffer* target)
     {
         NativeMemory.Clear(target, (nuint)sizeof(std.NativeBuffer));
     }

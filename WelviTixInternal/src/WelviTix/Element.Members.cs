@@ -208,7 +208,7 @@ namespace WelviTix
         public virtual unsafe bool Save()
         {
             Model.Stamp(context.UserId);
-            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
+            return Module1.CQuestionnaire__Save(questionnaire, Persistent_.Database);
         }
 
         public virtual DateTime UpdatedAt

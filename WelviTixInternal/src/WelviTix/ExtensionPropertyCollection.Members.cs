@@ -17,7 +17,7 @@ namespace WelviTix
                 if (it == null)
                 {
                     it = (std.NativeIteratorHandle*)Module1.@new(4u);
-                    it->_Ptr = *(void**)((byte*)Module1.drx(domElement) + 8);
+                    it->_Ptr = *(void**)((byte*)Module1.CDOMElement__GetPropertyMap(domElement) + 8);
                 }
                 else if (it->_Ptr != null)
                     it->_Ptr = *(void**)it->_Ptr;

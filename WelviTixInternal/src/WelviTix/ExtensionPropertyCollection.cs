@@ -27,11 +27,11 @@ namespace WelviTix
                     // The element sits 16 bytes into the node the handle points at; the name
                     // string is at its start.
                     std.NativePropertyNode* node = (std.NativePropertyNode*)(*(byte**)it + 16);
-                    item.Name = new string(Module1.dns((ATL.AtlString*)node));
+                    item.Name = new string(Module1.AtlString__GetString((ATL.AtlString*)node));
                     node = (std.NativePropertyNode*)(*(byte**)it + 16);
                     // The value string lies 4 bytes after the name, so name and value are one
                     // adjacent pair.
-                    item.Value = new string(Module1.dns((ATL.AtlString*)((byte*)node + 4)));
+                    item.Value = new string(Module1.AtlString__GetString((ATL.AtlString*)((byte*)node + 4)));
                     return item;
                 }
             }
@@ -97,13 +97,13 @@ namespace WelviTix
         {
             // The count is read as the int 4 bytes into the native structure returned for the
             // element.
-            get { return *(int*)((byte*)Module1.drx(domElement) + 4); }
+            get { return *(int*)((byte*)Module1.CDOMElement__GetPropertyMap(domElement) + 4); }
         }
 
         public unsafe void Clear()
         {
             // Clears the properties on the native element itself, visible to every view of it.
-            Module1.dry(domElement);
+            Module1.CDOMElement__ClearProperties(domElement);
         }
 
         unsafe public IEnumerator<IExtensionProperty> GetEnumerator()

@@ -55,7 +55,7 @@ namespace WelviTix
         {
             get
             {
-                return global::Module1.dpm((global::CMasqueSaisie*)this.masqueSaisie);
+                return global::Module1.CMasqueSaisie__GetCurrentPosition((global::CMasqueSaisie*)this.masqueSaisie);
             }
         }        
         public virtual unsafe int PreviousPosition
@@ -64,19 +64,19 @@ namespace WelviTix
             {
                 // Walks back from the position before the current one and stops at the first
                 // response that passes both checks and has source type 0, 2, 4 or 5.
-                int position = global::Module1.dpm((global::CMasqueSaisie*)this.masqueSaisie) - 1;
+                int position = global::Module1.CMasqueSaisie__GetCurrentPosition((global::CMasqueSaisie*)this.masqueSaisie) - 1;
                 while (position >= 0)
                 {
-                    global::CReponse* response = global::Module1.dsj((global::CMasqueSaisie*)this.masqueSaisie, position);
-                    if (global::Module1.dsh(response))
+                    global::CReponse* response = global::Module1.CMasqueSaisie__GetResponseAt((global::CMasqueSaisie*)this.masqueSaisie, position);
+                    if (global::Module1.CReponse__IsAskable(response))
                     {
-                        int responseSourceType = global::Module1.dse(response);
+                        int responseSourceType = global::Module1.CReponse__GetSourceType(response);
                         if (responseSourceType == 0 ||
                             responseSourceType == 2 ||
                             responseSourceType == 4 ||
                             responseSourceType == 5)
                         {
-                            if (global::Module1.dsg(response))
+                            if (global::Module1.CReponse__MayGoBack(response))
                             {
                                 return position;
                             }
@@ -111,14 +111,14 @@ namespace WelviTix
                 global::CMasqueSaisie* mask = (global::CMasqueSaisie*)this.masqueSaisie;
                 // Going forward accepts only source types 0 and 5, fewer than going backward, so
                 // the two walks need not retrace each other.
-                int position = global::Module1.dpm(mask) + 1;
-                int maskSize = global::Module1.dtb(mask);
+                int position = global::Module1.CMasqueSaisie__GetCurrentPosition(mask) + 1;
+                int maskSize = global::Module1.CMasqueSaisie__GetPositionCount(mask);
                 while (position < maskSize)
                 {
-                    global::CReponse* response = global::Module1.dsj(mask, position);
-                    if (global::Module1.dsh(response))
+                    global::CReponse* response = global::Module1.CMasqueSaisie__GetResponseAt(mask, position);
+                    if (global::Module1.CReponse__IsAskable(response))
                     {
-                        int responseSourceType = global::Module1.dse(response);
+                        int responseSourceType = global::Module1.CReponse__GetSourceType(response);
                         if (responseSourceType == 0 ||
                             responseSourceType == 5)
                         {
@@ -156,16 +156,16 @@ namespace WelviTix
         #endregion        
         #region Others
         /// <summary>
-        /// Runs dtf on the mask before handing it out if dsk reports false, so callers receive the
+        /// Runs CMasqueSaisie__Build on the mask before handing it out if CMasqueSaisie__IsBuilt reports false, so callers receive the
         /// mask after that call.
         /// </summary>
         internal virtual unsafe global::CMasqueSaisieErrorStoring* MasqueSaisie
         {
             get
             {
-                if (!global::Module1.dsk((global::CMasqueSaisie*)this.masqueSaisie))
+                if (!global::Module1.CMasqueSaisie__IsBuilt((global::CMasqueSaisie*)this.masqueSaisie))
                 {
-                     global::Module1.dtf((global::CMasqueSaisie*)this.masqueSaisie, -1, -1, true);
+                     global::Module1.CMasqueSaisie__Build((global::CMasqueSaisie*)this.masqueSaisie, -1, -1, true);
                 }
                 return this.masqueSaisie;
             }
@@ -173,26 +173,26 @@ namespace WelviTix
         private unsafe global::CDOMElement* GetPage(int activeResponse)
         {
             // Positions outside the mask, -1 included, give no page rather than an error.
-            if (activeResponse < 0 || activeResponse >= global::Module1.dtb((global::CMasqueSaisie*)this.masqueSaisie))
+            if (activeResponse < 0 || activeResponse >= global::Module1.CMasqueSaisie__GetPositionCount((global::CMasqueSaisie*)this.masqueSaisie))
             {
                 return null;
             }
-            int questionId = global::Module1.dsd(global::Module1.dsi((global::CMasqueSaisie*)this.masqueSaisie, activeResponse));
+            int questionId = global::Module1.CReponse__GetQuestionId(global::Module1.CMasqueSaisie__GetResponseAtForPage((global::CMasqueSaisie*)this.masqueSaisie, activeResponse));
             if (questionId == -1)
             {
                 return null;
             }
-            global::CQuestion* question = global::Module1.dsx(this.questionnaire, questionId);
-            int elementId = global::Module1.dsc(question);
+            global::CQuestion* question = global::Module1.CQuestionnaire__FindQuestionById(this.questionnaire, questionId);
+            int elementId = global::Module1.CQuestion__GetMergingPageElementId(question);
             // When the question names an element id, only a match on that id is accepted; the
             // owner-based search below is not tried.
             if (elementId != -1)
             {
-                int elementCount = global::Module1.dru(this.questionnaire);
+                int elementCount = global::Module1.CQuestionnaire__GetElementCountForPage(this.questionnaire);
                 for (int index = 0; index < elementCount; ++index)
                 {
-                    global::CDOMElement* element = global::Module1.drt(this.questionnaire, index);
-                    if (global::Module1.dpo(element) == elementId)
+                    global::CDOMElement* element = global::Module1.CQuestionnaire__GetElementForPage(this.questionnaire, index);
+                    if (global::Module1.CDOMElement__GetIdForPage(element) == elementId)
                     {
                         return element;
                     }
@@ -201,12 +201,12 @@ namespace WelviTix
             }
             // Otherwise takes the first element of type Block whose owner id is the question's owner
             // id.
-            int count = global::Module1.dru(this.questionnaire);
-            int ownerId = global::Module1.dsb(question);
+            int count = global::Module1.CQuestionnaire__GetElementCountForPage(this.questionnaire);
+            int ownerId = global::Module1.CQuestion__GetOwnerId(question);
             for (int index = 0; index < count; ++index)
             {
-                global::CDOMElement* element = global::Module1.drt(this.questionnaire, index);
-                if (global::Module1.dpu(element) == global::CDOMElement.Type.Block && global::Module1.dpp(element) == ownerId)
+                global::CDOMElement* element = global::Module1.CQuestionnaire__GetElementForPage(this.questionnaire, index);
+                if (global::Module1.CDOMElement__GetTypeForPage(element) == global::CDOMElement.Type.Block && global::Module1.CDOMElement__GetOwnerId(element) == ownerId)
                 {
                     return element;
                 }
@@ -246,7 +246,7 @@ namespace WelviTix
             }
             // Errors from preparing the page go into arrErrors; the result itself still reports
             // success.
-            global::Module1.dsy((global::CMasqueSaisie*)this.masqueSaisie, page, ajaxImpact, arrErrors);
+            global::Module1.CMasqueSaisie__PreparePage((global::CMasqueSaisie*)this.masqueSaisie, page, ajaxImpact, arrErrors);
             return new InterviewMethodResult();
         }
         #endregion

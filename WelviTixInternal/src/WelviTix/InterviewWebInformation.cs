@@ -16,21 +16,21 @@ namespace WelviTix
             // the mask show on the next read.
             get
             {
-                return new string(global::Module1.dns(global::Module1.dsq((global::CMasqueSaisie*)masqueSaisie)));
+                return new string(global::Module1.AtlString__GetString(global::Module1.CMasqueSaisie__GetIdentity((global::CMasqueSaisie*)masqueSaisie)));
             }
         }
         public virtual unsafe string Resolution
         {
             get
             {
-                return new string(global::Module1.dns(global::Module1.dss((global::CMasqueSaisie*)masqueSaisie)));
+                return new string(global::Module1.AtlString__GetString(global::Module1.CMasqueSaisie__GetResolution((global::CMasqueSaisie*)masqueSaisie)));
             }
         }
         public virtual unsafe string Capabilities
         {
             get
             {
-                return new string(global::Module1.dns(global::Module1.dsu((global::CMasqueSaisie*)masqueSaisie)));
+                return new string(global::Module1.AtlString__GetString(global::Module1.CMasqueSaisie__GetCapabilities((global::CMasqueSaisie*)masqueSaisie)));
             }
         }
         private unsafe global::CMasqueSaisieErrorStoring* masqueSaisie;

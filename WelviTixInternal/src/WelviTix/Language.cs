@@ -9,7 +9,7 @@ namespace WelviTix
         /// Releases the native record when this wrapper owns it; a borrowed record stays with its
         /// owner.
         /// </summary>
-        private unsafe void etw()
+        private unsafe void FreeOwnedRecord()
         {
             if (hasOwnership && language != null)
                 NativeModel.Of<LanguageModel>(language).Free();

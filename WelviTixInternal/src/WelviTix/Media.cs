@@ -109,7 +109,7 @@ namespace WelviTix
         public virtual unsafe bool Save()
         {
             Model.Stamp(context.UserId, null);
-            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
+            return Module1.CQuestionnaire__Save(questionnaire, Persistent_.Database);
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace WelviTix
         /// </summary>
         public virtual unsafe bool Save()
         {
-            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
+            return Module1.CQuestionnaire__Save(questionnaire, Persistent_.Database);
         }
 
         unsafe string IMediaElement.Style

@@ -70,7 +70,7 @@ namespace WelviTix
             foreach (ResponseModel response in moved)
                 response.Stamp(context.UserId);
             modifiedEntities = moved.Select(x => (IResponse)new Response(context, questionnaire, (CModalite*)x.Block)).ToList();
-            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
+            return Module1.CQuestionnaire__Save(questionnaire, Persistent_.Database);
         }
 
         public virtual bool AddToScenario(int scenarioId)
@@ -315,7 +315,7 @@ namespace WelviTix
         {
             foreach (IResponse response in responses)
                 ((Response)response).Record.Stamp(context.UserId);
-            return new MethodResult { Success = Module1.rough__questionnaireSave(questionnaire, Persistent_.Database) };
+            return new MethodResult { Success = Module1.CQuestionnaire__Save(questionnaire, Persistent_.Database) };
         }
 
         public virtual IMethodResult SetAnalyseCaptions(IDictionary<int, string> analyseCaptions)
@@ -371,7 +371,7 @@ namespace WelviTix
         public virtual unsafe bool Save()
         {
             Model.Stamp(context.UserId);
-            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
+            return Module1.CQuestionnaire__Save(questionnaire, Persistent_.Database);
         }
 
         public virtual DateTime UpdatedAt

@@ -49,7 +49,7 @@ namespace WelviTix
         /// </summary>
         private unsafe void SetModified()
         {
-            Module1.ecj(RawPointer, 0);
+            Module1.CQuota__MarkModified(RawPointer, 0);
         }
 
         int IQuota.AppointmentsCount

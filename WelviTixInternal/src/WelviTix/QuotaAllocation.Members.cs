@@ -19,7 +19,7 @@ namespace WelviTix
         /// </summary>
         private unsafe void SetModified()
         {
-            Module1.ecj(((Quota)_pNode.Root).RawPointer, _pNode.Token);
+            Module1.CQuota__MarkModified(((Quota)_pNode.Root).RawPointer, _pNode.Token);
         }
     }
 

@@ -98,7 +98,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.eco(pAllocation);
+                    return Module1.CQuotaAllocation__GetMinimumTargetCount(pAllocation);
                 }
             }
 
@@ -115,10 +115,10 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    Module1.ecp(pAllocation, value);
-                    // Calls cwc on the node after each write, then marks the node modified; all
-                    // four target setters follow the same reset, write, cwc, mark order.
-                    Module1.cwc(this._pNode);
+                    Module1.CQuotaAllocation__SetMinimumTargetCount(pAllocation, value);
+                    // Calls KeepQuotaNodeAlive on the node after each write, then marks the node modified; all
+                    // four target setters follow the same reset, write, KeepQuotaNodeAlive, mark order.
+                    Module1.KeepQuotaNodeAlive(this._pNode);
                     this.SetModified();
                 }
             }
@@ -136,7 +136,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.ecq(pAllocation);
+                    return Module1.CQuotaAllocation__GetMinimumTargetPercentage(pAllocation);
                 }
             }
 
@@ -151,8 +151,8 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    Module1.ecr(pAllocation, value);
-                    Module1.cwc(this._pNode);
+                    Module1.CQuotaAllocation__SetMinimumTargetPercentage(pAllocation, value);
+                    Module1.KeepQuotaNodeAlive(this._pNode);
                     this.SetModified();
                 }
             }
@@ -168,7 +168,7 @@ namespace WelviTix
                     throw new NullReferenceException();
                 }
 
-                return Module1.ecs(pAllocation);
+                return Module1.CQuotaAllocation__IsMinimumTargetPercentage(pAllocation);
             }
         }
 
@@ -184,7 +184,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.ect(pAllocation);
+                    return Module1.CQuotaAllocation__GetMaximumTargetCount(pAllocation);
                 }
             }
 
@@ -199,8 +199,8 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    Module1.ecu(pAllocation, value);
-                    Module1.cwc(this._pNode);
+                    Module1.CQuotaAllocation__SetMaximumTargetCount(pAllocation, value);
+                    Module1.KeepQuotaNodeAlive(this._pNode);
                     this.SetModified();
                 }
             }
@@ -218,7 +218,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.ecv(pAllocation);
+                    return Module1.CQuotaAllocation__GetMaximumTargetPercentage(pAllocation);
                 }
             }
 
@@ -233,8 +233,8 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    Module1.ecw(pAllocation, value);
-                    Module1.cwc(this._pNode);
+                    Module1.CQuotaAllocation__SetMaximumTargetPercentage(pAllocation, value);
+                    Module1.KeepQuotaNodeAlive(this._pNode);
                     this.SetModified();
                 }
             }
@@ -250,7 +250,7 @@ namespace WelviTix
                     throw new NullReferenceException();
                 }
 
-                return Module1.ecx(pAllocation);
+                return Module1.CQuotaAllocation__IsMaximumTargetPercentage(pAllocation);
             }
         }
 
@@ -295,9 +295,9 @@ namespace WelviTix
                 this._sdicAllocation = new System.Collections.Generic.SortedDictionary<int, IQuotaAllocation>();
                 this._pNode = pNode;
                 this._eCollectionType = eCollectionType;
-                // Calls cwc on the node whenever a collection is built, including through the copy
+                // Calls KeepQuotaNodeAlive on the node whenever a collection is built, including through the copy
                 // constructor.
-                Module1.cwc(pNode);
+                Module1.KeepQuotaNodeAlive(pNode);
             }
         }
 
@@ -310,7 +310,7 @@ namespace WelviTix
                 // Makes a shallow copy: the new dictionary shares the same allocation objects as
                 // the source.
                 this._sdicAllocation = new System.Collections.Generic.SortedDictionary<int, IQuotaAllocation>(allocationCollection._sdicAllocation);
-                Module1.cwc(this._pNode);
+                Module1.KeepQuotaNodeAlive(this._pNode);
             }
         }
 
@@ -348,7 +348,7 @@ namespace WelviTix
 
             // Assignment never replaces the stored object; it gets or creates the entry for the
             // token and copies the four target values into it. Each copied value goes through the
-            // QuotaAllocation setters, so the parent cache reset and cwc run four times.
+            // QuotaAllocation setters, so the parent cache reset and KeepQuotaNodeAlive run four times.
             set
             {
                 checked
@@ -560,13 +560,13 @@ namespace WelviTix
                                     if (!quotaResponse.Root.AllocatedForFace.ContainsKey(idAgent))
                                     {
                                         quotaResponse.Root.AllocatedForFace.Create(idAgent);
-                                        Module1.cwc(quotaResponse.Root);
+                                        Module1.KeepQuotaNodeAlive(quotaResponse.Root);
                                     }
 
                                     // The final true argument is passed to the native lookup for
-                                    // both face and web; eda and edb serve the response, ecy and
-                                    // ecz serve the quota.
-                                    allocation = new QuotaAllocation(this._pNode, Module1.eda(quotaResponse.RawPointer, idAgent, true));
+                                    // both face and web; CQuotaResponse__GetFaceAllocation and CQuotaResponse__GetWebAllocation serve the response, CQuota__GetFaceAllocation and
+                                    // CQuota__GetWebAllocation serve the quota.
+                                    allocation = new QuotaAllocation(this._pNode, Module1.CQuotaResponse__GetFaceAllocation(quotaResponse.RawPointer, idAgent, true));
                                     break;
                                 }
 
@@ -575,10 +575,10 @@ namespace WelviTix
                                     if (!quotaResponse.Root.AllocatedForWeb.ContainsKey(idAgent))
                                     {
                                         quotaResponse.Root.AllocatedForWeb.Create(idAgent);
-                                        Module1.cwc(quotaResponse.Root);
+                                        Module1.KeepQuotaNodeAlive(quotaResponse.Root);
                                     }
 
-                                    allocation = new QuotaAllocation(this._pNode, Module1.edb(quotaResponse.RawPointer, idAgent, true));
+                                    allocation = new QuotaAllocation(this._pNode, Module1.CQuotaResponse__GetWebAllocation(quotaResponse.RawPointer, idAgent, true));
                                     break;
                                 }
                             }
@@ -592,20 +592,20 @@ namespace WelviTix
                             {
                                 case CollectionType.Face:
                                 {
-                                    allocation = new QuotaAllocation(this._pNode, Module1.ecy(quota.RawPointer, idAgent, true));
+                                    allocation = new QuotaAllocation(this._pNode, Module1.CQuota__GetFaceAllocation(quota.RawPointer, idAgent, true));
                                     break;
                                 }
 
                                 case CollectionType.Web:
                                 {
-                                    allocation = new QuotaAllocation(this._pNode, Module1.ecz(quota.RawPointer, idAgent, true));
+                                    allocation = new QuotaAllocation(this._pNode, Module1.CQuota__GetWebAllocation(quota.RawPointer, idAgent, true));
                                     break;
                                 }
                             }
 
-                            // Calls ecj with 0 on the quota after adding an allocation at quota
+                            // Calls CQuota__MarkModified with 0 on the quota after adding an allocation at quota
                             // level; SetModified passes the response's own value to the same call.
-                            Module1.ecj(quota.RawPointer, 0);
+                            Module1.CQuota__MarkModified(quota.RawPointer, 0);
                             break;
                         }
 

@@ -38,7 +38,7 @@ namespace WelviTix
                 {
                     // If the native initializer throws, the finally block frees the raw
                     // allocation, so a failed construction leaks nothing.
-                    pIssue = (pNew != null) ? Module1.eam(pNew) : null;
+                    pIssue = (pNew != null) ? Module1.CQuotaIssue__Construct(pNew) : null;
                     constructed = true;
                 }
                 finally

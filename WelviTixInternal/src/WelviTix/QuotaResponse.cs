@@ -82,7 +82,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.eer(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetToken(pQuotaResponse);
                 }
             }
         }
@@ -99,7 +99,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.eeq(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetParentToken(pQuotaResponse);
                 }
             }
         }
@@ -129,7 +129,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return (QuotaLineState)Module1.efv(pQuotaResponse);
+                    return (QuotaLineState)Module1.CQuotaResponse__GetLineState(pQuotaResponse);
                 }
             }
         }
@@ -149,7 +149,7 @@ namespace WelviTix
                 }
 
                 CQuotaResponse* pQSR = pQuotaResponse;
-                return Module1.CQuota__GetLineStateSummarized(this._Quota.RawPointer, Module1.efv(pQSR), __unnamed000, bShowMissing);
+                return Module1.CQuota__GetLineStateSummarized(this._Quota.RawPointer, Module1.CQuotaResponse__GetLineState(pQSR), __unnamed000, bShowMissing);
             }
         }
 
@@ -262,8 +262,8 @@ namespace WelviTix
 
                     CQuotaResponse* pQSR = pQuotaResponse;
                     // Passes the int at byte offset 36 of the native response record to the
-                    // quota's ecj call.
-                    Module1.ecj(this._Quota.RawPointer, *(int*)((byte*)pQSR + 36));
+                    // quota's CQuota__MarkModified call.
+                    Module1.CQuota__MarkModified(this._Quota.RawPointer, *(int*)((byte*)pQSR + 36));
                 }
             }
         }
@@ -280,7 +280,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.efd(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetResponseId(pQuotaResponse);
                 }
             }
         }
@@ -299,7 +299,7 @@ namespace WelviTix
 
                     // Copies the native string into a managed string, so the result stays valid
                     // after the native string changes.
-                    return new string(Module1.dns(Module1.efe(pQuotaResponse)));
+                    return new string(Module1.AtlString__GetString(Module1.CQuotaResponse__GetResponseShortCaption(pQuotaResponse)));
                 }
             }
         }
@@ -333,7 +333,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.ees(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetMinimumTargetPercentage(pQuotaResponse);
                 }
             }
         }
@@ -348,7 +348,7 @@ namespace WelviTix
                     throw new NullReferenceException();
                 }
 
-                return Module1.eev(pQuotaResponse);
+                return Module1.CQuotaResponse__GetMinimumTargetType(pQuotaResponse);
             }
         }
 
@@ -381,7 +381,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.eew(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetMaximumTargetPercentage(pQuotaResponse);
                 }
             }
         }
@@ -396,7 +396,7 @@ namespace WelviTix
                     throw new NullReferenceException();
                 }
 
-                return Module1.eey(pQuotaResponse);
+                return Module1.CQuotaResponse__GetMaximumTargetType(pQuotaResponse);
             }
         }
 
@@ -412,7 +412,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.efa(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetPriority(pQuotaResponse);
                 }
             }
         }
@@ -429,7 +429,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.efc(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetAllowOverQuotaType(pQuotaResponse);
                 }
             }
 
@@ -445,7 +445,7 @@ namespace WelviTix
 
                     // The native value is written before SetModified runs, so it changes even when
                     // change tracking is off.
-                    Module1.edv(pQuotaResponse, value);
+                    Module1.CQuotaResponse__SetAllowOverQuotaType(pQuotaResponse, value);
                     this.SetModified();
                 }
             }
@@ -463,7 +463,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.eff(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetInterviewsCompletedCount(pQuotaResponse);
                 }
             }
         }
@@ -480,7 +480,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.efh(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetInterviewsIncompletedCount(pQuotaResponse);
                 }
             }
         }
@@ -497,7 +497,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.efl(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetAppointmentsInQuotaCount(pQuotaResponse);
                 }
             }
         }
@@ -514,7 +514,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.efj(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetAppointmentsCount(pQuotaResponse);
                 }
             }
         }
@@ -531,7 +531,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.efn(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetInterviewsRunningCount(pQuotaResponse);
                 }
             }
         }
@@ -551,7 +551,7 @@ namespace WelviTix
                     // Counts and to-do figures depend on the quota's IncludeRunningInterviews
                     // setting at the time of the read, so two reads can differ if that setting
                     // changes.
-                    return Module1.efw(pQuotaResponse, this._Quota.IncludeRunningInterviews);
+                    return Module1.CQuotaResponse__GetInterviewsObservedCount(pQuotaResponse, this._Quota.IncludeRunningInterviews);
                 }
             }
         }
@@ -568,7 +568,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.eft(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetAvailableContactsCount(pQuotaResponse);
                 }
             }
         }
@@ -585,7 +585,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.efp(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetAvailableContactsForTelephonyCount(pQuotaResponse);
                 }
             }
         }
@@ -602,7 +602,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.efr(pQuotaResponse);
+                    return Module1.CQuotaResponse__GetAvailableContactsForWebCount(pQuotaResponse);
                 }
             }
         }
@@ -619,7 +619,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.efx(pQuotaResponse, this._Quota.IncludeRunningInterviews, false);
+                    return Module1.CQuotaResponse__GetMinimumToDoCount(pQuotaResponse, this._Quota.IncludeRunningInterviews, false);
                 }
             }
         }
@@ -636,7 +636,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.efy(pQuotaResponse, this._Quota.IncludeRunningInterviews, false);
+                    return Module1.CQuotaResponse__GetMaximumToDoCount(pQuotaResponse, this._Quota.IncludeRunningInterviews, false);
                 }
             }
         }
@@ -653,7 +653,7 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    return Module1.efz(pQuotaResponse, this._Quota.IncludeRunningInterviews, false);
+                    return Module1.CQuotaResponse__GetMissingContacts(pQuotaResponse, this._Quota.IncludeRunningInterviews, false);
                 }
             }
         }
@@ -839,7 +839,7 @@ namespace WelviTix
             {
                 // The totals read _pResponseSet without a null check, unlike the per-line
                 // properties.
-                return Module1.egp(this._pResponseSet);
+                return Module1.CQuotaResponseSet__GetTotalMinimumCount(this._pResponseSet);
             }
         }
 
@@ -847,7 +847,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.ego(this._pResponseSet);
+                return Module1.CQuotaResponseSet__GetTotalMinimumPercentage(this._pResponseSet);
             }
         }
 
@@ -855,7 +855,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.egn(this._pResponseSet);
+                return Module1.CQuotaResponseSet__GetTotalMaximumCount(this._pResponseSet);
             }
         }
 
@@ -863,7 +863,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.egm(this._pResponseSet);
+                return Module1.CQuotaResponseSet__GetTotalMaximumPercentage(this._pResponseSet);
             }
         }
 
@@ -871,7 +871,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.egl(this._pResponseSet);
+                return Module1.CQuotaResponseSet__GetInterviewsCompletedCount(this._pResponseSet);
             }
         }
 
@@ -879,7 +879,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.egk(this._pResponseSet);
+                return Module1.CQuotaResponseSet__GetInterviewsIncompletedCount(this._pResponseSet);
             }
         }
 
@@ -887,7 +887,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.egj(this._pResponseSet);
+                return Module1.CQuotaResponseSet__GetAppointmentsInQuotaCount(this._pResponseSet);
             }
         }
 
@@ -895,7 +895,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.egi(this._pResponseSet);
+                return Module1.CQuotaResponseSet__GetAppointmentsCount(this._pResponseSet);
             }
         }
 
@@ -903,7 +903,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.egh(this._pResponseSet);
+                return Module1.CQuotaResponseSet__GetInterviewsRunningCount(this._pResponseSet);
             }
         }
 
@@ -911,7 +911,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.egg(this._pResponseSet, this._Quota.IncludeRunningInterviews);
+                return Module1.CQuotaResponseSet__GetInterviewsObservedCount(this._pResponseSet, this._Quota.IncludeRunningInterviews);
             }
         }
 
@@ -919,7 +919,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.egf(this._pResponseSet);
+                return Module1.CQuotaResponseSet__GetAvailableContactsCount(this._pResponseSet);
             }
         }
 
@@ -927,7 +927,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.ege(this._pResponseSet);
+                return Module1.CQuotaResponseSet__GetAvailableContactsForTelephonyCount(this._pResponseSet);
             }
         }
 
@@ -935,7 +935,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.egd(this._pResponseSet);
+                return Module1.CQuotaResponseSet__GetAvailableContactsForWebCount(this._pResponseSet);
             }
         }
 
@@ -943,7 +943,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.egc(this._pResponseSet, this._Quota.IncludeRunningInterviews, false);
+                return Module1.CQuotaResponseSet__GetMinimumToDoCount(this._pResponseSet, this._Quota.IncludeRunningInterviews, false);
             }
         }
 
@@ -951,7 +951,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.egb(this._pResponseSet, this._Quota.IncludeRunningInterviews, false);
+                return Module1.CQuotaResponseSet__GetMaximumToDoCount(this._pResponseSet, this._Quota.IncludeRunningInterviews, false);
             }
         }
 
@@ -959,7 +959,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.ega(this._pResponseSet, this._Quota.IncludeRunningInterviews, false);
+                return Module1.CQuotaResponseSet__GetMissingContacts(this._pResponseSet, this._Quota.IncludeRunningInterviews, false);
             }
         }
 

@@ -90,7 +90,7 @@ namespace WelviTix
         public virtual unsafe bool Save()
         {
             Record.Stamp(context.UserId);
-            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
+            return Module1.CQuestionnaire__Save(questionnaire, Persistent_.Database);
         }
 
         /// <summary>

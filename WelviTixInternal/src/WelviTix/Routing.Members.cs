@@ -8,7 +8,7 @@ namespace WelviTix
     partial class Routing
     {
         /// <summary>
-        /// The API's action of each native action code (eiw, 1..24; 0 and the codes that carry
+        /// The API's action of each native action code (CFiltre__GetActionType, 1..24; 0 and the codes that carry
         /// nothing to tell them by are Undefined), read from the parameters and captions each code
         /// has: 1 and 13 are Skip discarding the data or not, 5 and 18 SetValue without and with
         /// skipping the question. Setting an action gives its first code.
@@ -95,7 +95,7 @@ namespace WelviTix
         public virtual unsafe bool Save()
         {
             Model.Stamp(context.UserId);
-            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
+            return Module1.CQuestionnaire__Save(questionnaire, Persistent_.Database);
         }
 
         public virtual DateTime UpdatedAt

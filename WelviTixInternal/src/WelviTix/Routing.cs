@@ -26,7 +26,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.eiv(this.filtre);
+                return Module1.CFiltre__GetId(this.filtre);
             }
         }
 
@@ -34,7 +34,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.ejw(this.filtre);
+                return Module1.CFiltre__GetCreatedBy(this.filtre);
             }
         }
 
@@ -42,7 +42,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.ejy(this.filtre);
+                return Module1.CFiltre__GetUpdatedBy(this.filtre);
             }
         }
 
@@ -50,7 +50,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.ekc(this.filtre);
+                return Module1.CFiltre__GetDeletedBy(this.filtre);
             }
         }
         /// <summary>
@@ -59,7 +59,7 @@ namespace WelviTix
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual unsafe bool IsDeleted()
         {
-            return Module1.eka(this.filtre);
+            return Module1.CFiltre__IsDeleted(this.filtre);
         }
         public unsafe Routing(IContext context, CQuestionnaire* questionnaire, CFiltre* filtre)
         {
@@ -102,7 +102,7 @@ namespace WelviTix
             get
             {
                 // Name and Condition copy the native text into a new managed string on each read.
-                return new string(Module1.dns(Module1.eki(this.filtre)));
+                return new string(Module1.AtlString__GetString(Module1.CFiltre__GetName(this.filtre)));
             }
         }
 
@@ -110,11 +110,11 @@ namespace WelviTix
         {
             get
             {
-                return Module1.eiy(this.filtre);
+                return Module1.CFiltre__GetStartQuestionId(this.filtre);
             }
             set
             {
-                Module1.eiz(this.filtre, value);
+                Module1.CFiltre__SetStartQuestionId(this.filtre, value);
             }
         }
 
@@ -122,11 +122,11 @@ namespace WelviTix
         {
             get
             {
-                return Module1.eko(this.filtre);
+                return Module1.CFiltre__GetPosition(this.filtre);
             }
             set
             {
-                Module1.ekp(this.filtre, value);
+                Module1.CFiltre__SetPosition(this.filtre, value);
             }
         }
 
@@ -134,7 +134,7 @@ namespace WelviTix
         {
             get
             {
-                return new string(Module1.dns(Module1.ejc(this.filtre)));
+                return new string(Module1.AtlString__GetString(Module1.CFiltre__GetCondition(this.filtre)));
             }
         }
 
@@ -143,12 +143,12 @@ namespace WelviTix
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return Module1.ekk(this.filtre);
+                return Module1.CFiltre__IsRunIfNotAsked(this.filtre);
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                Module1.ekl(this.filtre, value);
+                Module1.CFiltre__SetRunIfNotAsked(this.filtre, value);
             }
         }
 
@@ -157,12 +157,12 @@ namespace WelviTix
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return Module1.ejo(this.filtre);
+                return Module1.CFiltre__IsBefore(this.filtre);
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                Module1.ejp(this.filtre, value);
+                Module1.CFiltre__SetBefore(this.filtre, value);
             }
         }
 
@@ -171,12 +171,12 @@ namespace WelviTix
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return Module1.ejq(this.filtre);
+                return Module1.CFiltre__IsDuring(this.filtre);
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                Module1.ejr(this.filtre, value);
+                Module1.CFiltre__SetDuring(this.filtre, value);
             }
         }
 
@@ -185,12 +185,12 @@ namespace WelviTix
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return Module1.ejs(this.filtre);
+                return Module1.CFiltre__IsAfter(this.filtre);
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                Module1.ejt(this.filtre, value);
+                Module1.CFiltre__SetAfter(this.filtre, value);
             }
         }
 
@@ -199,12 +199,12 @@ namespace WelviTix
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return Module1.eke(this.filtre);
+                return Module1.CFiltre__IsEdits(this.filtre);
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                Module1.ekf(this.filtre, value);
+                Module1.CFiltre__SetEdits(this.filtre, value);
             }
         }
 
@@ -217,7 +217,7 @@ namespace WelviTix
                 ClonableRoutingParameterMap dictionary = new ClonableRoutingParameterMap();
                 // The native action type is one-based, so subtracting one maps type 1 to case 0
                 // and type 24 to case 23; any value outside 1 to 24 yields an empty map.
-                switch (Module1.eiw(this.filtre) - 1)
+                switch (Module1.CFiltre__GetActionType(this.filtre) - 1)
                 {
                     case 0:
                         {
@@ -240,7 +240,7 @@ namespace WelviTix
                             dictionary["Mode"] = new RoutingActionParameter(this.filtre, "Mode");
                             // For action type 4 the Script parameter is exposed only when this
                             // native flag is false, so the key set depends on the rule's state.
-                            if (!Module1.ekm(this.filtre))
+                            if (!Module1.CFiltre__IsGuiMode(this.filtre))
                             {
                                 dictionary["Script"] = new RoutingActionParameter(this.filtre, "Script");
                             }
@@ -351,7 +351,7 @@ namespace WelviTix
                 CaptionMap dictionary = new CaptionMap();
                 // Captions switch on the raw one-based action type, unlike ActionParameters: type
                 // 2 gets the Message caption, type 10 the five mail captions, every other type an empty map.
-                int actionType = Module1.eiw(this.filtre);
+                int actionType = Module1.CFiltre__GetActionType(this.filtre);
                 if (actionType == 2)
                 {
                     dictionary[RoutingCaptionType.Message] = new RoutingCaption(this.context, this.filtre, RoutingCaptionType.Message);

@@ -41,29 +41,29 @@ namespace WelviTix
 
                 // Names are compared with ==, which is ordinal and case-sensitive, so "script"
                 // does not match "Script".
-                switch (Module1.eiw(filtre)) {
+                switch (Module1.CFiltre__GetActionType(filtre)) {
                 case 1:
                     returnValue = "true";
 
                     break;
                 case 2:
-                    returnValue = Module1.eje(filtre) ? "true" : "false";
+                    returnValue = Module1.CFiltre__IsBlocking(filtre) ? "true" : "false";
 
                     break;
                 case 3:
                     if (this.name == "ResultCode") {
-                        returnValue = new string(Module1.dns(Module1.ejk(filtre)));
+                        returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter1(filtre)));
                     } else if (this.name == "SubResultCode") {
-                        returnValue = new string(Module1.dns(Module1.ejm(filtre)));
+                        returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter2(filtre)));
                     }
 
                     break;
                 case 4:
-                    bool modeGui = Module1.ekm(filtre);
+                    bool modeGui = Module1.CFiltre__IsGuiMode(filtre);
                     if (this.name == "Mode") {
                         returnValue = modeGui ? "Gui" : "Script";
                     } else if (!modeGui && this.name == "Script") {
-                        returnValue = new string(Module1.dns(Module1.ejk(filtre)));
+                        returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter1(filtre)));
                     }
 
                     break;
@@ -73,25 +73,25 @@ namespace WelviTix
                     if (this.name == "SkipQuestion") {
                         returnValue = "false";
                     } else if (this.name == "Value") {
-                        returnValue = new string(Module1.dns(Module1.ejk(filtre)));
+                        returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter1(filtre)));
                     } else if (this.name == "ElseValue") {
-                        returnValue = new string(Module1.dns(Module1.ejm(filtre)));
+                        returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter2(filtre)));
                     }
 
                     break;
                 case 6:
                     if (this.name == "Database") {
-                        returnValue = new string(Module1.dns(Module1.ejk(filtre)));
+                        returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter1(filtre)));
                     } else if (this.name == "Query") {
-                        returnValue = new string(Module1.dns(Module1.ejm(filtre)));
+                        returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter2(filtre)));
                     }
 
                     break;
                 case 7:
                     if (this.name == "Path") {
-                        returnValue = new string(Module1.dns(Module1.ejk(filtre)));
+                        returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter1(filtre)));
                     } else if (this.name == "Parameters") {
-                        returnValue = new string(Module1.dns(Module1.ejm(filtre)));
+                        returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter2(filtre)));
                     }
 
                     break;
@@ -103,7 +103,7 @@ namespace WelviTix
                     break;
                 case 11:
                     // Single-text kinds return the same stored text whatever the parameter name.
-                    returnValue = new string(Module1.dns(Module1.ejk(filtre)));
+                    returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter1(filtre)));
 
                     break;
                 case 12:
@@ -126,14 +126,14 @@ namespace WelviTix
                     if (this.name == "SkipQuestion") {
                         returnValue = "true";
                     } else if (this.name == "Value") {
-                        returnValue = new string(Module1.dns(Module1.ejk(filtre)));
+                        returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter1(filtre)));
                     } else if (this.name == "ElseValue") {
-                        returnValue = new string(Module1.dns(Module1.ejm(filtre)));
+                        returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter2(filtre)));
                     }
 
                     break;
                 case 19:
-                    returnValue = new string(Module1.dns(Module1.ejk(filtre)));
+                    returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter1(filtre)));
 
                     break;
                 case 20:
@@ -143,11 +143,11 @@ namespace WelviTix
                 case 22:
                     break;
                 case 23:
-                    returnValue = new string(Module1.dns(Module1.ejk(filtre)));
+                    returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter1(filtre)));
 
                     break;
                 case 24:
-                    returnValue = new string(Module1.dns(Module1.ejk(filtre)));
+                    returnValue = new string(Module1.AtlString__GetString(Module1.CFiltre__GetActionParameter1(filtre)));
 
                     break;
                 }

@@ -73,7 +73,7 @@ namespace WelviTix
                 return null;
             Survey survey = new Survey(context);
             survey.Model.Id = id;
-            survey.isLoaded = Module1.rough__questionnaireReload(survey.questionnaire, surveyComponents.Contains(SurveyComponent.Responses), surveyComponents.Contains(SurveyComponent.Routings),
+            survey.isLoaded = Module1.CQuestionnaire__Reload(survey.questionnaire, surveyComponents.Contains(SurveyComponent.Responses), surveyComponents.Contains(SurveyComponent.Routings),
                 surveyComponents.Contains(SurveyComponent.Screens), surveyComponents.Contains(SurveyComponent.Resources), false, Persistent_.Database, Persistent_.LoadModeFlags_.LMF_Default, true);
             return survey;
         }
@@ -90,7 +90,7 @@ namespace WelviTix
 
         public static bool CheckSurveyExist(IContext context, int id)
         {
-            return Module1.rough__questionnaireFind(Persistent_.Database, 0, "Id", id).Count > 0;
+            return Module1.CQuestionnaire__FindStored(Persistent_.Database, 0, "Id", id).Count > 0;
         }
 
         public static IDictionary<int, bool> CheckSurveysExist(IContext context, IEnumerable<int> ids)
@@ -123,7 +123,7 @@ namespace WelviTix
 
         public static IDictionary<int, ISurveyInformation> GetAllSurveysInformation(IContext context)
         {
-            return GetSurveysInformation(context, Module1.rough__questionnaireFind(Persistent_.Database, 0).Keys);
+            return GetSurveysInformation(context, Module1.CQuestionnaire__FindStored(Persistent_.Database, 0).Keys);
         }
 
         public static ISurveyInformation GetSurveyInformationByPortalId(IContext context, int portalId)
@@ -141,7 +141,7 @@ namespace WelviTix
         /// </summary>
         public static IDictionary<int, ISurveyInformation> GetAllSurveysInformationWithPortalId(IContext context)
         {
-            return GetSurveysInformationByPortalId(context, Module1.rough__questionnaireFind(Persistent_.Database, 0).Values.Where(portalId => portalId != -1));
+            return GetSurveysInformationByPortalId(context, Module1.CQuestionnaire__FindStored(Persistent_.Database, 0).Values.Where(portalId => portalId != -1));
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace WelviTix
         /// </summary>
         private static int SurveyIdOfPortal(int portalId)
         {
-            return Module1.rough__questionnaireFind(Persistent_.Database, 0, "PortalId", portalId).Keys.DefaultIfEmpty(-1).First();
+            return Module1.CQuestionnaire__FindStored(Persistent_.Database, 0, "PortalId", portalId).Keys.DefaultIfEmpty(-1).First();
         }
 
         /// <summary>

@@ -174,7 +174,7 @@ namespace WelviTix
         /// </summary>
         public virtual unsafe bool ExtractResources()
         {
-            if (Module1.rough__questionnaireMediaCount(questionnaire) == 0)
+            if (Module1.CQuestionnaire__GetMediaCount(questionnaire) == 0)
                 return true;
             foreach (MediaResourceModel file in Model.ResourceFiles)
                 ATL.AtlString.Set(file.FilePath, file.ExtractFile(ResourcesFolder(Persistent_.GetResourcesPathString())));
@@ -582,7 +582,7 @@ namespace WelviTix
         {
             public virtual unsafe void Remove(int id)
             {
-                Module1.rough__questionnaireRemoveLanguage(questionnaire, id);
+                Module1.CQuestionnaire__RemoveLanguage(questionnaire, id);
             }
         }
 

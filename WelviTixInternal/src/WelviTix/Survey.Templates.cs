@@ -41,7 +41,7 @@ namespace WelviTix
         /// </summary>
         internal static IEnumerable<int> Stored(int kind)
         {
-            return Module1.rough__questionnaireFind(Persistent_.Database, kind).Keys;
+            return Module1.CQuestionnaire__FindStored(Persistent_.Database, kind).Keys;
         }
 
         /// <summary>

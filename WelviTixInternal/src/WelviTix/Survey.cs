@@ -85,7 +85,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.rough__questionnaireGetId(questionnaire);
+                return Module1.CQuestionnaire__GetId(questionnaire);
             }
         }
 
@@ -93,7 +93,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.rough__questionnaireGetCreatedBy(questionnaire);
+                return Module1.CQuestionnaire__GetCreatedBy(questionnaire);
             }
         }
 
@@ -101,7 +101,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.rough__questionnaireGetUpdatedBy(questionnaire);
+                return Module1.CQuestionnaire__GetUpdatedBy(questionnaire);
             }
         }
 
@@ -109,7 +109,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.rough__questionnaireGetDeletedBy(questionnaire);
+                return Module1.CQuestionnaire__GetDeletedBy(questionnaire);
             }
         }
 
@@ -131,7 +131,7 @@ namespace WelviTix
 
         public virtual unsafe bool IsDeleted()
         {
-            return Module1.rough__questionnaireIsDeleted(questionnaire);
+            return Module1.CQuestionnaire__IsDeleted(questionnaire);
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace WelviTix
         public virtual unsafe bool Reload()
         {
             isLoaded = false;
-            if (!Module1.rough__questionnaireReload(questionnaire, true, true, true, true, false, Persistent_.Database, Persistent_.LoadModeFlags_.LMF_Default, true))
+            if (!Module1.CQuestionnaire__Reload(questionnaire, true, true, true, true, false, Persistent_.Database, Persistent_.LoadModeFlags_.LMF_Default, true))
                 return false;
 
             isLoaded = true;
@@ -156,11 +156,11 @@ namespace WelviTix
         {
             get
             {
-                return Module1.rough__questionnaireGetPortalId(questionnaire);
+                return Module1.CQuestionnaire__GetPortalId(questionnaire);
             }
             set
             {
-                Module1.rough__questionnaireSetPortalId(questionnaire, value);
+                Module1.CQuestionnaire__SetPortalId(questionnaire, value);
             }
         }
 
@@ -168,11 +168,11 @@ namespace WelviTix
         {
             get
             {
-                return Module1.rough__questionnaireGetDefaultLanguageId(questionnaire);
+                return Module1.CQuestionnaire__GetDefaultLanguageId(questionnaire);
             }
             set
             {
-                Module1.rough__questionnaireSetDefaultLanguageId(questionnaire, value);
+                Module1.CQuestionnaire__SetDefaultLanguageId(questionnaire, value);
             }
         }
 
@@ -180,7 +180,7 @@ namespace WelviTix
         {
             get
             {
-                return Module1.rough__questionnaireGetDefaultPagesTemplateId(questionnaire);
+                return Module1.CQuestionnaire__GetDefaultPagesTemplateId(questionnaire);
             }
         }
 
@@ -212,7 +212,7 @@ namespace WelviTix
         public virtual unsafe bool SaveAll()
         {
             RecordSave();
-            return Module1.rough__questionnaireSave(questionnaire, Persistent_.Database);
+            return Module1.CQuestionnaire__Save(questionnaire, Persistent_.Database);
         }
 
         // Collections Accesseurs
@@ -268,21 +268,21 @@ namespace WelviTix
             CModalite* response;
             int questionCount, responseCount;
 
-            questionCount = Module1.rough__questionnaireQuestionCount(questionnaire);
+            questionCount = Module1.CQuestionnaire__GetQuestionCount(questionnaire);
 
             for (questionIndex = 0; questionIndex < questionCount; questionIndex = questionIndex + 1)
             {
-                question = Module1.rough__questionnaireQuestion(questionnaire, questionIndex);
+                question = Module1.CQuestionnaire__GetQuestion(questionnaire, questionIndex);
 
-                if (!Module1.rough__questionIsValidated(question))
+                if (!Module1.CQuestion__IsValidated(question))
                 {
-                    responseCount = Module1.rough__questionResponseCount(question);
+                    responseCount = Module1.CQuestion__GetResponseCount(question);
 
                     for (responseIndex = 0; responseIndex < responseCount; responseIndex = responseIndex + 1)
                     {
-                        response = Module1.rough__questionResponse(question, responseIndex);
+                        response = Module1.CQuestion__GetResponse(question, responseIndex);
 
-                        if (Module1.rough__responseGetId(response) == responseId)
+                        if (Module1.CModalite__GetId(response) == responseId)
                         {
                             return new Response(context, questionnaire, response);
                         }
@@ -307,21 +307,21 @@ namespace WelviTix
             int questionCount, responseCount;
             List<IResponse> foundResponses = new List<IResponse>();
 
-            questionCount = Module1.rough__questionnaireQuestionCount(questionnaire);
+            questionCount = Module1.CQuestionnaire__GetQuestionCount(questionnaire);
 
             for (questionIndex = 0; questionIndex < questionCount; questionIndex = questionIndex + 1)
             {
-                question = Module1.rough__questionnaireQuestion(questionnaire, questionIndex);
+                question = Module1.CQuestionnaire__GetQuestion(questionnaire, questionIndex);
 
-                if (!Module1.rough__questionIsValidated(question))
+                if (!Module1.CQuestion__IsValidated(question))
                 {
-                    responseCount = Module1.rough__questionResponseCount(question);
+                    responseCount = Module1.CQuestion__GetResponseCount(question);
 
                     for (responseIndex = 0; responseIndex < responseCount; responseIndex = responseIndex + 1)
                     {
-                        response = Module1.rough__questionResponse(question, responseIndex);
+                        response = Module1.CQuestion__GetResponse(question, responseIndex);
 
-                        if (responsesIds.Contains(Module1.rough__responseGetId(response)))
+                        if (responsesIds.Contains(Module1.CModalite__GetId(response)))
                         {
                             foundResponses.Add(new Response(context, questionnaire, response));
                         }
@@ -452,7 +452,7 @@ namespace WelviTix
             {
                 get
                 {
-                    return Module1.rough__questionnaireLanguageCount(questionnaire);
+                    return Module1.CQuestionnaire__GetLanguageCount(questionnaire);
                 }
             }
 
@@ -468,13 +468,13 @@ namespace WelviTix
 
                     int count;
 
-                    count = Module1.rough__questionnaireLanguageCount(questionnaire);
+                    count = Module1.CQuestionnaire__GetLanguageCount(questionnaire);
 
                     for (index = 0; index < count; index = index + 1)
                     {
-                        language = Module1.rough__questionnaireLanguage(questionnaire, index);
+                        language = Module1.CQuestionnaire__GetLanguage(questionnaire, index);
 
-                        if (Module1.rough__languageGetId(language) == languageId)
+                        if (Module1.CLanguage__GetId(language) == languageId)
                         {
                             return new Language(language);
                         }
@@ -489,7 +489,7 @@ namespace WelviTix
                 // Only the concrete Language type is accepted. Any other implementation of the
                 // interface throws an InvalidCastException.
                 Language language = (Language)language_;
-                Module1.rough__questionnaireInsertLanguage(questionnaire, language.language);
+                Module1.CQuestionnaire__InsertLanguage(questionnaire, language.language);
             }
 
             public unsafe IEnumerator<ILanguage> GetEnumerator()
@@ -527,7 +527,7 @@ namespace WelviTix
                 {
                     get
                     {
-                        return new Language(Module1.rough__questionnaireLanguage(questionnaire, index));
+                        return new Language(Module1.CQuestionnaire__GetLanguage(questionnaire, index));
                     }
                 }
 
@@ -547,7 +547,7 @@ namespace WelviTix
                 {
                     index = index + 1;
 
-                    if (index >= Module1.rough__questionnaireLanguageCount(questionnaire))
+                    if (index >= Module1.CQuestionnaire__GetLanguageCount(questionnaire))
                     {
                         return false;
                     }
@@ -599,13 +599,13 @@ namespace WelviTix
                     int index, Count;
                     int c;
 
-                    c = Module1.rough__questionnaireScenarioCount(questionnaire);
+                    c = Module1.CQuestionnaire__GetVersionCount(questionnaire);
 
                     Count = 0;
 
                     for (index = 0; index < c; index = index + 1)
                     {
-                        if (!Module1.rough__versionIsDeleted(Module1.rough__questionnaireVersion(questionnaire, index)))
+                        if (!Module1.CVersion__IsDeleted(Module1.CQuestionnaire__GetVersion(questionnaire, index)))
                             Count = Count + 1;
                     }
 
@@ -625,13 +625,13 @@ namespace WelviTix
 
                     int count;
 
-                    count = Module1.rough__questionnaireScenarioCount(questionnaire);
+                    count = Module1.CQuestionnaire__GetVersionCount(questionnaire);
 
                     for (index = 0; index < count; index = index + 1)
                     {
-                        version = Module1.rough__questionnaireVersion(questionnaire, index);
+                        version = Module1.CQuestionnaire__GetVersion(questionnaire, index);
 
-                        if (Module1.rough__versionGetId(version) == id)
+                        if (Module1.CVersion__GetId(version) == id)
                         {
                             return new Scenario(context, questionnaire, version);
                         }
@@ -688,7 +688,7 @@ namespace WelviTix
                 {
                     get
                     {
-                        return new Scenario(context, questionnaire, Module1.rough__questionnaireVersion(questionnaire, index));
+                        return new Scenario(context, questionnaire, Module1.CQuestionnaire__GetVersion(questionnaire, index));
                     }
                 }
 
@@ -708,13 +708,13 @@ namespace WelviTix
                 {
                     int c;
 
-                    c = Module1.rough__questionnaireScenarioCount(questionnaire);
+                    c = Module1.CQuestionnaire__GetVersionCount(questionnaire);
 
                     do
                     {
                         index = index + 1;
                     }
-                    while (index < c && Module1.rough__versionIsDeleted(Module1.rough__questionnaireVersion(questionnaire, index)));
+                    while (index < c && Module1.CVersion__IsDeleted(Module1.CQuestionnaire__GetVersion(questionnaire, index)));
 
                     if (index >= c)
                     {
@@ -765,13 +765,13 @@ namespace WelviTix
                     int index, Count;
                     int c;
 
-                    c = Module1.rough__questionnaireCategoryCount(questionnaire);
+                    c = Module1.CQuestionnaire__GetCategoryCount(questionnaire);
 
                     Count = 0;
 
                     for (index = 0; index < c; index = index + 1)
                     {
-                        if (!Module1.rough__questionClassIsDeleted(Module1.rough__questionnaireCategory(questionnaire, index)))
+                        if (!Module1.CQuestionClass__IsDeleted(Module1.CQuestionnaire__GetCategory(questionnaire, index)))
                             Count = Count + 1;
                     }
 
@@ -791,13 +791,13 @@ namespace WelviTix
 
                     int count;
 
-                    count = Module1.rough__questionnaireCategoryCount(questionnaire);
+                    count = Module1.CQuestionnaire__GetCategoryCount(questionnaire);
 
                     for (index = 0; index < count; index = index + 1)
                     {
-                        category = Module1.rough__questionnaireCategory(questionnaire, index);
+                        category = Module1.CQuestionnaire__GetCategory(questionnaire, index);
 
-                        if (Module1.rough__questionClassGetId(category) == id)
+                        if (Module1.CQuestionClass__GetId(category) == id)
                         {
                             return new Category(context, questionnaire, category);
                         }
@@ -858,7 +858,7 @@ namespace WelviTix
                 {
                     get
                     {
-                        return new Category(context, questionnaire, Module1.rough__questionnaireCategory(questionnaire, index));
+                        return new Category(context, questionnaire, Module1.CQuestionnaire__GetCategory(questionnaire, index));
                     }
                 }
 
@@ -877,13 +877,13 @@ namespace WelviTix
                 {
                     int c;
 
-                    c = Module1.rough__questionnaireCategoryCount(questionnaire);
+                    c = Module1.CQuestionnaire__GetCategoryCount(questionnaire);
 
                     do
                     {
                         index = index + 1;
                     }
-                    while (index < c && Module1.rough__questionClassIsDeleted(Module1.rough__questionnaireCategory(questionnaire, index)));
+                    while (index < c && Module1.CQuestionClass__IsDeleted(Module1.CQuestionnaire__GetCategory(questionnaire, index)));
 
                     if (index >= c)
                     {
@@ -939,19 +939,19 @@ namespace WelviTix
                     CMediaResource* resource;
                     int mediaCount, defaultLanguageId;
 
-                    mediaCount = Module1.rough__questionnaireMediaCount(questionnaire);
+                    mediaCount = Module1.CQuestionnaire__GetMediaCount(questionnaire);
 
-                    defaultLanguageId = Module1.rough__questionnaireGetDefaultLanguageId(questionnaire);
+                    defaultLanguageId = Module1.CQuestionnaire__GetDefaultLanguageId(questionnaire);
 
                     Count = 0;
 
                     for (index = 0; index < mediaCount; index = index + 1)
                     {
-                        resource = Module1.rough__questionnaireMedia(questionnaire, index);
+                        resource = Module1.CQuestionnaire__GetMedia(questionnaire, index);
 
-                        if (!Module1.rough__resourceIsDeleted(resource) &&
-                            Module1.rough__resourceGetLanguageId(resource) == defaultLanguageId &&
-                            Module1.rough__resourceGetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Resource)
+                        if (!Module1.CMediaResource__IsDeleted(resource) &&
+                            Module1.CMediaResource__GetLanguageId(resource) == defaultLanguageId &&
+                            Module1.CMediaResource__GetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Resource)
                         {
                             Count = Count + 1;
                         }
@@ -975,17 +975,17 @@ namespace WelviTix
 
                     int mediaCount, defaultLanguageId;
 
-                    mediaCount = Module1.rough__questionnaireMediaCount(questionnaire);
+                    mediaCount = Module1.CQuestionnaire__GetMediaCount(questionnaire);
 
-                    defaultLanguageId = Module1.rough__questionnaireGetDefaultLanguageId(questionnaire);
+                    defaultLanguageId = Module1.CQuestionnaire__GetDefaultLanguageId(questionnaire);
 
                     for (index = 0; index < mediaCount; index = index + 1)
                     {
-                        resource = Module1.rough__questionnaireMedia(questionnaire, index);
+                        resource = Module1.CQuestionnaire__GetMedia(questionnaire, index);
 
-                        if (Module1.rough__mediaResourceGetId(resource) == languageId &&
-                            Module1.rough__resourceGetLanguageId(resource) == defaultLanguageId &&
-                            Module1.rough__resourceGetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Resource)
+                        if (Module1.CMediaResource__GetIdForResources(resource) == languageId &&
+                            Module1.CMediaResource__GetLanguageId(resource) == defaultLanguageId &&
+                            Module1.CMediaResource__GetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Resource)
                         {
                             return new Resource(context, questionnaire, resource);
                         }
@@ -1045,7 +1045,7 @@ namespace WelviTix
                 {
                     get
                     {
-                        return new Resource(context, questionnaire, Module1.rough__questionnaireMedia(questionnaire, index));
+                        return new Resource(context, questionnaire, Module1.CQuestionnaire__GetMedia(questionnaire, index));
                     }
                 }
 
@@ -1069,9 +1069,9 @@ namespace WelviTix
                     int mediaCount;
                     int defaultLanguageId;
 
-                    mediaCount = Module1.rough__questionnaireMediaCount(questionnaire);
+                    mediaCount = Module1.CQuestionnaire__GetMediaCount(questionnaire);
 
-                    defaultLanguageId = Module1.rough__questionnaireGetDefaultLanguageId(questionnaire);
+                    defaultLanguageId = Module1.CQuestionnaire__GetDefaultLanguageId(questionnaire);
 
                     do
                     {
@@ -1084,13 +1084,13 @@ namespace WelviTix
                             return false;
                         }
 
-                        resource = Module1.rough__questionnaireMedia(questionnaire, index);
+                        resource = Module1.CQuestionnaire__GetMedia(questionnaire, index);
                     }
                     // This filter skips controls and page templates, as Count does.
-                    while (index < mediaCount && (Module1.rough__resourceIsDeleted(resource)
-                        || Module1.rough__resourceGetLanguageId(resource) != defaultLanguageId
-                        || Module1.rough__resourceGetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Control
-                        || Module1.rough__resourceGetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_PageTemplate));
+                    while (index < mediaCount && (Module1.CMediaResource__IsDeleted(resource)
+                        || Module1.CMediaResource__GetLanguageId(resource) != defaultLanguageId
+                        || Module1.CMediaResource__GetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Control
+                        || Module1.CMediaResource__GetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_PageTemplate));
 
                     if (index >= mediaCount)
                     {
@@ -1145,13 +1145,13 @@ namespace WelviTix
                     int index, Count;
                     int questionCount;
 
-                    questionCount = Module1.rough__questionnaireQuestionCount(questionnaire);
+                    questionCount = Module1.CQuestionnaire__GetQuestionCount(questionnaire);
 
                     Count = 0;
 
                     for (index = 0; index < questionCount; index = index + 1)
                     {
-                        if (Module1.rough__questionnaireQuestionIsQuestion(questionnaire, index))
+                        if (Module1.CQuestionnaire__IsQuestionAt(questionnaire, index))
                         {
                             Count = Count + 1;
                         }
@@ -1225,7 +1225,7 @@ namespace WelviTix
                 {
                     get
                     {
-                        return new Question(context, questionnaire, Module1.rough__questionnaireQuestion(questionnaire, index));
+                        return new Question(context, questionnaire, Module1.CQuestionnaire__GetQuestion(questionnaire, index));
                     }
                 }
 
@@ -1252,7 +1252,7 @@ namespace WelviTix
                     bool isValidated;
                     short position;
 
-                    questionCount = Module1.rough__questionnaireQuestionCount(questionnaire);
+                    questionCount = Module1.CQuestionnaire__GetQuestionCount(questionnaire);
 
                     while (true)
                     {
@@ -1263,9 +1263,9 @@ namespace WelviTix
                             return false;
                         }
 
-                        question = Module1.rough__questionnaireQuestion(questionnaire, index);
-                        isValidated = Module1.rough__questionIsValidated(question);
-                        position = Module1.rough__questionGetPosition(question);
+                        question = Module1.CQuestionnaire__GetQuestion(questionnaire, index);
+                        isValidated = Module1.CQuestion__IsValidated(question);
+                        position = Module1.CQuestion__GetPosition(question);
 
                         // The same bound was already checked just above, so this branch cannot be
                         // taken. It is left as it stands.
@@ -1276,8 +1276,8 @@ namespace WelviTix
 
                         // This sequence is a trick to get questions of a questionnaire
                         // without having to implement a hierarchical model.
-                        while (Module1.rough__questionIsValidated(question) ||
-                            (isValidated == true && Module1.rough__questionGetPosition(question) > position))
+                        while (Module1.CQuestion__IsValidated(question) ||
+                            (isValidated == true && Module1.CQuestion__GetPosition(question) > position))
                         {
                             index = index + 1;
 
@@ -1285,7 +1285,7 @@ namespace WelviTix
                             // below ends the scan before it is read again.
                             if (index < questionCount)
                             {
-                                question = Module1.rough__questionnaireQuestion(questionnaire, index);
+                                question = Module1.CQuestionnaire__GetQuestion(questionnaire, index);
                             }
 
                             if (index >= questionCount)
@@ -1297,7 +1297,7 @@ namespace WelviTix
                         // Stops the scan on an entry that is not validated, or at the end. A
                         // validated entry that ends the skip run sends the scan back around the
                         // outer loop.
-                        if (index >= questionCount || !Module1.rough__questionIsValidated(question))
+                        if (index >= questionCount || !Module1.CQuestion__IsValidated(question))
                         {
                             break;
                         }
@@ -1352,13 +1352,13 @@ namespace WelviTix
                     int index, Count;
                     int c;
 
-                    c = Module1.rough__questionnaireFilterCount(questionnaire);
+                    c = Module1.CQuestionnaire__GetFilterCount(questionnaire);
 
                     Count = 0;
 
                     for (index = 0; index < c; index = index + 1)
                     {
-                        if (!Module1.rough__filterIsDeleted(Module1.rough__questionnaireFilter(questionnaire, index)))
+                        if (!Module1.CFiltre__IsDeletedForRoutings(Module1.CQuestionnaire__GetFilter(questionnaire, index)))
                             Count = Count + 1;
                     }
 
@@ -1378,13 +1378,13 @@ namespace WelviTix
 
                     int count;
 
-                    count = Module1.rough__questionnaireFilterCount(questionnaire);
+                    count = Module1.CQuestionnaire__GetFilterCount(questionnaire);
 
                     for (index = 0; index < count; index = index + 1)
                     {
-                        filter = Module1.rough__questionnaireFilter(questionnaire, index);
+                        filter = Module1.CQuestionnaire__GetFilter(questionnaire, index);
 
-                        if (Module1.eiv(filter) == id)
+                        if (Module1.CFiltre__GetId(filter) == id)
                         {
                             return new Routing(context, questionnaire, filter);
                         }
@@ -1444,7 +1444,7 @@ namespace WelviTix
                 {
                     get
                     {
-                        return new Routing(context, questionnaire, Module1.rough__questionnaireFilter(questionnaire, index));
+                        return new Routing(context, questionnaire, Module1.CQuestionnaire__GetFilter(questionnaire, index));
                     }
                 }
 
@@ -1463,13 +1463,13 @@ namespace WelviTix
                 {
                     int c;
 
-                    c = Module1.rough__questionnaireFilterCount(questionnaire);
+                    c = Module1.CQuestionnaire__GetFilterCount(questionnaire);
 
                     do
                     {
                         index = index + 1;
                     }
-                    while (index < c && Module1.rough__filterIsDeleted(Module1.rough__questionnaireFilter(questionnaire, index)));
+                    while (index < c && Module1.CFiltre__IsDeletedForRoutings(Module1.CQuestionnaire__GetFilter(questionnaire, index)));
 
                     if (index >= c)
                     {
@@ -1524,14 +1524,14 @@ namespace WelviTix
                     int index, Count;
                     int c;
 
-                    c = Module1.rough__questionnaireElementCount(questionnaire);
+                    c = Module1.CQuestionnaire__GetElementCount(questionnaire);
 
                     Count = 0;
 
                     for (index = 0; index < c; index = index + 1)
                     {
-                        if (!Module1.rough__dOMElementIsDeleted(Module1.rough__questionnaireElement(questionnaire, index)) &&
-                            Module1.rough__questionnaireIsHistorised(questionnaire, index))
+                        if (!Module1.CDOMElement__IsDeleted(Module1.CQuestionnaire__GetElement(questionnaire, index)) &&
+                            Module1.CQuestionnaire__IsHistorised(questionnaire, index))
                             Count = Count + 1;
                     }
 
@@ -1553,13 +1553,13 @@ namespace WelviTix
 
                     int count;
 
-                    count = Module1.rough__questionnaireElementCount(questionnaire);
+                    count = Module1.CQuestionnaire__GetElementCount(questionnaire);
 
                     for (index = 0; index < count; index = index + 1)
                     {
-                        delement = Module1.rough__questionnaireElement(questionnaire, index);
+                        delement = Module1.CQuestionnaire__GetElement(questionnaire, index);
 
-                        if (Module1.rough__dOMElementGetOdtiId(delement) == questionId)
+                        if (Module1.CDOMElement__GetOdtiId(delement) == questionId)
                         {
                             return new Element(context, questionnaire, delement);
                         }
@@ -1576,13 +1576,13 @@ namespace WelviTix
 
                 int count;
 
-                count = Module1.rough__questionnaireElementCount(questionnaire);
+                count = Module1.CQuestionnaire__GetElementCount(questionnaire);
 
                 for (index = 0; index < count; index = index + 1)
                 {
-                    delement = Module1.rough__questionnaireElement(questionnaire, index);
+                    delement = Module1.CQuestionnaire__GetElement(questionnaire, index);
 
-                    if (Module1.rough__dOMElementGetOdtiId(delement) == id)
+                    if (Module1.CDOMElement__GetOdtiId(delement) == id)
                     {
                         return new Element(context, questionnaire, delement);
                     }
@@ -1632,13 +1632,13 @@ namespace WelviTix
                     elementType = CDOMElement.Type.DET_Undefined;
                 }
 
-                elementCount = Module1.rough__questionnaireElementCount(questionnaire);
+                elementCount = Module1.CQuestionnaire__GetElementCount(questionnaire);
 
                 for (index = 0; index < elementCount; index = index + 1)
                 {
-                    delement = Module1.rough__questionnaireElement(questionnaire, index);
+                    delement = Module1.CQuestionnaire__GetElement(questionnaire, index);
 
-                    if (Module1.rough__dOMElementGetType(delement) == elementType)
+                    if (Module1.CDOMElement__GetType(delement) == elementType)
                     {
                         return new Element(context, questionnaire, delement);
                     }
@@ -1691,7 +1691,7 @@ namespace WelviTix
                 {
                     get
                     {
-                        return new Element(context, questionnaire, Module1.rough__questionnaireElement(questionnaire, index));
+                        return new Element(context, questionnaire, Module1.CQuestionnaire__GetElement(questionnaire, index));
                     }
                 }
 
@@ -1715,7 +1715,7 @@ namespace WelviTix
                     // index.
                     CDOMElement* element = null;
 
-                    c = Module1.rough__questionnaireElementCount(questionnaire);
+                    c = Module1.CQuestionnaire__GetElementCount(questionnaire);
 
                     do
                     {
@@ -1723,11 +1723,11 @@ namespace WelviTix
 
                         if (index < c)
                         {
-                            element = Module1.rough__questionnaireElement(questionnaire, index);
+                            element = Module1.CQuestionnaire__GetElement(questionnaire, index);
                         }
                     }
-                    while (index < c && (!Module1.rough__questionnaireIsHistorised(questionnaire, index) || 
-                           Module1.rough__dOMElementIsDeleted(element)));
+                    while (index < c && (!Module1.CQuestionnaire__IsHistorised(questionnaire, index) || 
+                           Module1.CDOMElement__IsDeleted(element)));
 
                     if (index >= c)
                     {
@@ -1778,13 +1778,13 @@ namespace WelviTix
                     int index, Count;
                     int c;
 
-                    c = Module1.rough__questionnaireOESCount(questionnaire);
+                    c = Module1.CQuestionnaire__GetOESCount(questionnaire);
 
                     Count = 0;
 
                     for (index = 0; index < c; index = index + 1)
                     {
-                        if (!Module1.rough__oDElementIsDeleted(Module1.rough__questionnaireOES(questionnaire, index)))
+                        if (!Module1.CMedia__IsDeleted(Module1.CQuestionnaire__GetOES(questionnaire, index)))
                             Count = Count + 1;
                     }
 
@@ -1805,13 +1805,13 @@ namespace WelviTix
 
                     int count;
 
-                    count = Module1.rough__questionnaireOESCount(questionnaire);
+                    count = Module1.CQuestionnaire__GetOESCount(questionnaire);
 
                     for (index = 0; index < count; index = index + 1)
                     {
-                        odelement = Module1.rough__questionnaireOES(questionnaire, index);
+                        odelement = Module1.CQuestionnaire__GetOES(questionnaire, index);
 
-                        if (Module1.rough__oDElementGetOdtiId(odelement) == questionId)
+                        if (Module1.CMedia__GetOdtiId(odelement) == questionId)
                         {
                             return new Media(context,questionnaire, odelement);
                         }
@@ -1861,7 +1861,7 @@ namespace WelviTix
                 {
                     get
                     {
-                        return new Media(context, questionnaire, Module1.rough__questionnaireOES(questionnaire, index));
+                        return new Media(context, questionnaire, Module1.CQuestionnaire__GetOES(questionnaire, index));
                     }
                 }
 
@@ -1880,13 +1880,13 @@ namespace WelviTix
                 {
                     int c;
 
-                    c = Module1.rough__questionnaireOESCount(questionnaire);
+                    c = Module1.CQuestionnaire__GetOESCount(questionnaire);
 
                     do
                     {
                         index = index + 1;
                     }
-                    while (index < c && Module1.rough__oDElementIsDeleted(Module1.rough__questionnaireOES(questionnaire, index)));
+                    while (index < c && Module1.CMedia__IsDeleted(Module1.CQuestionnaire__GetOES(questionnaire, index)));
 
                     if (index >= c)
                     {
@@ -1940,16 +1940,16 @@ namespace WelviTix
 
                     int mediaCount;
 
-                    mediaCount = Module1.rough__questionnaireMediaCount(questionnaire);
+                    mediaCount = Module1.CQuestionnaire__GetMediaCount(questionnaire);
 
                     Count = 0;
 
                     for (index = 0; index < mediaCount; index = index + 1)
                     {
-                        resource = Module1.rough__questionnaireMedia(questionnaire, index);
+                        resource = Module1.CQuestionnaire__GetMedia(questionnaire, index);
 
-                        if (!Module1.rough__resourceIsDeleted(resource) &&
-                            Module1.rough__resourceGetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Control)
+                        if (!Module1.CMediaResource__IsDeleted(resource) &&
+                            Module1.CMediaResource__GetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Control)
                         {
                             Count = Count + 1;
                         }
@@ -1971,14 +1971,14 @@ namespace WelviTix
 
                     int mediaCount;
 
-                    mediaCount = Module1.rough__questionnaireMediaCount(questionnaire);
+                    mediaCount = Module1.CQuestionnaire__GetMediaCount(questionnaire);
 
                     for (index = 0; index < mediaCount; index = index + 1)
                     {
-                        resource = Module1.rough__questionnaireMedia(questionnaire, index);
+                        resource = Module1.CQuestionnaire__GetMedia(questionnaire, index);
 
-                        if (Module1.rough__resourceGetId(resource) == controlId &&
-                            Module1.rough__resourceGetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Control)
+                        if (Module1.CMediaResource__GetIdForControls(resource) == controlId &&
+                            Module1.CMediaResource__GetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Control)
                         {
                             return new Control(context, resource);
                         }
@@ -2043,7 +2043,7 @@ namespace WelviTix
                 {
                     get
                     {
-                        return new Control(context, Module1.rough__questionnaireMedia(questionnaire, index));
+                        return new Control(context, Module1.CQuestionnaire__GetMedia(questionnaire, index));
                     }
                 }
 
@@ -2065,7 +2065,7 @@ namespace WelviTix
                     int mediaCount;
                     CMediaResource* resource;
 
-                    mediaCount = Module1.rough__questionnaireMediaCount(questionnaire);
+                    mediaCount = Module1.CQuestionnaire__GetMediaCount(questionnaire);
 
                     while (true)
                     {
@@ -2076,11 +2076,11 @@ namespace WelviTix
                             return false;
                         }
 
-                        resource = Module1.rough__questionnaireMedia(questionnaire, index);
+                        resource = Module1.CQuestionnaire__GetMedia(questionnaire, index);
 
                         if (index >= mediaCount ||
-                            (!Module1.rough__resourceIsDeleted(resource) &&
-                             Module1.rough__resourceGetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Control))
+                            (!Module1.CMediaResource__IsDeleted(resource) &&
+                             Module1.CMediaResource__GetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_Control))
                         {
                             break;
                         }
@@ -2137,16 +2137,16 @@ namespace WelviTix
 
                     int mediaCount;
 
-                    mediaCount = Module1.rough__questionnaireMediaCount(questionnaire);
+                    mediaCount = Module1.CQuestionnaire__GetMediaCount(questionnaire);
 
                     Count = 0;
 
                     for (index = 0; index < mediaCount; index = index + 1)
                     {
-                        resource = Module1.rough__questionnaireMedia(questionnaire, index);
+                        resource = Module1.CQuestionnaire__GetMedia(questionnaire, index);
 
-                        if (!Module1.rough__resourceIsDeleted(resource) &&
-                            Module1.rough__resourceGetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_PageTemplate)
+                        if (!Module1.CMediaResource__IsDeleted(resource) &&
+                            Module1.CMediaResource__GetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_PageTemplate)
                         {
                             Count = Count + 1;
                         }
@@ -2215,7 +2215,7 @@ namespace WelviTix
                 {
                     get
                     {
-                        return new PageTemplate(context, Module1.rough__questionnaireMedia(questionnaire, index));
+                        return new PageTemplate(context, Module1.CQuestionnaire__GetMedia(questionnaire, index));
                     }
                 }
 
@@ -2237,7 +2237,7 @@ namespace WelviTix
                     int mediaCount;
                     CMediaResource* resource;
 
-                    mediaCount = Module1.rough__questionnaireMediaCount(questionnaire);
+                    mediaCount = Module1.CQuestionnaire__GetMediaCount(questionnaire);
 
                     while (true)
                     {
@@ -2248,11 +2248,11 @@ namespace WelviTix
                             return false;
                         }
 
-                        resource = Module1.rough__questionnaireMedia(questionnaire, index);
+                        resource = Module1.CQuestionnaire__GetMedia(questionnaire, index);
 
                         if (index >= mediaCount ||
-                            (!Module1.rough__resourceIsDeleted(resource) &&
-                             Module1.rough__resourceGetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_PageTemplate))
+                            (!Module1.CMediaResource__IsDeleted(resource) &&
+                             Module1.CMediaResource__GetBaseType(resource) == Module.Library.BaseTypeMedia_.BT_PageTemplate))
                         {
                             break;
                         }

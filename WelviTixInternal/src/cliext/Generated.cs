@@ -43,7 +43,7 @@ namespace cliext.impl
         public PairMapComparer()
         {	// construct from default comparator
             // Without a supplied delegate, the default string comparer is used.
-            comp = new BinaryDelegate<string, string, bool>(Module1.cyr);
+            comp = new BinaryDelegate<string, string, bool>(Module1.StringOrdinalLess);
             _Multi = false;
         }
 

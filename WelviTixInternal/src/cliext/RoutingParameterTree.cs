@@ -20,7 +20,7 @@ namespace impl
 		}
 
 	/// <summary>
-	/// Map storage of parameter names and parameters, in the order of the comparator (Module1.cyr
+	/// Map storage of parameter names and parameters, in the order of the comparator (Module1.StringOrdinalLess
 	/// by default), one node per name; find of an absent name gives the head.
 	/// </summary>
 	internal class RoutingParameterTree : PairMapComparer, IEnumerable

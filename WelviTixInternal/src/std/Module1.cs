@@ -26,13 +26,13 @@ namespace std
       [SpecialName]
       public unsafe static void CopyFrom(NativeBuffer* destination, NativeBuffer* source)
       {
-         global::Module1.cnj(destination, source);
+         global::Module1.NativeBuffer__CopyFrom(destination, source);
       }
 
       [SpecialName]
       public unsafe static void Destroy(NativeBuffer* target)
       {
-         global::Module1.col(target);
+         global::Module1.NativeBuffer__Destroy(target);
       }
    }
    [NativeCppClass]
@@ -77,7 +77,7 @@ namespace WelviTix
 
       private void ReleaseLanguage()
       {
-         etw();
+         FreeOwnedRecord();
       }
 
       public unsafe virtual int Id
@@ -85,7 +85,7 @@ namespace WelviTix
          get
          {
             // Reads through the native pointer each time, so it must still point at a live record.
-            return global::Module1.dtw(language);
+            return global::Module1.CLanguage__GetIdForWrapper(language);
          }
       }
 
@@ -95,7 +95,7 @@ namespace WelviTix
          {
             // The native text is copied into a new managed string, so the result stays usable
             // after the record goes away.
-            return new string(global::Module1.dns(global::Module1.dtx(language)));
+            return new string(global::Module1.AtlString__GetString(global::Module1.CLanguage__GetLocaleName(language)));
          }
       }
 
@@ -105,10 +105,10 @@ namespace WelviTix
          // Both the disposing and finalizer paths run the same release step.
          if (disposing)
          {
-            etw();
+            FreeOwnedRecord();
             return;
          }
-         etw();
+         FreeOwnedRecord();
       }
 
       public void Dispose()

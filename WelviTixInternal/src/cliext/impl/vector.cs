@@ -41,7 +41,7 @@ namespace cliext.impl
         /// Empties the vector and drops its buffer; the generation bump invalidates any iterator
         /// still held.
         /// </summary>
-        private void etx()
+        private void ReleaseBuffer()
         {
             erase_n(0, _Mysize);
             _Myarray = null;
@@ -714,7 +714,7 @@ namespace cliext.impl
         protected virtual void Dispose(bool disposing)
         {	// release the buffer
             if (disposing)
-                etx();
+                ReleaseBuffer();
         }
 
         public void Dispose()
