@@ -255,11 +255,11 @@ namespace WelviTix
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
             checked
             {
-                if (A_0)
+                if (disposing)
                 {
                     this.DisposeManaged();
                 }
@@ -362,7 +362,7 @@ namespace WelviTix
             }
         }
 
-        public virtual void Add(int __unnamed000, IQuotaAllocation item)
+        public virtual void Add(int key, IQuotaAllocation item)
         {
             checked
             {

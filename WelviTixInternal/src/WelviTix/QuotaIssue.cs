@@ -131,9 +131,9 @@ namespace WelviTix
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.DisposeManaged();
             }

@@ -138,7 +138,7 @@ namespace WelviTix
         /// Combines the line's raw native state with the quota-wide settings; the first parameter
         /// is passed through unchanged.
         /// </summary>
-        public virtual unsafe QuotaLineState GetLineStateSummarized(QuotaAvailableType __unnamed000, bool bShowMissing)
+        public virtual unsafe QuotaLineState GetLineStateSummarized(QuotaAvailableType AvailableType, bool bShowMissing)
         {
             checked
             {
@@ -148,8 +148,7 @@ namespace WelviTix
                     throw new NullReferenceException();
                 }
 
-                CQuotaResponse* pQSR = pQuotaResponse;
-                return Module1.CQuota__GetLineStateSummarized(this._Quota.RawPointer, Module1.CQuotaResponse__GetLineState(pQSR), __unnamed000, bShowMissing);
+                return Module1.CQuota__GetLineStateSummarized(this._Quota.RawPointer, Module1.CQuotaResponse__GetLineState(pQuotaResponse), AvailableType, bShowMissing);
             }
         }
 
@@ -260,10 +259,9 @@ namespace WelviTix
                         throw new NullReferenceException();
                     }
 
-                    CQuotaResponse* pQSR = pQuotaResponse;
                     // Passes the int at byte offset 36 of the native response record to the
                     // quota's CQuota__MarkModified call.
-                    Module1.CQuota__MarkModified(this._Quota.RawPointer, *(int*)((byte*)pQSR + 36));
+                    Module1.CQuota__MarkModified(this._Quota.RawPointer, *(int*)((byte*)pQuotaResponse + 36));
                 }
             }
         }
@@ -670,11 +668,11 @@ namespace WelviTix
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
             checked
             {
-                if (A_0)
+                if (disposing)
                 {
                     this.DisposeManaged();
                 }
@@ -1023,11 +1021,11 @@ namespace WelviTix
                 }
             }
 
-            protected virtual void Dispose(bool A_0)
+            protected virtual void Dispose(bool disposing)
             {
                 checked
                 {
-                    if (A_0)
+                    if (disposing)
                     {
                         this.DisposeManaged();
                     }

@@ -15,10 +15,10 @@ namespace WelviTix
         CFiltre* filtre;
         string name;
 
-        public RoutingActionParameter(CFiltre* A_0, string A_1)
+        public RoutingActionParameter(CFiltre* filtre, string name)
         {
-            filtre = A_0;
-            name = A_1;
+            this.filtre = filtre;
+            this.name = name;
         }
 
         public virtual string Name
