@@ -46,8 +46,7 @@ namespace WelviTix
                 }
                 else
                 {
-                    Element returnValue = new Element(this.context, this.questionnaire, currentPage);
-                    return returnValue;
+                    return new Element(this.context, this.questionnaire, currentPage);
                 }
             }
         }
@@ -99,8 +98,7 @@ namespace WelviTix
                 }
                 else
                 {
-                    Element returnValue = new Element(this.context, this.questionnaire, previousPage);
-                    return returnValue;
+                    return new Element(this.context, this.questionnaire, previousPage);
                 }
             }
         }
@@ -141,8 +139,7 @@ namespace WelviTix
                 }
                 else
                 {
-                    Element returnValue = new Element(this.context, this.questionnaire, nextPage);
-                    return returnValue;
+                    return new Element(this.context, this.questionnaire, nextPage);
                 }
             }
         }
