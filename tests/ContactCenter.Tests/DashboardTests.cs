@@ -19,8 +19,9 @@ using static SelteDex.TalvavanAPIReference.CallState;
 namespace ContactCenter.Tests
 {
     /// <summary>
-    /// The Talvavan stand-in with two contact centres: employee 1 has the J20 records (queue 10,
-    /// one in queue 11), employee 2 the J21 records (community 7, some in community 8).
+    /// The Talvavan stand-in with two contact centres: employee 1 has the manager-statistics
+    /// records (queue 10, one in queue 11), employee 2 the supervision records (community 7, some
+    /// in community 8).
     /// </summary>
     public class TalvavanFixture : IDisposable
     {
@@ -81,7 +82,8 @@ namespace ContactCenter.Tests
     }
 
     /// <summary>
-    /// J19-J21 through DashboardManagerService against the Talvavan stand-in.
+    /// The filter lists, manager statistics and supervision figures through DashboardManagerService
+    /// against the Talvavan stand-in.
     /// </summary>
     public class DashboardTests : IClassFixture<TalvavanFixture>
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace ContactCenter.Tests
 {
     /// <summary>
-    /// J22: the Talvavan objects as their serialisation attributes write them.
+    /// The Talvavan objects as their serialisation attributes write them.
     /// </summary>
     public class ModelFormatTests
     {
